@@ -135,7 +135,7 @@ public class ToC_INVITEDLIST : ToC_PACKETBASE
 	public int rewardProgress;			// 카카오 초대 진행률
 }
 
-public class ToC_INVITEFREIND : ToC_PACKETBASE
+public class ToC_INVITEFRIEND : ToC_PACKETBASE
 {
 	public string msgText;		// 보낼 메세지 
 	public string msgUrl;		// 보낼 주소

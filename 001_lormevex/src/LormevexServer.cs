@@ -2000,7 +2000,7 @@ public class LormevexServer : MonoBehaviour
 	private void inviteFriendComplete(string cmd, object data)
 	{
 		LineManager.log("LormevexServer.inviteFriendComplete");
-		ToC_INVITEFREIND retData	= (ToC_INVITEFREIND)data;	//#서버로 부터 받은 데이타의 class를 생성
+		ToC_INVITEFRIEND retData	= (ToC_INVITEFRIEND)data;	//#서버로 부터 받은 데이타의 class를 생성
 		
 		this.checkChangedData(cmd, retData);
 		

@@ -1,5 +1,4 @@
 using JsonFx.Json;
-using winLobby;
 
 namespace lormevex {
     /// <summary>

@@ -7,6 +7,15 @@ namespace lormevex
     /// </summary>
     public class ErrMsg
     {
+        // How the game reacts to an error: nothing, retry, retry back home, contact customer
+        // service, retry after 5 seconds, or update from the web store.
+        public const int TYPE_NONE = 0;
+        public const int TYPE_RETRY = 1;
+        public const int TYPE_RETRYBH = 2;
+        public const int TYPE_CS = 3;
+        public const int TYPE_RETRYAFTER5SEC = 4;
+        public const int TYPE_UPDATEWEB = 5;
+
         public int errlevel;
         public string msg = string.Empty;
 
