@@ -63,7 +63,10 @@ namespace UnityEngine
 			if (value == activeSelfValue) return;
 			activeSelfValue = value;
 			foreach (Behaviour b in GetComponentsInChildren<Behaviour>(true))
-				if (b.enabled) Host.Call(b, value ? "OnEnable" : "OnDisable");
+			{
+				if (value && b.gameObject.activeInHierarchy) b.Activate();
+				else if (!value && b.awoken && b.enabled) Host.Call(b, "OnDisable");
+			}
 		}
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
@@ -77,8 +80,7 @@ namespace UnityEngine
 			if (c is Behaviour b)
 			{
 				Host.Register(b);
-				Host.Call(b, "Awake");
-				if (activeInHierarchy) Host.Call(b, "OnEnable");
+				if (activeInHierarchy) b.Activate();
 			}
 			return c;
 		}
@@ -124,6 +126,7 @@ namespace UnityEngine
 			if (destroyed) return;
 			if (this is Behaviour b)
 			{
+				if (!b.awoken) { base.OnDestroyed(); return; }
 				if (b.enabled && gameObject.activeInHierarchy) Host.Call(b, "OnDisable");
 				Host.Call(b, "OnDestroy");
 			}
@@ -151,7 +154,14 @@ namespace UnityEngine
 	public class Behaviour : Component
 	{
 		bool enabledValue = true;
-		internal bool started;
+		internal bool started, awoken;
+
+		// Unity wakes a component when its object is first active, and enables it then.
+		internal void Activate()
+		{
+			if (!awoken) { awoken = true; Host.Call(this, "Awake"); }
+			if (enabledValue) Host.Call(this, "OnEnable");
+		}
 
 		public bool enabled
 		{
@@ -160,7 +170,7 @@ namespace UnityEngine
 			{
 				if (value == enabledValue) return;
 				enabledValue = value;
-				if (gameObject.activeInHierarchy) Host.Call(this, value ? "OnEnable" : "OnDisable");
+				if (awoken && gameObject.activeInHierarchy) Host.Call(this, value ? "OnEnable" : "OnDisable");
 			}
 		}
 

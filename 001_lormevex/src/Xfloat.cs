@@ -2,13 +2,13 @@
 /// Stores a float only as scrambled text plus its byte sum. Every read decrypts and parses, and ++
 /// or -- builds a new instance.
 /// </summary>
-public class Sfloat
+public class Xfloat
 {
 	public float orgValue;
 	public int sum;
 	public byte[] _value;
 	
-	public Sfloat( float v )
+	public Xfloat( float v )
 	{
 		_value = SecurityData.Encrypt(v.ToString(), ref sum);
 	}
@@ -16,28 +16,28 @@ public class Sfloat
 	{
 		return string.Format ("{0}",(float)this);
 	}
-	public static implicit operator Sfloat (float v)
+	public static implicit operator Xfloat (float v)
 	{
-		return new Sfloat(v);
+		return new Xfloat(v);
 	}
-	public static implicit operator float (Sfloat sValue)
+	public static implicit operator float (Xfloat sValue)
 	{
 		// A failed sum check yields "0", so a changed value reads as 0. A null operand throws
 		// here, including inside the comparison operators.
 		return float.Parse(SecurityData.Decrypt(sValue._value, sValue.sum));
 	}
 	
-    public static Sfloat operator ++ (Sfloat s1)
+    public static Xfloat operator ++ (Xfloat s1)
 	{
-		return (Sfloat)(((float)s1)+1);
+		return (Xfloat)(((float)s1)+1);
 	}
 		
-    public static Sfloat operator --(Sfloat s1)
+    public static Xfloat operator --(Xfloat s1)
     {
-		return (Sfloat)(((float)s1)-1);
+		return (Xfloat)(((float)s1)-1);
     }
 
-    public static bool operator ==(Sfloat s1, Sfloat s2)
+    public static bool operator ==(Xfloat s1, Xfloat s2)
     {
 		float f1 = (float)s1;
 		float f2 = (float)s2;
@@ -45,7 +45,7 @@ public class Sfloat
 		return (f1 == f2);
     }
 
-    public static bool operator !=(Sfloat s1, Sfloat s2)
+    public static bool operator !=(Xfloat s1, Xfloat s2)
     {
 		float f1 = (float)s1;
 		float f2 = (float)s2;
@@ -53,7 +53,7 @@ public class Sfloat
 		return (f1!=f2);		
     }
 	
-	public static bool operator <(Sfloat s1, Sfloat s2)
+	public static bool operator <(Xfloat s1, Xfloat s2)
 	{
 		float f1 = (float)s1;
 		float f2 = (float)s2;
@@ -61,7 +61,7 @@ public class Sfloat
 		return (f1<f2);	
 	}
 	
-	public static bool operator >(Sfloat s1, Sfloat s2)
+	public static bool operator >(Xfloat s1, Xfloat s2)
 	{
 		float f1 = (float)s1;
 		float f2 = (float)s2;
@@ -69,7 +69,7 @@ public class Sfloat
 		return (f1>f2);	
 	}
 	
-	public static bool operator >=(Sfloat s1, Sfloat s2)
+	public static bool operator >=(Xfloat s1, Xfloat s2)
 	{
 		float f1 = (float)s1;
 		float f2 = (float)s2;
@@ -77,7 +77,7 @@ public class Sfloat
 		return (f1>=f2);	
 	}
 	
-	public static bool operator <=(Sfloat s1, Sfloat s2)
+	public static bool operator <=(Xfloat s1, Xfloat s2)
 	{
 		float f1 = (float)s1;
 		float f2 = (float)s2;

@@ -2,13 +2,13 @@
 /// Int kept only as scrambled text plus byte sum and decrypted on every read and comparison. ++ and
 /// -- return new instances.
 /// </summary>
-public class Sint
+public class Xint
 {
 	public int orgValue;
 	public int sum;
 	public byte[] _value;
 
-	public Sint(int v)
+	public Xint(int v)
 	{
 		_value = SecurityData.Encrypt(v.ToString(), ref sum);
 	}
@@ -18,28 +18,28 @@ public class Sint
 		return string.Format ("{0}",(int)this);
 	} 
 	
-    public static implicit operator Sint(int v)
+    public static implicit operator Xint(int v)
     {
-        return new Sint(v);
+        return new Xint(v);
     }
 	
-    public static implicit operator int(Sint sValue)
+    public static implicit operator int(Xint sValue)
     {
-		// A failed sum check parses "0" as 0. Casting a null Sint throws, including inside ==.
+		// A failed sum check parses "0" as 0. Casting a null Xint throws, including inside ==.
 		return int.Parse( SecurityData.Decrypt(sValue._value, sValue.sum) );
     }
 	
-    public static Sint operator ++ (Sint s1)
+    public static Xint operator ++ (Xint s1)
     {
-		return (Sint)(((int)s1)+1);
+		return (Xint)(((int)s1)+1);
     }
 		
-    public static Sint operator --(Sint s1)
+    public static Xint operator --(Xint s1)
     {
-		return (Sint)(((int)s1)-1);
+		return (Xint)(((int)s1)-1);
     }
 
-    public static bool operator ==(Sint s1, Sint s2)
+    public static bool operator ==(Xint s1, Xint s2)
     {
 		int i1 = (int)s1;
 		int i2 = (int)s2;
@@ -47,7 +47,7 @@ public class Sint
 		return (i1 == i2);
     }
 
-    public static bool operator !=(Sint s1, Sint s2)
+    public static bool operator !=(Xint s1, Xint s2)
     {
 		int i1 = (int)s1;
 		int i2 = (int)s2;
@@ -55,7 +55,7 @@ public class Sint
 		return (i1!=i2);		
     }
 	
-	public static bool operator <(Sint s1, Sint s2)
+	public static bool operator <(Xint s1, Xint s2)
 	{
 		int i1 = (int)s1;
 		int i2 = (int)s2;
@@ -63,7 +63,7 @@ public class Sint
 		return (i1<i2);	
 	}
 	
-	public static bool operator >(Sint s1, Sint s2)
+	public static bool operator >(Xint s1, Xint s2)
 	{
 		int i1 = (int)s1;
 		int i2 = (int)s2;
@@ -71,7 +71,7 @@ public class Sint
 		return (i1>i2);	
 	}
 	
-	public static bool operator >=(Sint s1, Sint s2)
+	public static bool operator >=(Xint s1, Xint s2)
 	{
 		int i1 = (int)s1;
 		int i2 = (int)s2;
@@ -79,7 +79,7 @@ public class Sint
 		return (i1>=i2);	
 	}
 	
-	public static bool operator <=(Sint s1, Sint s2)
+	public static bool operator <=(Xint s1, Xint s2)
 	{
 		int i1 = (int)s1;
 		int i2 = (int)s2;
