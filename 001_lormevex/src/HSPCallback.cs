@@ -160,7 +160,7 @@ public class HSPCallback {
 				}
 
 
-				LineManager.instance.onError(errorCode, LineManager.LineRequest.HSPERROR);
+				LineManager.instance.onError(errorCode, LineManager.LineRequest.PURCHASE);
 			}
 
 		}

@@ -402,7 +402,7 @@ public class LormevexServer : MonoBehaviour
 		GAME_DATA.localUser.bestScore = retData.bestScore;
 		GAME_DATA.localUser.bestDistance = retData.bestDistRecord;
 		GAME_DATA.localUser.weekScore = retData.weekScore;
-		GAME_DATA.localUser.weekDist = retData.weekDist;
+		GAME_DATA.localUser.weekDistance = retData.weekDist;
 		GAME_DATA.localUser.weekOptions = retData.weekOpts;	//#주간 승리 옵션(박스를 오픈하면 업데이트가 이뤄진다.)
 		GAME_DATA.resetRecordMsg = retData.resetRecordMsg;
 		GAME_DATA.wrResetRecordMsg = retData.wrResetRecordMsg;

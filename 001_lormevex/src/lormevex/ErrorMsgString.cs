@@ -150,7 +150,7 @@ using UnityEngine;
 			{ 1000115,		new ErrMsg("Network status is unstable.\nPlease check the connection status.(SS034)", ErrMsg.TYPE_RETRY) },
 			
 			{ 1000116,		new ErrMsg("This account is already in use by another user.  Please refer to our support team for details.", ErrMsg.TYPE_RETRY) },
-			{ 1000117,		new ErrMsg("This account is already in use by another user.  Please refer to our support team for details.", ErrMsg.TYPE_RETRY) },
+			{ 1000117,		new ErrMsg("This account is not available. Please refer to our support team for details.", ErrMsg.TYPE_RETRY) },
 			{ 1000118,		new ErrMsg("This account is “under review” status for violating NAVER LINE service regulations.", ErrMsg.TYPE_RETRY) },
 			{ 1000119,		new ErrMsg("Network status is unstable.\nPlease check the connection status.(SS035)", ErrMsg.TYPE_RETRY) },
 			{ 1000120,		new ErrMsg("Network status is unstable.\nPlease check the connection status.(SS036)", ErrMsg.TYPE_RETRY) },
@@ -420,7 +420,7 @@ using UnityEngine;
 			{ 1001000,		new ErrMsg("내부 로그인에 실패했습니다.", ErrMsg.TYPE_RETRY) },
 			
 			{ 1000116,		new ErrMsg("This account is already in use by another user.  Please refer to our support team for details.", ErrMsg.TYPE_RETRY) },
-			{ 1000117,		new ErrMsg("This account is already in use by another user.  Please refer to our support team for details.", ErrMsg.TYPE_RETRY) },
+			{ 1000117,		new ErrMsg("This account is not available. Please refer to our support team for details.", ErrMsg.TYPE_RETRY) },
 			{ 1000118,		new ErrMsg("This account is “under review” status for violating NAVER LINE service regulations.", ErrMsg.TYPE_RETRY) },
 			{ 1000119,		new ErrMsg("Network status is unstable.\nPlease check the connection status.", ErrMsg.TYPE_RETRY) },
 			{ 1000120,		new ErrMsg("Network status is unstable.\nPlease check the connection status.", ErrMsg.TYPE_RETRY) },

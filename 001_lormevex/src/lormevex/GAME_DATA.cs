@@ -1119,18 +1119,16 @@ namespace lormevex
 				}
 			} // end foreach
 
-			// Dictionary.Add throws if key_p is already stored for this type. Parsing the same
-			// user twice without removing the earlier entry fails here, after all the field
-			// parsing is done.
+			// A later detail of the same user replaces the earlier one.
 			switch (dType_p) {
 			case USERINFO_DETAIL_TYPE.FRIEND:
-				userFriendDetailDic.Add(key_p, newUserDetailData);
+				userFriendDetailDic[key_p] = newUserDetailData;
 				break;
 			case USERINFO_DETAIL_TYPE.STAGE:
-				userStageDetailDic.Add(key_p, newUserDetailData);
+				userStageDetailDic[key_p] = newUserDetailData;
 				break;
 			case USERINFO_DETAIL_TYPE.WORLD:
-				userWorldDetailDic.Add(key_p, newUserDetailData);
+				userWorldDetailDic[key_p] = newUserDetailData;
 				break;
 			}
 		}
