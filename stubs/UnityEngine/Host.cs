@@ -65,7 +65,7 @@ namespace UnityEngine
 			foreach (Coroutine c in coroutines.ToArray())
 			{
 				if (c.owner.destroyed) coroutines.Remove(c);
-				else if (c.owner.isActiveAndEnabled && c.Ready()) c.Step();
+				else if (!c.finished && c.owner.isActiveAndEnabled && c.Ready()) c.Step();
 			}
 			coroutines.RemoveAll(c => c.finished);
 			foreach (Behaviour b in behaviours.ToArray()) if (b.started && b.isActiveAndEnabled) Call(b, "LateUpdate");
@@ -92,6 +92,9 @@ namespace UnityEngine
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
+
+	/// <summary>Resumes the coroutine at the next coroutine pass of Host.Frame, as null does.</summary>
+	public sealed class WaitForEndOfFrame : YieldInstruction { }
 
 	public class AsyncOperation : YieldInstruction
 	{

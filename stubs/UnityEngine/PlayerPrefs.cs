@@ -1,5 +1,7 @@
-// Stand-in for Unity's PlayerPrefs: the keys are kept in PlayerPrefs.json in the working folder.
+// Stand-in for Unity's PlayerPrefs: the keys are kept in PlayerPrefs.json in the working folder
+// (numbers as their text).
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using Newtonsoft.Json;
 
@@ -36,5 +38,17 @@ namespace UnityEngine
 			store[key] = value;
 			File.WriteAllText(path, JsonConvert.SerializeObject(store));
 		}
+
+		public static int GetInt(string key) { return GetInt(key, 0); }
+
+		/// <summary>The number kept under the key; the default when there is none (or the key holds text).</summary>
+		public static int GetInt(string key, int defaultValue)
+		{
+			string v;
+			int n;
+			return store.TryGetValue(key, out v) && int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out n) ? n : defaultValue;
+		}
+
+		public static void SetInt(string key, int value) { SetString(key, value.ToString(CultureInfo.InvariantCulture)); }
 	}
 }

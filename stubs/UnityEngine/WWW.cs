@@ -1,7 +1,8 @@
 // Stand-in for Unity's WWW: real HTTP (GET, or POST of a body or a WWWForm) on a background task;
-// isDone turns true when the answer is in.
+// isDone turns true when the answer is in. A file:// address reads the local file.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
@@ -15,6 +16,7 @@ namespace UnityEngine
 		readonly Task task;
 		byte[] body = new byte[0];
 		string errorText;
+		AssetBundle bundle;
 
 		public WWW(string url) : this(url, (HttpContent)null) { }
 
@@ -27,6 +29,11 @@ namespace UnityEngine
 			{
 				try
 				{
+					if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
+					{
+						body = await File.ReadAllBytesAsync(new Uri(url).LocalPath);
+						return;
+					}
 					HttpResponseMessage r = content == null ? await client.GetAsync(url) : await client.PostAsync(url, content);
 					body = await r.Content.ReadAsByteArrayAsync();
 					if (!r.IsSuccessStatusCode) errorText = (int)r.StatusCode + " " + r.ReasonPhrase;
@@ -43,6 +50,24 @@ namespace UnityEngine
 		public string error { get { return isDone ? errorText : null; } }
 		public byte[] bytes { get { return isDone ? body : new byte[0]; } }
 		public string text { get { return Encoding.UTF8.GetString(bytes); } }
+		public float progress { get { return isDone ? 1f : 0f; } }
+
+		/// <summary>
+		/// The downloaded asset bundle: there is no asset-bundle format to read, so a download without
+		/// error gives a bundle that holds no assets; null while loading or after an error.
+		/// </summary>
+		public AssetBundle assetBundle
+		{
+			get
+			{
+				if (!isDone || errorText != null) return null;
+				if (bundle == null) bundle = new AssetBundle();
+				return bundle;
+			}
+		}
+
+		/// <summary>There is no bundle cache: this downloads the address as a new WWW does.</summary>
+		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
 
 		public void Dispose() { }
 	}
