@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The game-server stand-in (stubs/GameServer) run on a free loopback port.</summary>
+public sealed class StandIn : IDisposable
+{
+	static readonly string dll = Path.Combine(AppContext.BaseDirectory, "..", "..", "..", "..", "stubs", "GameServer", "bin",
+		new DirectoryInfo(AppContext.BaseDirectory).Parent.Name, "net10.0", "GameServer.dll");
+	public static readonly string defaultRecord = Path.Combine(Path.GetDirectoryName(dll), "player.json");
+
+	public readonly int port = Scene.FreePort();
+	readonly string record;
+	Process process;
+
+	/// <summary>Starts it with the default record, changed first by edit when given.</summary>
+	public StandIn(Action<JObject> edit = null)
+	{
+		record = defaultRecord;
+		if (edit != null)
+		{
+			JObject json = JObject.Parse(File.ReadAllText(defaultRecord));
+			edit(json);
+			record = Path.Combine(Path.GetTempPath(), "record-" + port + ".json");
+			File.WriteAllText(record, json.ToString());
+		}
+		Start();
+	}
+
+	public string url { get { return "http://127.0.0.1:" + port; } }
+
+	public void Start()
+	{
+		ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + dll + "\" " + port + " \"" + record + "\"") { RedirectStandardOutput = true, UseShellExecute = false };
+		process = Process.Start(info);
+		Assert.StartsWith("listening", process.StandardOutput.ReadLine());
+	}
+
+	public void Stop()
+	{
+		process.Kill();
+		process.WaitForExit();
+	}
+
+	public void Dispose() { Stop(); }
+}
+
+/// <summary>
+/// The program's own start run against the stand-in, as example/Program.cs runs it: LINE sign-in,
+/// the play scene's NetworkManager, server check, AUTH and INIT. Keeps what the server reported.
+/// </summary>
+public sealed class Chain : IDisposable
+{
+	public readonly StandIn server;
+	public readonly LormevexServer game;
+	public readonly List<string> completed = new List<string>();
+	public readonly List<string> errors = new List<string>();
+
+	public Chain(Action<JObject> edit = null, bool signIn = true)
+	{
+		server = new StandIn(edit);
+		game = Scene.Server(server.url + "/start");
+		if (NetworkManager.GetInstance() != null) UnityEngine.Object.Destroy(NetworkManager.GetInstance().gameObject);
+		Host.onLoadLevel = name => { if (name == "scene_play") new GameObject("NetworkManager").AddComponent<NetworkManager>(); };
+		game.onServerReqComplete += OnComplete;
+		game.onServerReqError += OnError;
+		if (signIn) SignIn();
+	}
+
+	void OnComplete(string cmd) { completed.Add(cmd); }
+	void OnError(string cmd, string msg, int code, int level) { errors.Add(cmd + "|" + code + "|" + msg); }
+
+	public void SignIn()
+	{
+		game.LineLogin();
+		Scene.RunUntil(() => completed.Contains("INIT") || errors.Count > 0);
+	}
+
+	/// <summary>Runs frames until the command completes or an error comes.</summary>
+	public void Await(string cmd)
+	{
+		Scene.RunUntil(() => completed.Contains(cmd) || errors.Count > 0);
+	}
+
+	public void Dispose()
+	{
+		game.onServerReqComplete -= OnComplete;
+		game.onServerReqError -= OnError;
+		server.Dispose();
+	}
+}
