@@ -12,6 +12,8 @@ public class ServerSideTests
 		using (FakeServer fake = new FakeServer("{\"cmd\":\"ToC_START\",\"noticeMode\":\"0\",\"noticeMsg\":\"open\",\"tip\":\"a|b\",\"authUrl\":\"http://127.0.0.1:1/auth\",\"assetUrl\":\"http://127.0.0.1:1/asset/\"}"))
 		{
 			LormevexServer server = Scene.Server(fake.url);
+			// A play scene left by an earlier test would go on to AUTH at the reply's address.
+			if (NetworkManager.GetInstance() != null) UnityEngine.Object.Destroy(NetworkManager.GetInstance().gameObject);
 			string notice = null;
 			LormevexServer.ServerCheck check = (kind, msg) => notice = kind + " " + msg;
 			server.onServerCheck += check;
