@@ -3645,6 +3645,10 @@ public class LormevexServer : MonoBehaviour
 					GAME_DATA.c_EventDatas.Add(key, retData.C_EventDatas[key]);
 				else if(retData.C_EventDatas[key] != null)
 					GAME_DATA.c_EventDatas[key] = retData.C_EventDatas[key];
+				
+				// The event package's REMAINTIME counts from when it arrives.
+				if(key == "EVT_EVENT_PACKAGE" && retData.C_EventDatas[key] != null)
+					GAME_DATA.eventPackageLeftDate = System.DateTime.Now;
 			}
 			
 			// Handlers run for every stored event, not just those in this reply, so old event data

@@ -16,6 +16,14 @@ public class Xfloat
 	{
 		return string.Format ("{0}",(float)this);
 	}
+	/// <summary>
+	/// The value rounded to the given number of decimals, without trailing zeros: 5.25f gives "5.3"
+	/// for 1 and "5" for 0.
+	/// </summary>
+	public string ToShortString(int digits)
+	{
+		return string.Format ("{0}", System.Math.Round((double)(float)this, digits, System.MidpointRounding.AwayFromZero));
+	}
 	public static implicit operator Xfloat (float v)
 	{
 		return new Xfloat(v);

@@ -20,6 +20,13 @@ public class LevelDatas : MonoBehaviour
 
 	public static LevelDatas			GetInstance()	{	return (instance);									}
 	
+	// Judge levelup of the player's vehicle (evolved when its evolution level is positive)
+	public bool	CanLevelUpVehicle()
+	{
+		string code = PlayerInfo.GetInstance().vehicle;
+		return CanLevelUpVehicle(code, 0 < PlayerInfo.GetInstance().GetEvolutionVehicleLevel(code));
+	}
+
 	// Judge levelup
 	public bool	CanLevelUpVehicle(string vehicleCode_p, bool _isEvolution)
 	{

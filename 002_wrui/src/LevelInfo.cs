@@ -26,6 +26,15 @@ public class LevelInfo
 	public	Xfloat	legendStar			=	0.0f;
 	public	Xint	revive				=	0;
 
+	// The shop's five bars: the star time is shown as the bridge, and each step is one bonus
+	// skill's increment above the base value of InitToBase.
+	public	Xfloat	timeBridge			{	get	{	return timeBigStar;	}	}
+	public	int		stepMagnet			{	get	{	return (int)((timeMagnet - 5.0f) / 2.0f);	}	}
+	public	int		stepBridge			{	get	{	return (int)((timeBigStar - 5.0f) / 2.0f);	}	}
+	public	int		stepWingCoin		{	get	{	return (int)((rateWingCoin - 60.0f) / 10.0f);	}	}
+	public	int		stepBig				{	get	{	return (int)((timeBig - 5.0f) / 2.0f);	}	}
+	public	int		stepBooster			{	get	{	return (int)((timeBooster - 1.0f) / 0.5f);	}	}
+
 	// Initi level info to base
 	public void InitToBase()
 	{

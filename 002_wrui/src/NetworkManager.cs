@@ -1,9 +1,11 @@
 using UnityEngine;
+using lormevex;
 
 /// <summary>
 /// The play scene's link to the game server. Once the scene is loaded it takes LormevexServer's
 /// callbacks and runs the server check; a normal check goes on to AUTH, which LormevexServer
-/// chains into INIT.
+/// chains into INIT. The screens' requests go through it to LormevexServer; after each reply it
+/// refreshes the open screens, and a server error is shown in the system popup with its text.
 /// </summary>
 public class NetworkManager : MonoBehaviour
 {
@@ -59,10 +61,90 @@ public class NetworkManager : MonoBehaviour
 	private void OnServerReqComplete(string cmd)
 	{
 		Debug.Log("NetworkManager " + cmd + " complete");
+
+		// A scene without the UI (no UIManager) has no screens to refresh.
+		if (UIManager.GetInstance() != null)
+		{
+			UIManager.GetInstance().RefreshAllInformations(false);
+		}
 	}
 
 	private void OnServerReqError(string cmd, string msg, int errCode, int errLv)
 	{
 		Debug.Log("NetworkManager " + cmd + " error " + errCode + ": " + msg);
+
+		if (UISystemPopup.GetInstance() != null)
+		{
+			UISystemPopup.OpenPopup(string.Empty, msg, "ok");
+		}
+	}
+
+	public bool IsOfflineMode()
+	{
+		return LineManager.instance.offlineMode;
+	}
+
+	// The screens name the currencies as the player sees them: their "GOLD" is the server's MONEY
+	// and their "RUBY" the server's GOLD.
+	private static string ServerCurrency(string currency)
+	{
+		switch (currency)
+		{
+		case "GOLD":
+			return "MONEY";
+		case "RUBY":
+			return "GOLD";
+		default:
+			return currency;
+		}
+	}
+
+	/// <summary>
+	/// Buys the character card pack at its price in the currency the screen names.
+	/// </summary>
+	public void SendBuyCharacterPack(string packId, string currency)
+	{
+		ProductInfo info = Shop.productDic[PRODUCT_TYPE.CHAR][packId];
+		LormevexServer.instance.sendBuyProduct(packId, PRODUCT_TYPE.CHAR, ServerCurrency(currency) + ":" + info.cost);
+	}
+
+	public void SendBuyArtifact(string packId)
+	{
+		LormevexServer.instance.sendBuyProduct(packId, PRODUCT_TYPE.RELIC_BOX, Shop.productDic[PRODUCT_TYPE.RELIC_BOX][packId].price);
+	}
+
+	/// <summary>
+	/// The request names the package; its price (gold) is for the server to charge.
+	/// </summary>
+	public void SendBuyEventPackage(string packageCode, int gold)
+	{
+		LormevexServer.instance.sendEventPackage(packageCode);
+	}
+
+	public void SendVehicleLevelUp()
+	{
+		LormevexServer.instance.sendRideLevelUp(PlayerInfo.GetInstance().vehicle);
+	}
+
+	/// <summary>
+	/// Rubies are bought with real money, through LINE's payment.
+	/// </summary>
+	public void SendBuyGoldNow(string productId)
+	{
+		LormevexServer.instance.buyItemByID(productId);
+	}
+
+	/// <summary>
+	/// Buys the gold (the server's MONEY) product of that index with its price in rubies.
+	/// </summary>
+	public void SendBuyMoneyNow(int productIndex)
+	{
+		foreach (ProductInfo info in Shop.productDic[PRODUCT_TYPE.MONEY].Values)
+		{
+			if (info.index == productIndex)
+			{
+				LormevexServer.instance.sendBuyProduct(info.id, PRODUCT_TYPE.MONEY, info.price, info.option);
+			}
+		}
 	}
 }

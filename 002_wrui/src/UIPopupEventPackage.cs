@@ -105,12 +105,12 @@ public class UIPopupEventPackage : UIPopupBase {
 			_leftMin = leftTime_DisplayLeftTime % 60;
 			leftTime_DisplayLeftTime = (leftTime_DisplayLeftTime - _leftMin ) / 60;
 			
-			// Hours are taken modulo 24, so whole days drop out of the display; 90000 seconds show
-			// as 1 h 0 min 0 s.
+			// Hours are taken modulo 24 and the whole days shown before them; 90000 seconds show as
+			// 1 day 1 h 0 min 0 s.
 			_leftHour = leftTime_DisplayLeftTime % 24;
 			leftTime_DisplayLeftTime = (leftTime_DisplayLeftTime - _leftHour )/ 24;
 
-			lblTimeLeft.text = string.Format(TextDatas.GetInstance().GetString("LABEL_EVENT_PACKAGE_LEFTTIME"), _leftHour, _leftMin, _leftSecond);
+			lblTimeLeft.text = string.Format(TextDatas.GetInstance().GetString("LABEL_EVENT_PACKAGE_LEFTTIME"), leftTime_DisplayLeftTime, _leftHour, _leftMin, _leftSecond);
 		}
 		else {
 			lblTimeLeft.text = TextDatas.GetInstance().GetString("LABEL_EVENT_PACKAGE_LEFTTIME_END");

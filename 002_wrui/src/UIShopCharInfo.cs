@@ -235,9 +235,9 @@ public class UIShopCharInfo : MonoBehaviour
 
 	public void RefreshSellTypeIcon()
 	{
-		setSellITypeIcon (spChaSellTypeIcon, lormevex.GAME_DATA.charSellType);
-		setSellITypeIcon (spRideSellTypeIcon, lormevex.GAME_DATA.rideSellType);
-		setSellITypeIcon (spPetSellTypeIcon, lormevex.GAME_DATA.petSellType);
+		setSellITypeIcon (spChaSellTypeIcon, ShopDatas.GetInstance().GetSellType(lormevex.PRODUCT_TYPE.CHAR));
+		setSellITypeIcon (spRideSellTypeIcon, ShopDatas.GetInstance().GetSellType(lormevex.PRODUCT_TYPE.RIDE));
+		setSellITypeIcon (spPetSellTypeIcon, ShopDatas.GetInstance().GetSellType(lormevex.PRODUCT_TYPE.PET));
 	}
 
 	void setSellITypeIcon(UISprite sp, string sellType)

@@ -95,8 +95,8 @@ public class UIShopPanel : MonoBehaviour {
 	/// </summary>
 	public void OpenShop(string openSubPanel = null)
 	{
-		spGoldSaleIcon.gameObject.SetActive((GAME_DATA.goldSellType == "SALE"));
-		spMoneySaleIcon.gameObject.SetActive((GAME_DATA.moneySellType == "SALE"));
+		spGoldSaleIcon.gameObject.SetActive((ShopDatas.GetInstance().GetSellType(PRODUCT_TYPE.GOLD) == "SALE"));
+		spMoneySaleIcon.gameObject.SetActive((ShopDatas.GetInstance().GetSellType(PRODUCT_TYPE.MONEY) == "SALE"));
 
 		RefreshMyMoneyAndGold();
 		RefreshShoesNum();
@@ -573,7 +573,7 @@ public class UIShopPanel : MonoBehaviour {
 					int leftHour = leftTime % 24;
 					leftTime = (leftTime - leftHour) / 24;
 
-					lblEventPackageLeftTime.text = string.Format(TextDatas.LABEL_EVENT_PACKAGE_LEFTTIME_SHORT, leftHour);
+					lblEventPackageLeftTime.text = string.Format(TextDatas.LABEL_EVENT_PACKAGE_LEFTTIME_SHORT, leftTime, leftHour);
 				}
 				else
 				{
@@ -591,7 +591,7 @@ public class UIShopPanel : MonoBehaviour {
 			btnOpenEventPackage.enabled = false;
 		}
         
-        if (lormevex.Shop.artifactPackPriceList != null && lormevex.Shop.artifactPackPriceList.Count > 0)
+        if (ShopDatas.GetInstance().GetArtifactPackList() != null && ShopDatas.GetInstance().GetArtifactPackList().Count > 0)
         {
             btnOpenArtifact.gameObject.SetActive(true);
             btnOpenArtifact.enabled = true;
@@ -650,7 +650,7 @@ public class UIShopPanel : MonoBehaviour {
         // The artifact badge also needs a non-empty artifact price list. This matches the
         // condition that shows the artifact button.
         if (PlayerInfo.GetInstance().gold > 0 && artifactPackList != null && 0 < artifactPackList.Count && 
-            lormevex.Shop.artifactPackPriceList != null && 0 < lormevex.Shop.artifactPackPriceList.Count)
+            ShopDatas.GetInstance().GetArtifactPackList() != null && 0 < ShopDatas.GetInstance().GetArtifactPackList().Count)
         {
             artifactPackList.Sort(Util.SortByRubyPrice);
 
@@ -805,7 +805,7 @@ public class UIShopPanel : MonoBehaviour {
     /// </summary>
     void OnClickOpenArtifact(GameObject go)
     {
-        if (lormevex.Shop.artifactPackPriceList != null && 0 < lormevex.Shop.artifactPackPriceList.Count)
+        if (ShopDatas.GetInstance().GetArtifactPackList() != null && 0 < ShopDatas.GetInstance().GetArtifactPackList().Count)
         {
             if (UIManager.GetInstance().popupShopItem == null)
             {

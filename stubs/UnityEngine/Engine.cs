@@ -14,6 +14,8 @@ namespace UnityEngine
 		public static float time { get; private set; }
 		/// <summary>The frame step scaled by timeScale.</summary>
 		public static float deltaTime { get; private set; }
+		/// <summary>The frame step smoothed over frames: the step is fixed, so it is deltaTime.</summary>
+		public static float smoothDeltaTime { get { return deltaTime; } }
 		public static float realtimeSinceStartup { get { return (float)clock.Elapsed.TotalSeconds; } }
 		public static float timeScale = 1f;
 		/// <summary>The fixed step (not scaled by timeScale).</summary>

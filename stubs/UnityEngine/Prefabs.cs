@@ -4,7 +4,9 @@
 //
 // A prefab file is Resources/<name>.prefab in the program's folder: one line per component class
 // of the root object (a class name, or a full name with its namespace); blank lines and lines
-// starting with # are skipped.
+// starting with # are skipped. A line "field = Class" (or "field = Class * n" for an array or list
+// field) gives an inspector field of the root's components child objects carrying that class, as
+// a prefab wires its own children to the fields of a project component.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -86,6 +88,51 @@ namespace UnityEngine
 			if (type == typeof(GameObject)) return child;
 			if (type == typeof(Transform)) return child.transform;
 			return child.AddComponent(type, depth + 1);
+		}
+
+		/// <summary>
+		/// Gives the first root component that has the named inspector field new child objects (named after
+		/// the field) carrying the component class of spec ("Class" or "Class * n" for an array or list).
+		/// </summary>
+		internal static void FillChildField(GameObject prefab, string path, string field, string spec)
+		{
+			string[] parts = spec.Split('*');
+			Type type = FindComponentType(parts[0].Trim());
+			int count = parts.Length > 1 ? int.Parse(parts[1].Trim()) : 1;
+			if (type == null)
+			{
+				Debug.LogError("The prefab " + path + " names the component " + parts[0].Trim() + ", which no loaded assembly holds.");
+				return;
+			}
+			foreach (Component owner in prefab.components)
+			{
+				FieldInfo f = null;
+				foreach (FieldInfo candidate in SerializedFields(owner.GetType())) if (f == null && candidate.Name == field) f = candidate;
+				if (f == null) continue;
+				Type element = ElementType(f.FieldType);
+				if (element == null)
+				{
+					f.SetValue(owner, Child(prefab, field, type));
+					return;
+				}
+				IList list = f.FieldType.IsArray ? Array.CreateInstance(element, count) : (IList)Activator.CreateInstance(f.FieldType);
+				for (int i = 0; i < count; i++)
+				{
+					Component child = Child(prefab, field + i, type);
+					if (f.FieldType.IsArray) list[i] = child;
+					else list.Add(child);
+				}
+				f.SetValue(owner, list);
+				return;
+			}
+			Debug.LogError("The prefab " + path + " fills the field " + field + " with " + spec.Trim() + ", which no component of its root can hold.");
+		}
+
+		static Component Child(GameObject prefab, string name, Type type)
+		{
+			GameObject child = new GameObject(name, true);
+			child.transform.parent = prefab.transform;
+			return child.AddComponent(type, 0);
 		}
 
 		internal static Type FindComponentType(string name)
@@ -213,6 +260,12 @@ namespace UnityEngine
 			{
 				string line = raw.Trim();
 				if (line.Length == 0 || line.StartsWith("#")) continue;
+				int eq = line.IndexOf('=');
+				if (eq > 0)
+				{
+					Prefabs.FillChildField(prefab, path, line.Substring(0, eq).Trim(), line.Substring(eq + 1));
+					continue;
+				}
 				Type type = Prefabs.FindComponentType(line);
 				if (type == null) Debug.LogError("The prefab " + path + " names the component " + line + ", which no loaded assembly holds.");
 				else if (type != typeof(Transform)) prefab.AddComponent(type, 0);

@@ -11,6 +11,8 @@ public class tk2dAnimatedSprite : MonoBehaviour
 {
 	/// <summary>The clip collection the sprite plays from.</summary>
 	public tk2dSpriteAnimation anim;
+	/// <summary>The tint the sprite is drawn with.</summary>
+	public Color color = new Color(1f, 1f, 1f, 1f);
 
 	/// <summary>The clip last played by name (null until one is).</summary>
 	public string clip { get; private set; }

@@ -125,6 +125,7 @@ namespace lormevex
 		public string price = string.Empty;
 		public string text = string.Empty;          //상품 표시(36000 골드 등)
 		public string icon = string.Empty;
+		public string dc = string.Empty;			//notice shown before buying
 		
 		public int gold;
 		public int money;

@@ -1,0 +1,206 @@
+using System.Collections.Generic;
+using UnityEngine;
+using lormevex;
+
+/// <summary>
+/// The player's state as the screens read it, from what the server put in GAME_DATA: the
+/// currencies (gold is the server's GOLD, shown as rubies; money is its MONEY, shown as gold;
+/// shoes are lives), the character, ride and pets chosen for runs (GAME_DATA.lastOptions), the
+/// owned cards, rides and pets, and the run bonuses of the chosen ride (levelInfo).
+/// </summary>
+public class PlayerInfo
+{
+	static PlayerInfo instance;
+
+	public static PlayerInfo GetInstance()
+	{
+		if (instance == null)
+		{
+			instance = new PlayerInfo();
+		}
+		return instance;
+	}
+
+	public LevelInfo levelInfo = new LevelInfo();
+	public PlaySetting nowPlaySetting = new PlaySetting();
+
+	public Xint gold { get { return GAME_DATA.gold; } }
+	public Xint money { get { return GAME_DATA.money; } }
+	public Xint totalShoes { get { return GAME_DATA.life + GAME_DATA.lifeOfflineGab; } }
+
+	public string charCardType { get { return GetLastOption("CHARACTER"); } }
+	public string vehicle { get { return GetLastOption("RIDE"); } }
+	public string nowPlayingVehicle { get { return vehicle; } }
+	public string pet { get { return GetLastOption("PET"); } }
+	public string pet2 { get { return GetLastOption("PET2"); } }
+	public PetData petData { get { return GetPetData(pet); } }
+	public PetData petData2 { get { return GetPetData(pet2); } }
+
+	string GetLastOption(string key)
+	{
+		if (GAME_DATA.lastOptions == null || !GAME_DATA.lastOptions.ContainsKey(key) || GAME_DATA.lastOptions[key] == null)
+		{
+			return string.Empty;
+		}
+		return GAME_DATA.lastOptions[key];
+	}
+
+	P_Character GetCharacter(string index)
+	{
+		Dictionary<string, P_Character> cards = GAME_DATA.localUser.characterData;
+		if (cards == null || string.IsNullOrEmpty(index) || !cards.ContainsKey(index))
+		{
+			return null;
+		}
+		return cards[index];
+	}
+
+	P_Ride GetRide(string code)
+	{
+		Dictionary<string, P_Ride> rides = GAME_DATA.localUser.rideData;
+		if (rides == null || string.IsNullOrEmpty(code) || !rides.ContainsKey(code))
+		{
+			return null;
+		}
+		return rides[code];
+	}
+
+	/// <summary>
+	/// The card's kind (its type), the key of its name in TextDatas.CHAR_NAMES.
+	/// </summary>
+	public string GetCharacterCardTypeName(string cardIndex)
+	{
+		P_Character card = GetCharacter(cardIndex);
+		return card == null ? string.Empty : card.type;
+	}
+
+	/// <summary>
+	/// The runner sprite of the card's kind.
+	/// </summary>
+	public string GetCharacterCardSpriteName(string cardIndex)
+	{
+		return GetCharacterCardTypeName(cardIndex);
+	}
+
+	/// <summary>
+	/// The card's grade and level, each after its colour tag, e.g. "[41E5CC]A [FFFFFF]Lv.3".
+	/// </summary>
+	public string GetCharacterCardDisplayName(string cardIndex, string gradeColor, string levelColor)
+	{
+		P_Character card = GetCharacter(cardIndex);
+		if (card == null)
+		{
+			return string.Empty;
+		}
+		return gradeColor + card.grade + " " + levelColor + "Lv." + card.level;
+	}
+
+	public int GetSelectLevelBonusMoneyPercentUseRound()
+	{
+		return GAME_DATA.levelBonus;
+	}
+
+	public int GetVehicleLevel()
+	{
+		return GetVehicleLevel(vehicle);
+	}
+
+	public int GetVehicleLevel(string code)
+	{
+		P_Ride ride = GetRide(code);
+		return ride == null ? 0 : int.Parse(ride.level);
+	}
+
+	public int GetEvolutionVehicleLevel()
+	{
+		return GetEvolutionVehicleLevel(vehicle);
+	}
+
+	public int GetEvolutionVehicleLevel(string code)
+	{
+		P_Ride ride = GetRide(code);
+		return ride == null || string.IsNullOrEmpty(ride.evolution) ? 0 : int.Parse(ride.evolution);
+	}
+
+	public int GetDecoVehicleLevel()
+	{
+		return GetDecoVehicleLevel(vehicle);
+	}
+
+	/// <summary>
+	/// The server sends no decoration level with a ride, so rides show none.
+	/// </summary>
+	public int GetDecoVehicleLevel(string code)
+	{
+		return 0;
+	}
+
+	/// <summary>
+	/// The ride's level and skills. A ride's ability levels are kept by skill slot: the slots below
+	/// 29 with a level are the skills learned, slot 29 is the last skill with its own level. A ride
+	/// the player does not own has level 0 and no skills.
+	/// </summary>
+	public VehicleCard GetVehicleCard(string code)
+	{
+		VehicleCard card = new VehicleCard();
+		P_Ride ride = GetRide(code);
+		if (ride == null)
+		{
+			return card;
+		}
+
+		card.level = int.Parse(ride.level);
+		if (ride.ability != null)
+		{
+			for (int i = 0; i < ride.ability.Length; i++)
+			{
+				if (i == 29)
+				{
+					card.lastSkillLevel = ride.ability[i];
+				}
+				else if (ride.ability[i] > 0)
+				{
+					card.skill.Add(i);
+				}
+			}
+		}
+		return card;
+	}
+
+	/// <summary>
+	/// The owned pet of that index, or null when there is none.
+	/// </summary>
+	public PetData GetPetData(string petIndex)
+	{
+		Dictionary<string, P_Pet> pets = GAME_DATA.localUser.petData;
+		if (pets == null || string.IsNullOrEmpty(petIndex) || !pets.ContainsKey(petIndex))
+		{
+			return null;
+		}
+
+		PetData data = new PetData();
+		data.type = pets[petIndex].type;
+		return data;
+	}
+
+	public void UpdateLevelInfo()
+	{
+		levelInfo = LevelDatas.GetInstance().GetLevelInfoNowVehicle();
+	}
+
+	public void SelectVehicleNone()
+	{
+		GAME_DATA.lastOptions["RIDE"] = string.Empty;
+	}
+
+	/// <summary>
+	/// Keeps the choices for runs on the device.
+	/// </summary>
+	public void SaveLocalDatas()
+	{
+		foreach (KeyValuePair<string, string> option in GAME_DATA.lastOptions)
+		{
+			PlayerPrefs.SetString("LASTOPTION_" + option.Key, option.Value);
+		}
+	}
+}

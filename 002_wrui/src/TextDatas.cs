@@ -1,0 +1,81 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// The game's texts. Each text is a static member named by its key; GetString looks a text up by
+/// that key (and answers the key itself when there is no such text). CHAR_NAMES holds the names of
+/// the character and ride codes.
+/// </summary>
+public class TextDatas
+{
+	static TextDatas instance;
+
+	public static TextDatas GetInstance()
+	{
+		if (instance == null)
+		{
+			instance = new TextDatas();
+		}
+		return instance;
+	}
+
+	public string GetString(string key)
+	{
+		System.Reflection.FieldInfo field = typeof(TextDatas).GetField(key);
+		if (field == null || field.FieldType != typeof(string))
+		{
+			return key;
+		}
+		return (string)field.GetValue(null);
+	}
+
+	public static Dictionary<string, string> CHAR_NAMES = new Dictionary<string, string>
+	{
+		{ "C1", "Character 1" }, { "C2", "Character 2" }, { "C3", "Character 3" }, { "C4", "Character 4" }, { "C5", "Character 5" },
+		{ "C6", "Character 6" }, { "C7", "Character 7" }, { "C8", "Character 8" }, { "C9", "Character 9" },
+		{ "RIDE1", "Ride 1" }, { "RIDE2", "Ride 2" }, { "RIDE3", "Ride 3" }, { "RIDE4", "Ride 4" }, { "RIDE5", "Ride 5" },
+		{ "RIDE6", "Ride 6" }, { "RIDE7", "Ride 7" }, { "RIDE8", "Ride 8" }, { "RIDE9", "Ride 9" }, { "RIDE10", "Ride 10" },
+		{ "RIDE11", "Ride 11" }, { "RIDE12", "Ride 12" }, { "RIDE13", "Ride 13" }, { "RIDE14", "Ride 14" }, { "RIDE15", "Ride 15" },
+		{ "RIDE16", "Ride 16" }, { "RIDE17", "Ride 17" }, { "RIDE18", "Ride 18" }, { "RIDE19", "Ride 19" }, { "RIDE20", "Ride 20" },
+		{ "RIDE21", "Ride 21" }, { "RIDE22", "Ride 22" }, { "RIDE23", "Ride 23" }, { "RIDE24", "Ride 24" }, { "RIDE25", "Ride 25" },
+		{ "RIDE26", "Ride 26" }, { "RIDE27", "Ride 27" },
+	};
+
+	public static string SHOP_MYINFO_NAME = "Next Lv.{0}";
+	public static string SHOP_MYINFO_NAME2 = "{0}\nGold bonus {1}%";
+
+	public static string INFO_LEVEL_MAGNET = "Magnet {0}s";
+	public static string INFO_LEVEL_BRIDGE = "Star bridge {0}s";
+	public static string INFO_LEVEL_WINGCOIN_PERCENT = "Wing coin {0}%";
+	public static string INFO_LEVEL_BOMB = "Giant {0}s";
+	public static string INFO_LEVEL_BOOSTER = "Booster {0}s";
+
+	public static string ITEM_INFO_CHARPACK_N1 = "1 character card";
+	public static string ITEM_INFO_CHARPACK_N5 = "5 character cards";
+	public static string ITEM_INFO_CHARPACK_N11 = "10 + 1 character cards";
+	public static string ITEM_INFO_CHARPACK_H1 = "1 premium character card";
+	public static string ITEM_INFO_CHARPACK_H5 = "5 premium character cards";
+	public static string ITEM_INFO_CHARPACK_H11 = "10 + 1 premium character cards";
+	public static string ITEM_INFO_CHARPACK_CP1 = "1 character card for CP";
+	public static string ITEM_INFO_ARTIFACT_AN1 = "1 relic";
+	public static string ITEM_INFO_ARTIFACT_AH1 = "1 golden relic";
+
+	public static string POPUP_CHARPACK_NOTIFY_N1 = "Buy 1 character card with gold?";
+	public static string POPUP_CHARPACK_NOTIFY_N5 = "Buy 5 character cards with gold?";
+	public static string POPUP_CHARPACK_NOTIFY_N10 = "Buy 10 + 1 character cards with gold?";
+	public static string POPUP_CHARPACK_NOTIFY_H1 = "Buy 1 premium character card with rubies?";
+	public static string POPUP_CHARPACK_NOTIFY_H5 = "Buy 5 premium character cards with rubies?";
+	public static string POPUP_CHARPACK_NOTIFY_H10 = "Buy 10 + 1 premium character cards with rubies?";
+	public static string POPUP_CHARPACK_NOTIFY_CP1 = "Buy 1 character card with CP?";
+	public static string POPUP_ARTIFACT_NOTIFY_AN1 = "Open a relic box?";
+	public static string POPUP_ARTIFACT_NOTIFY_AH1 = "Open a golden relic box?";
+	public static string POPUP_HCPET10M_NOTIFY = "Summon 10 pets?";
+	public static string POPUP_HCPET1G_NOTIFY = "Summon a platinum pet?";
+	public static string POPUP_HCPET5G_NOTIFY = "Summon 5 platinum pets?";
+	public static string POPUP_GET_OFF_VEHICLE = "Get off your ride?";
+
+	public static string LABEL_EVENT_PACKAGE_LEFTTIME = "{0}d {1:00}:{2:00}:{3:00} left";
+	public static string LABEL_EVENT_PACKAGE_LEFTTIME_SHORT = "{0}d {1}h left";
+	public static string LABEL_EVENT_PACKAGE_LEFTTIME_END = "Ended";
+	public static string LABEL_MYSTERYBOX_PACKAGE_LEFTTIME = "{0}d {1:00}:{2:00}:{3:00} left";
+	public static string LABEL_MYSTERYBOX_PACKAGE_LEFTTIME_END = "Ended";
+}

@@ -1,0 +1,182 @@
+using System.Collections.Generic;
+using UnityEngine;
+using lormevex;
+
+/// <summary>
+/// The play scene's UI root. Popups are made from their prefabs under the menu camera on first use
+/// (AttatchPopupToMenuCamera) and kept in the popup fields; the open ones are registered here so
+/// that CloseAllPopups can close them. It routes between the main menu and the shop and refreshes
+/// the shop's screens after the server's replies.
+/// </summary>
+public class UIManager : MonoBehaviour
+{
+	public Camera menuCamera;
+	public GameObject mainMenu;
+	public UIShopPanel shopPanel;
+	public UIShopCharInfo shopCharInfo;
+
+	public UIPopupChangePet popupChangePet;
+	public UIPopupChangeCharcater popupChangeChartacter;
+	public UIPopupChangeVehicle popupChangeVehicle;
+	public UIPopupChangeArtifact popupChangeArtifact;
+	public UIPopupShopItem popupShopItem;
+	public UIPopupEventPackage popupEventPackage;
+	public UIPopupMysteryBox popupMysteryBoxPack;
+
+	List<UIPopupBase> openPopups = new List<UIPopupBase>();
+
+	static UIManager instance;
+
+	public static UIManager GetInstance()
+	{
+		return instance;
+	}
+
+	void Awake()
+	{
+		instance = this;
+	}
+
+	public static string GetCommaScore(int score)
+	{
+		return score.ToString("#,##0", System.Globalization.CultureInfo.InvariantCulture);
+	}
+
+	public static string GetCommaScore(long score)
+	{
+		return score.ToString("#,##0", System.Globalization.CultureInfo.InvariantCulture);
+	}
+
+	/// <summary>
+	/// Makes the popup from its prefab, puts it under the menu camera at the given position and
+	/// returns it.
+	/// </summary>
+	public GameObject AttatchPopupToMenuCamera(string prefabName, Vector3 pos)
+	{
+		GameObject go = Instantiate(Resources.Load(prefabName)) as GameObject;
+		go.transform.parent = menuCamera.transform;
+		go.transform.localPosition = pos;
+		return go;
+	}
+
+	/// <summary>
+	/// The evolution popup is the vehicle popup's (UIShopPanel reaches it as
+	/// popupChangeVehicle.popupEvolution); the vehicle popup is made on first use as at the other call
+	/// sites.
+	/// </summary>
+	public UIPopupEvolution popupEvolution
+	{
+		get
+		{
+			if (popupChangeVehicle == null)
+			{
+				GameObject go = AttatchPopupToMenuCamera("popup_changeVehicle", new Vector3(0, 0, 800f));
+				popupChangeVehicle = go.GetComponent<UIPopupChangeVehicle>();
+				SceneManager.GetInstance().ChangeAtlasByLanuage(go);
+			}
+			return popupChangeVehicle.popupEvolution;
+		}
+	}
+
+	public void AddOpenPopup(UIPopupBase popup)
+	{
+		if (!openPopups.Contains(popup))
+		{
+			openPopups.Add(popup);
+		}
+	}
+
+	public void RemoveOpenPopup(UIPopupBase popup)
+	{
+		openPopups.Remove(popup);
+	}
+
+	public void CloseAllPopups()
+	{
+		foreach (UIPopupBase popup in openPopups.ToArray())
+		{
+			popup.Close();
+		}
+	}
+
+	public void GoShopFromRanking(string openSubPanel)
+	{
+		mainMenu.SetActive(false);
+		shopPanel.gameObject.SetActive(true);
+
+		shopCharInfo.RefreshShopCharInfo();
+		shopCharInfo.RefreshSellTypeIcon();
+		shopPanel.OpenShop(openSubPanel);
+	}
+
+	/// <summary>
+	/// Leaves the shop for the main menu. The main menu opens no sub-panel here, so both arguments
+	/// go unread.
+	/// </summary>
+	public void GoRankingFromShop(string openSubPanel, string openOption)
+	{
+		shopPanel.gameObject.SetActive(false);
+		mainMenu.SetActive(true);
+	}
+
+	/// <summary>
+	/// The player's character and ride are shown by the shop's character panel; refreshPreview
+	/// redraws it.
+	/// </summary>
+	public void RefreshMainMenu(bool refreshPreview)
+	{
+		if (refreshPreview)
+		{
+			shopCharInfo.RefreshShopCharInfo();
+		}
+	}
+
+	/// <summary>
+	/// Refreshes the shop's screens (counters, lists, badges, the player's character) while the shop
+	/// is shown, and the main menu when asked.
+	/// </summary>
+	public void RefreshAllInformations(bool refreshMainMenu)
+	{
+		if (shopPanel.gameObject.activeSelf)
+		{
+			shopPanel.RefreshMyMoneyAndGold();
+			shopPanel.RefreshShoesNum();
+			shopPanel.RefreshItemList();
+			shopPanel.RefreshLeftShopState();
+			shopCharInfo.RefreshShopCharInfo();
+			shopCharInfo.RefreshSellTypeIcon();
+		}
+
+		RefreshMainMenu(refreshMainMenu);
+	}
+
+	/// <summary>
+	/// The server's try offer (GAME_DATA.tryCode with its two texts) is shown a little while after
+	/// the shop opens, when there is one.
+	/// </summary>
+	public void CheckTryPopupLittleWhile()
+	{
+		if (!string.IsNullOrEmpty(GAME_DATA.tryCode))
+		{
+			Invoke("OpenTryPopup", 1f);
+		}
+	}
+
+	void OpenTryPopup()
+	{
+		UISystemPopup.OpenPopup(GAME_DATA.tryTopString, GAME_DATA.tryButtomString, "ok");
+	}
+
+	/// <summary>
+	/// Money has no offline gap in GAME_DATA (only life has one), so this is the player's money.
+	/// </summary>
+	public int GetMoneyWithOfflineGab()
+	{
+		return (int)PlayerInfo.GetInstance().money;
+	}
+
+	public void OpenPopupShopGold()
+	{
+		UISystemPopup.OpenPopupShopGold();
+	}
+}

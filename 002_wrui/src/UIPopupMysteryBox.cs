@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// The mystery box popup.
+/// </summary>
+public class UIPopupMysteryBox : MonoBehaviour
+{
+	public void OpenMysteryBoxNotice()
+	{
+		gameObject.SetActive(true);
+	}
+}

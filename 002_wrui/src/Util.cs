@@ -1,0 +1,13 @@
+/// <summary>
+/// Small helpers shared by the screens.
+/// </summary>
+public class Util
+{
+	/// <summary>
+	/// Orders shop items by their ruby price (cost_gold), cheapest first.
+	/// </summary>
+	public static int SortByRubyPrice(ShopItemData a, ShopItemData b)
+	{
+		return a.cost_gold.CompareTo(b.cost_gold);
+	}
+}
