@@ -5757,7 +5757,7 @@ public class LormevexServer : MonoBehaviour
                 {
                     this.finishAutoLogin();
                 }
-                if (onServerReqError != null) onServerReqError(req.ToString(), string.Empty, 0, 0);
+                if (onServerReqError != null) onServerReqError(req.ToString(), msg, errorcode, 0);
                 break;
 			case LineManager.LineRequest.PURCHASE:
 				if(linePurchaseCallback != null)
@@ -5767,7 +5767,7 @@ public class LormevexServer : MonoBehaviour
 				if(onServerReqError != null) onServerReqError("line_missionsticker_complere", string.Empty, 0, 0);
 				break;
             default:
-                if (onServerReqError != null) onServerReqError(req.ToString(), string.Empty, 0, 0);
+                if (onServerReqError != null) onServerReqError(req.ToString(), msg, errorcode, 0);
                 break;
             
         }
