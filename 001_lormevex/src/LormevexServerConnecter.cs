@@ -78,7 +78,8 @@ public class LormevexServerConnecter : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Sends the kept requests again, in the order they were made.
+	/// Sends the kept requests again in the order they were kept, each after the answer to the one
+	/// before.
 	/// </summary>
 	public void doSavedRequest()
 	{
@@ -89,11 +90,21 @@ public class LormevexServerConnecter : MonoBehaviour
 		}
 		List<Request> requests = savedRequests;
 		savedRequests = new List<Request>();
-		foreach(Request req in requests)
-			StartCoroutine(send(req));
+		StartCoroutine(sendInOrder(requests));
 	}
 
-	private IEnumerator send(Request req)
+	private IEnumerator sendInOrder(List<Request> requests)
+	{
+		while(requests.Count > 0)
+		{
+			Request req = requests[0];
+			requests.RemoveAt(0);
+			yield return StartCoroutine(send(req, requests));
+		}
+	}
+
+	// A request that fails is kept, and with it those still waiting behind it (rest).
+	private IEnumerator send(Request req, List<Request> rest = null)
 	{
 		WWWForm form = new WWWForm();
 		form.AddField("cmd", req.cmd);
@@ -108,6 +119,11 @@ public class LormevexServerConnecter : MonoBehaviour
 		{
 			LineManager.log("LormevexServerConnecter " + req.cmd + " failed: " + (www.isDone ? www.error : "timeout"));
 			savedRequests.Add(req);
+			if(rest != null)
+			{
+				savedRequests.AddRange(rest);
+				rest.Clear();
+			}
 			if(onServerReqError != null) onServerReqError(req.cmd, NETWORK_ERROR, string.Empty);
 			yield break;
 		}
