@@ -4,6 +4,7 @@
 // was and answers ToC_ERROR with the code from the client's error table (ErrorMsgString).
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -31,6 +32,9 @@ public partial class Game
 
 	readonly string recordFile;
 	readonly string prefix;
+	// The session AUTH gave out (token, then the friends it named) is kept beside the record, so a
+	// stand-in started again after being stopped still knows it, as a real server keeps its sessions.
+	readonly string sessionFile;
 	PlayerRecord rec;
 	string accessToken;
 	string[] authFriends = new string[0];
@@ -43,6 +47,13 @@ public partial class Game
 		this.recordFile = recordFile;
 		this.prefix = prefix;
 		rec = PlayerRecord.Load(recordFile);
+		sessionFile = recordFile + ".session";
+		if(File.Exists(sessionFile))
+		{
+			string[] session = File.ReadAllLines(sessionFile);
+			accessToken = session[0];
+			authFriends = session.Skip(1).ToArray();
+		}
 	}
 
 	/// <summary>Answers one request: path is "/start", "/auth" or "/game"; data is the ToS_ JSON.</summary>
@@ -116,6 +127,7 @@ public partial class Game
 			throw new Refusal(WRONG_USER);
 		accessToken = Guid.NewGuid().ToString("N");
 		authFriends = r.friends ?? new string[0];
+		File.WriteAllLines(sessionFile, new[] { accessToken }.Concat(authFriends));
 		return new ToC_AUTH { cmd = cmd, gameUrl = prefix + "game", accessToken = accessToken };
 	}
 
