@@ -514,16 +514,26 @@ public partial class Game
 
 	// ---- runs ---------------------------------------------------------------------------------------
 
-	// A run costs one life; the items it lists are used up (or bought).
+	// The items a run lists are used up (or bought). A start that names a mode is a trial run: it
+	// uses one of initOptions' LEFT_RIDE_TRIAL_COUNT and reports those left in playOptions.
 	ToC_PLAYGAME PlayGame(ToS_PLAYGAME r)
 	{
+		string[] playOptions = rec.playOptions;
+		if(!string.IsNullOrEmpty(r.mode))
+		{
+			int left = Int(Get(rec.initOptions, "LEFT_RIDE_TRIAL_COUNT"));
+			if(left <= 0)
+				throw new Refusal(WRONG_ITEM);
+			rec.initOptions["LEFT_RIDE_TRIAL_COUNT"] = (left - 1).ToString();
+			playOptions = playOptions.Concat(new[] { "LEFT_RIDE_TRIAL_COUNT:" + (left - 1) }).ToArray();
+		}
 		UseItems(r.useItemList);
 		runOpts = Opts(r.characterCode, r.rideCode, r.petId, r.petId2, r.petId3);
 		return new ToC_PLAYGAME
 		{
 			mode = r.mode, playItems = r.useItemList, characterCode = r.characterCode, rideCode = r.rideCode,
 			petId = r.petId, petId2 = r.petId2, petId3 = r.petId3, relayCharCode = r.relayCharCode,
-			playOptions = rec.playOptions, gameNotice = string.Empty, advList = new P_PlayGameAdv[0],
+			playOptions = playOptions, gameNotice = string.Empty, advList = new P_PlayGameAdv[0],
 		};
 	}
 
