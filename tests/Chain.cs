@@ -90,6 +90,8 @@ public sealed class Chain : IDisposable
 	{
 		game.onServerReqComplete -= OnComplete;
 		game.onServerReqError -= OnError;
+		// The play scene goes with the chain, so its NetworkManager answers no later test's server check.
+		if (NetworkManager.GetInstance() != null) UnityEngine.Object.Destroy(NetworkManager.GetInstance().gameObject);
 		server.Dispose();
 	}
 }
