@@ -37,7 +37,7 @@ public class BuyingTests
 			Assert.Equal(397, GAME_DATA.gold);
 			Assert.Equal(10, GAME_DATA.life);
 
-			Send(chain, "EXPANSIONSLOT", () => game.sendExpansionSlot("CHAR", "GOLD:10", "1"));
+			Send(chain, "EXPANSIONSLOT", () => game.sendExpansionSlot("CHAR", "10", "0"));
 			Assert.Equal(387, GAME_DATA.gold);
 			Assert.Equal(25, GAME_DATA.curCharSlot);
 		}

@@ -2908,22 +2908,22 @@ public class LormevexServer : MonoBehaviour
 		serverComplete(cmd);
 	}
 	
-	public void requestAchievementData(string achievementId)
+	public void requestAchievementData(string achievementCategory)
 	{
 		string reqCmd = "ACHIEVEMENTREWARD";
-		ToS_ACHIEVEMENT_REWARD data = new ToS_ACHIEVEMENT_REWARD();
+		ToS_ACHIEVEMENTREWARD data = new ToS_ACHIEVEMENTREWARD();
 		data.cmd = data.GetType().Name;
 		data.userId = this.userID;
 		data.lang = this.localLang;
 		data.accessToken = this.accesstoken;
-		data.achievementId = achievementId;
+		data.achievementCategory = achievementCategory;
 		
 		connecter.request(reqCmd, this.gameServerURL, data, requestAchievementDataComplete);			
 	}
 	
 	private void requestAchievementDataComplete(string cmd, object data)
 	{
-		ToC_ACHIEVEMENT_REWARD retData = (ToC_ACHIEVEMENT_REWARD)data;
+		ToC_ACHIEVEMENTREWARD retData = (ToC_ACHIEVEMENTREWARD)data;
 		this.checkChangedData(cmd, retData);
 		
 		serverComplete(cmd);
@@ -3801,10 +3801,10 @@ public class LormevexServer : MonoBehaviour
 			// Achievements merge by key, so entries absent from a reply remain.
 			foreach(string key in retData.C_AchievementDatas.Keys)
 			{
-				if(GAME_DATA.achievementDatas.ContainsKey(key))
-					GAME_DATA.achievementDatas[key] = retData.C_AchievementDatas[key];
+				if(GAME_DATA.c_Achievement.ContainsKey(key))
+					GAME_DATA.c_Achievement[key] = retData.C_AchievementDatas[key];
 				else
-					GAME_DATA.achievementDatas.Add(key, retData.C_AchievementDatas[key]);
+					GAME_DATA.c_Achievement.Add(key, retData.C_AchievementDatas[key]);
 			}
 		}
 		

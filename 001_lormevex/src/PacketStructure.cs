@@ -961,7 +961,7 @@ public class ToC_PACKETBASE
 	public Dictionary<string, Dictionary<string, string>> C_SpecialProduct; //특별 상점 상품
 
 	public Dictionary<string, P_Mission> C_MissionDatas; //미션 정보
-	public Dictionary<string, string> C_AchievementDatas; //업적 정보. 뷰에 미리보기 표시 업적 정보가 제공됨. 클리어, 팝업 각각 구분할 것.
+	public Dictionary<string, P_Achievement> C_AchievementDatas; //업적 정보. 뷰에 미리보기 표시 업적 정보가 제공됨. 클리어, 팝업 각각 구분할 것.
 
 	public Dictionary<string, Dictionary<string, string>> C_BannerDatas; //베너 정보
 

@@ -87,7 +87,7 @@ public partial class Game
 			return new ToC_OPEN_STAGEBOX { boxType = r.boxType, useKeyCount = r.useKeyCount };
 		case ToS_STAGE_REWARD r: return StageReward(r);
 		case ToS_USERINFO_DETAIL r: return UserInfoDetail(r);
-		case ToS_ACHIEVEMENT_REWARD r: return AchievementReward(r);
+		case ToS_ACHIEVEMENTREWARD r: return AchievementReward(r);
 		case ToS_MISSION_DATAS r: return new ToC_MISSION_DATAS { C_MissionDatas = rec.missions };
 		case ToS_MISSION_REWARD r: return MissionReward(r);
 		case ToS_RIDEABILITYTRAIN r: return RideAbilityTrain(r);
@@ -326,8 +326,9 @@ public partial class Game
 		int done = Int(Get(rec.initOptions, step));
 		if(done >= Int(Get(rec.initOptions, r.slotType + "_INVEN_MAX")))
 			throw new Refusal(WRONG_ITEM);
+		// Each step's price is a number of GOLD, as the client's expansion popup reads it.
 		string[] prices = PriceEntry("SLOT_EXPANSION", r.slotType).Split(',');
-		Pay(string.IsNullOrEmpty(r.price) ? (done < prices.Length ? prices[done] : null) : r.price);
+		Pay("GOLD:" + (string.IsNullOrEmpty(r.price) ? (done < prices.Length ? prices[done] : null) : r.price));
 		rec.initOptions[slots] = (Int(Get(rec.initOptions, slots)) + Get(rec.slotsPerExpansion, r.slotType)).ToString();
 		rec.initOptions[step] = (done + 1).ToString();
 		return new ToC_SLOT_EXPANSION { slotType = r.slotType, invenCount = rec.initOptions[slots], upgradeCount = rec.initOptions[step] };
@@ -727,13 +728,15 @@ public partial class Game
 		return new ToC_MISSION_REWARD { missionId = r.missionId };
 	}
 
-	ToC_ACHIEVEMENT_REWARD AchievementReward(ToS_ACHIEVEMENT_REWARD r)
+	// The category's achievement, once its progress reaches its goal, gives its reward and is complete.
+	ToC_ACHIEVEMENTREWARD AchievementReward(ToS_ACHIEVEMENTREWARD r)
 	{
-		if(Get(rec.achievements, r.achievementId) != "COMPLETE")
+		P_Achievement achievement = Owned(rec.achievements, r.achievementCategory);
+		if(achievement.complete_flag != 0 || achievement.progress < achievement.max_progress)
 			throw new Refusal(WRONG_ITEM);
-		Grant(Get(rec.achievementRewards, r.achievementId));
-		rec.achievements[r.achievementId] = "REWARDED";
-		return new ToC_ACHIEVEMENT_REWARD { achievementId = r.achievementId };
+		Grant(achievement.reward);
+		achievement.complete_flag = 1;
+		return new ToC_ACHIEVEMENTREWARD { achievementCategory = r.achievementCategory };
 	}
 
 	ToC_LINE_ADS LineAds(ToS_LINE_ADS r)

@@ -86,9 +86,8 @@ public class PlayerRecord
 	public Dictionary<string, P_Message> systemAlerts = new Dictionary<string, P_Message>();
 	// Missions: rcvrwd 0 running, 2 done (reward waiting), 1 rewarded.
 	public Dictionary<string, P_Mission> missions = new Dictionary<string, P_Mission>();
-	// Achievements: PROGRESS, COMPLETE (reward waiting) or REWARDED; rewards by id.
-	public Dictionary<string, string> achievements = new Dictionary<string, string>();
-	public Dictionary<string, string> achievementRewards = new Dictionary<string, string>();
+	// Achievements by category (G game, C collect, B buy): the one the player works on in each.
+	public Dictionary<string, P_Achievement> achievements = new Dictionary<string, P_Achievement>();
 
 	// Other players: friends (given to the player when AUTH names them) and the world group.
 	public Dictionary<string, P_FriendData> friends = new Dictionary<string, P_FriendData>();

@@ -333,7 +333,7 @@ namespace lormevex
 
 
 		public static Dictionary<string, P_Mission> missionDatas = new Dictionary<string, P_Mission>();
-		public static Dictionary<string, string> achievementDatas = new Dictionary<string, string>();
+		public static Dictionary<string, P_Achievement> c_Achievement = new Dictionary<string, P_Achievement>();
 
 		public static bool isTournamentOn = false;
 		public static Dictionary<string, P_Tournament> tournamentDatas = new Dictionary<string, P_Tournament>();
