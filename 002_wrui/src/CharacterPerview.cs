@@ -14,6 +14,8 @@ public class CharacterPerview : MonoBehaviour
 	public int evolutionLevel;
 	public PetData pet;
 	public PetData pet2;
+	public PetLevelData petLevel;
+	public PetLevelData petLevel2;
 
 	public Vector3 playerPosition;
 	public Vector3 vehiclePosition;
@@ -29,6 +31,16 @@ public class CharacterPerview : MonoBehaviour
 		evolutionLevel = evolutionLevel_p;
 		pet = pet_p;
 		pet2 = pet2_p;
+	}
+
+	/// <summary>
+	/// Another player's runner, whose pets are known only by their kinds' level data.
+	/// </summary>
+	public void Init(string characterSprite_p, string vehicle_p, int decoLevel_p, int evolutionLevel_p, PetLevelData petLevel_p, PetLevelData petLevel2_p)
+	{
+		Init(characterSprite_p, vehicle_p, decoLevel_p, evolutionLevel_p);
+		petLevel = petLevel_p;
+		petLevel2 = petLevel2_p;
 	}
 
 	public void SetPositionPlayer(int x, int y, int z)

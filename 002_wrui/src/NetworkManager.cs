@@ -121,6 +121,16 @@ public class NetworkManager : MonoBehaviour
 		LormevexServer.instance.sendEventPackage(packageCode);
 	}
 
+	public void SendGetAchievementReward(string achievementCategory)
+	{
+		LormevexServer.instance.requestAchievementData(achievementCategory);
+	}
+
+	public void SendExpansionSlot(string slotType, string price, string step)
+	{
+		LormevexServer.instance.sendExpansionSlot(slotType, price, step);
+	}
+
 	public void SendVehicleLevelUp()
 	{
 		LormevexServer.instance.sendRideLevelUp(PlayerInfo.GetInstance().vehicle);

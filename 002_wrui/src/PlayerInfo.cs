@@ -36,6 +36,14 @@ public class PlayerInfo
 	public PetData petData { get { return GetPetData(pet); } }
 	public PetData petData2 { get { return GetPetData(pet2); } }
 
+	public List<P_Character> characterCardList { get { return GAME_DATA.localUser.characterData == null ? new List<P_Character>() : new List<P_Character>(GAME_DATA.localUser.characterData.Values); } }
+	public List<P_Pet> petCardList { get { return GAME_DATA.localUser.petData == null ? new List<P_Pet>() : new List<P_Pet>(GAME_DATA.localUser.petData.Values); } }
+
+	// The extended rune and accessory sockets are open once an artifact sits in them (the server's
+	// RELIC_SOCKET, "RUNE:code;RUNE_E:code").
+	public bool isUnlockArtifactRune { get { return GAME_DATA.savedServerArtifacts.Contains("RUNE_E:"); } }
+	public bool isUnlockArtifactAcc { get { return GAME_DATA.savedServerArtifacts.Contains("ACC_E:"); } }
+
 	string GetLastOption(string key)
 	{
 		if (GAME_DATA.lastOptions == null || !GAME_DATA.lastOptions.ContainsKey(key) || GAME_DATA.lastOptions[key] == null)
@@ -131,6 +139,14 @@ public class PlayerInfo
 	/// The server sends no decoration level with a ride, so rides show none.
 	/// </summary>
 	public int GetDecoVehicleLevel(string code)
+	{
+		return 0;
+	}
+
+	/// <summary>
+	/// The decoration level a ride shows at that level; as above, rides show none.
+	/// </summary>
+	public int TransformDecoLevel(string code, int level)
 	{
 		return 0;
 	}

@@ -77,6 +77,19 @@ public class ShopDatas
 	}
 
 	/// <summary>
+	/// The ruby (the server's GOLD) price of the slot type's next expansion step, from the server's
+	/// SLOT_EXPANSION list (one price a step); "0" past its last step.
+	/// </summary>
+	public string GetExpansionSlotPrice(string slotType, int step)
+	{
+		if (!Shop.expansionSlotPriceDic.ContainsKey(slotType) || step < 0 || step >= Shop.expansionSlotPriceDic[slotType].Count)
+		{
+			return "0";
+		}
+		return Shop.expansionSlotPriceDic[slotType][step];
+	}
+
+	/// <summary>
 	/// The price of evolving the ride (its RIDE_EV product), or null when it cannot be evolved. The
 	/// product's text is the notice (dc) shown before the evolution popup.
 	/// </summary>

@@ -72,6 +72,15 @@ public class TextDatas
 	public static string POPUP_HCPET1G_NOTIFY = "Summon a platinum pet?";
 	public static string POPUP_HCPET5G_NOTIFY = "Summon 5 platinum pets?";
 	public static string POPUP_GET_OFF_VEHICLE = "Get off your ride?";
+	public static string POPUP_BUY_GOLD_TITLE = "Not enough rubies";
+	public static string POPUP_BUY_GOLD_CONTENT = "You don't have enough rubies. Buy some?";
+	public static string POPUP_EXPANSION_CHAR = "Characters {0}/{1}. Add 5 character slots?";
+	public static string POPUP_EXPANSION_PET = "Pets {0}/{1}. Add 5 pet slots?";
+
+	public static string SCORE = "Best score {0}";
+	public static string LABEL_ARTIFACT_LIST_DESC_RUNE = "Runes {0}, rune sockets {1}";
+	public static string LABEL_ARTIFACT_LIST_DESC_ACC = "Accessories {0}, accessory sockets {1}";
+	public static string LABEL_ARTIFACT_LIST_DESC_MAIGC = "Magic relics";
 
 	public static string LABEL_EVENT_PACKAGE_LEFTTIME = "{0}d {1:00}:{2:00}:{3:00} left";
 	public static string LABEL_EVENT_PACKAGE_LEFTTIME_SHORT = "{0}d {1}h left";

@@ -234,3 +234,12 @@ public class UIArtifactList : MonoBehaviour
 		}
 	}
 }
+
+/// <summary>
+/// Who shows the list: the artifact screen (DEFAULT) or the stage setting, where an artifact is picked.
+/// </summary>
+public enum ARTIFACT_LIST_TYPE
+{
+	DEFAULT,
+	STAGE_SETTING,
+}

@@ -22,6 +22,9 @@ public class UIManager : MonoBehaviour
 	public UIPopupShopItem popupShopItem;
 	public UIPopupEventPackage popupEventPackage;
 	public UIPopupMysteryBox popupMysteryBoxPack;
+	public UIPopupBase popupAchievement;
+	public UIAchivementInfo achievementInfo;
+	public UIPopupExtendSlot popupExtendSlot;
 
 	List<UIPopupBase> openPopups = new List<UIPopupBase>();
 
@@ -133,7 +136,8 @@ public class UIManager : MonoBehaviour
 
 	/// <summary>
 	/// Refreshes the shop's screens (counters, lists, badges, the player's character) while the shop
-	/// is shown, and the main menu when asked.
+	/// is shown, the achievements and the slot expansion popup while they are shown, and the main
+	/// menu when asked.
 	/// </summary>
 	public void RefreshAllInformations(bool refreshMainMenu)
 	{
@@ -145,6 +149,16 @@ public class UIManager : MonoBehaviour
 			shopPanel.RefreshLeftShopState();
 			shopCharInfo.RefreshShopCharInfo();
 			shopCharInfo.RefreshSellTypeIcon();
+		}
+
+		if (achievementInfo != null && achievementInfo.gameObject.activeInHierarchy)
+		{
+			achievementInfo.OpenPanel();
+		}
+
+		if (popupExtendSlot != null && popupExtendSlot.gameObject.activeSelf)
+		{
+			popupExtendSlot.RefreshData();
 		}
 
 		RefreshMainMenu(refreshMainMenu);
@@ -173,6 +187,19 @@ public class UIManager : MonoBehaviour
 	public int GetMoneyWithOfflineGab()
 	{
 		return (int)PlayerInfo.GetInstance().money;
+	}
+
+	/// <summary>
+	/// The background of an artifact socket ("RUNE", "ACC"): by the artifact's grade, or the empty
+	/// socket's when there is no artifact.
+	/// </summary>
+	public string GetArtifactBGSpriteName(string socketType, ArtifactData artifact)
+	{
+		if (artifact == null || string.IsNullOrEmpty(artifact.grade))
+		{
+			return string.Format("bg_artifact_{0}_empty", socketType.ToLower());
+		}
+		return string.Format("bg_artifact_{0}_{1}", socketType.ToLower(), artifact.grade.ToLower());
 	}
 
 	public void OpenPopupShopGold()

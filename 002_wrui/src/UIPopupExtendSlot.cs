@@ -1,5 +1,4 @@
 using UnityEngine;
-using epit.Unity.NGUI.Command;
 using lormevex;
 
 /// <summary>
@@ -152,4 +151,13 @@ public class UIPopupExtendSlot : UIPopupBase
     {
         Close();
     }
+}
+
+/// <summary>
+/// The inventory whose slots are expanded; its name is the server's slot type.
+/// </summary>
+public enum EXTEND_TYPE
+{
+    CHAR,
+    PET,
 }

@@ -10,4 +10,14 @@ public class Util
 	{
 		return a.cost_gold.CompareTo(b.cost_gold);
 	}
+
+	/// <summary>
+	/// The number the text holds, or 0 when it holds none (an empty option, say).
+	/// </summary>
+	public static int GetInt(string text)
+	{
+		int value;
+		int.TryParse(text, out value);
+		return value;
+	}
 }
