@@ -18,6 +18,7 @@ public static class Ui
 
 		new GameObject("SceneManager").AddComponent<SceneManager>();
 		new GameObject("LevelDatas").AddComponent<LevelDatas>();
+		new GameObject("Main").AddComponent<Main>();
 
 		GameObject popup = new GameObject("UISystemPopup");
 		popup.SetActive(false);
@@ -78,7 +79,7 @@ public static class Ui
 			manager.GoRankingFromShop(string.Empty, string.Empty);
 			UISystemPopup.GetInstance().Close();
 			foreach (Component popup in new Component[] { manager.popupChangePet, manager.popupChangeChartacter, manager.popupChangeVehicle,
-				manager.popupChangeArtifact, manager.popupShopItem, manager.popupEventPackage, manager.popupMysteryBoxPack })
+				manager.popupChangeArtifact, manager.popupShopItem, manager.popupEventPackage, manager.popupMysteryBoxPack, manager.popupAchievement, manager.popupExtendSlot })
 			{
 				if (popup != null) popup.gameObject.SetActive(false);
 			}
