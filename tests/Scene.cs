@@ -39,6 +39,18 @@ public static class Scene
 		Assert.True(Host.RunUntil(done, 20), "timed out");
 	}
 
+	static float lastPurchase;
+
+	/// <summary>
+	/// LineManager.purchase drops a press within 4 s of the last accepted one (the first counted
+	/// from 0): waits until a press counts again.
+	/// </summary>
+	public static void AwaitPurchaseWindow()
+	{
+		Assert.True(Host.RunUntil(() => Time.realtimeSinceStartup > lastPurchase + 4.1f, 10));
+		lastPurchase = Time.realtimeSinceStartup;
+	}
+
 	public static int FreePort()
 	{
 		TcpListener l = new TcpListener(IPAddress.Loopback, 0);

@@ -64,7 +64,7 @@ public class ShopTests
 
 			bool? paid = null;
 			chain.game.linePurchaseCallback = ok => paid = ok;
-			Host.RunUntil(() => Time.realtimeSinceStartup > 4f, 10);	// LINE takes no purchase in its first 4 s
+			Scene.AwaitPurchaseWindow();
 			Ui.Click(first.btn);
 			Scene.RunUntil(() => paid != null);
 			chain.game.linePurchaseCallback = null;

@@ -102,9 +102,9 @@ public class SocialTests
 			Run(chain, "MISSIONREWARD", () => game.requestMissionReward("M1"));
 			Assert.Equal(5100, GAME_DATA.money);
 			Assert.Equal(1, GAME_DATA.missionDatas["M1"].rcvrwd);
-			Run(chain, "ACHIEVEMENTREWARD", () => game.requestAchievementData("A1"));
+			Run(chain, "ACHIEVEMENTREWARD", () => game.requestAchievementData("G"));
 			Assert.Equal(55, GAME_DATA.gold);
-			Assert.Equal("REWARDED", GAME_DATA.achievementDatas["A1"]);
+			Assert.Equal(1, GAME_DATA.c_Achievement["G"].complete_flag);
 			Run(chain, "OPENREWARDBOX_SOCIAL", () => game.sendOpenRewardBox("SOCIAL"));
 			Assert.Equal(6, GAME_DATA.life);
 
