@@ -1,6 +1,7 @@
 // Stand-in for what Unity's prefabs and serializer give the game's components: blank placeholder
-// objects for unset inspector references (as a prefab with blank art would hold them), prefab
-// files read by Resources.Load, and Object.Instantiate's copy of an object with its children.
+// objects for unset inspector references (as a prefab with blank art would hold them), instances
+// of the game's [Serializable] classes in inspector fields, prefab files read by Resources.Load,
+// and Object.Instantiate's copy of an object with its children.
 //
 // A prefab file is Resources/<name>.prefab in the program's folder: one line per component class
 // of the root object (a class name, or a full name with its namespace); blank lines and lines
@@ -54,31 +55,51 @@ namespace UnityEngine
 		/// Fills the component's null inspector references of stand-in types (not [HideInInspector]) with
 		/// blank child objects named after the field; null elements of arrays and lists of such types
 		/// likewise. A null array or list of such a type becomes an empty one, as Unity's serializer
-		/// gives it.
+		/// gives it. A null field of a [Serializable] class of the game gets a new instance, as Unity's
+		/// serializer makes one, whose own fields are filled the same way.
 		/// </summary>
 		internal static void FillPlaceholders(Component owner, int depth)
 		{
-			foreach (FieldInfo f in SerializedFields(owner.GetType()))
+			Fill(owner, owner, "", depth, 0);
+		}
+
+		static void Fill(object target, Component owner, string prefix, int depth, int nesting)
+		{
+			foreach (FieldInfo f in SerializedFields(target.GetType()))
 			{
 				if (f.IsDefined(typeof(HideInInspector), false)) continue;
 				Type t = f.FieldType;
-				object value = f.GetValue(owner);
+				object value = f.GetValue(target);
 				if (IsPlaceholderType(t))
 				{
-					if (ReferenceEquals(value, null)) f.SetValue(owner, Placeholder(owner, f.Name, t, depth));
+					if (ReferenceEquals(value, null)) f.SetValue(target, Placeholder(owner, prefix + f.Name, t, depth));
+					continue;
+				}
+				if (!t.IsValueType && t != typeof(string) && !typeof(Object).IsAssignableFrom(t) && ElementType(t) == null && IsSerializable(t))
+				{
+					// Unity stops at seven levels of nested serialized classes.
+					if (nesting >= 7) continue;
+					if (value == null) f.SetValue(target, value = New(t));
+					Fill(value, owner, prefix + f.Name + ".", depth, nesting + 1);
 					continue;
 				}
 				Type element = ElementType(t);
 				if (element == null || !IsPlaceholderType(element)) continue;
 				if (value == null)
 				{
-					f.SetValue(owner, t.IsArray ? Array.CreateInstance(element, 0) : Activator.CreateInstance(t));
+					f.SetValue(target, t.IsArray ? Array.CreateInstance(element, 0) : Activator.CreateInstance(t));
 					continue;
 				}
 				IList list = (IList)value;
 				for (int i = 0; i < list.Count; i++)
-					if (ReferenceEquals(list[i], null)) list[i] = Placeholder(owner, f.Name + i, element, depth);
+					if (ReferenceEquals(list[i], null)) list[i] = Placeholder(owner, prefix + f.Name + i, element, depth);
 			}
+		}
+
+		static object New(Type t)
+		{
+			return t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes) != null
+				? Activator.CreateInstance(t, true) : RuntimeHelpers.GetUninitializedObject(t);
 		}
 
 		static object Placeholder(Component owner, string name, Type type, int depth)
@@ -232,8 +253,7 @@ namespace UnityEngine
 			}
 			// Unity stops at seven levels of nested serialized classes.
 			if (depth >= 7) return null;
-			object made = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes) != null
-				? Activator.CreateInstance(t, true) : RuntimeHelpers.GetUninitializedObject(t);
+			object made = New(t);
 			foreach (FieldInfo f in SerializedFields(t))
 				if (IsSerializable(f.FieldType)) f.SetValue(made, CopyValue(f.GetValue(value), map, depth + 1));
 			return made;
