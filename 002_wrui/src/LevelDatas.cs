@@ -78,12 +78,10 @@ public class LevelDatas : MonoBehaviour
 		// level.
 		if(CanLevelUpVehicle(code_p, isEvolution) == false)			return null;
 		
-		// Passing 1 for addedLevel gives the next-level preview the same result as the current
-		// level, since the value is never read.
 		return GetLevelInfoVehicle(code_p, 1);
 	}
 	
-	// Get Level Info Vehicle
+	// Get Level Info Vehicle (addedLevel levels above the vehicle's own; -1 for none)
 	public LevelInfo	GetLevelInfoVehicle(string vehicleCode_p, int addedLevel = -1)
 	{
 		LevelInfo info = new LevelInfo();
@@ -93,7 +91,7 @@ public class LevelDatas : MonoBehaviour
 
 		VehicleCard vehicle = PlayerInfo.GetInstance().GetVehicleCard(vehicleCode_p);
 
-		info.AdditionSkillInfo(vehicle.skill, vehicle.lastSkillLevel, vehicle.level);
+		info.AdditionSkillInfo(vehicle.skill, vehicle.lastSkillLevel, vehicle.level + (addedLevel > 0 ? addedLevel : 0));
 
 		return info;
 	}

@@ -6,9 +6,9 @@ public partial class MapDataStrChamp : MonoBehaviour {
     public List<string> mapDataList;
     public MapDataStrChamp() {
     }
-    /// <summary>
-    /// Returns null until _instance is assigned; nothing shown assigns it.
-    /// </summary>
+    void Awake() {
+        _instance = this;
+    }
     public static MapDataStrChamp GetInstance() {
         return _instance;
     }

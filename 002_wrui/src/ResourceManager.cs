@@ -39,4 +39,13 @@ public class ResourceManager
 		}
 		return clips;
 	}
+
+	/// <summary>
+	/// The run's clips of the named asset for the sprite: as for the preview, a blank collection
+	/// under the asset's name.
+	/// </summary>
+	public tk2dSpriteAnimation GetRunnerSprite(string assetName, tk2dAnimatedSprite sprite)
+	{
+		return GetPreviewSprite(assetName, sprite, null);
+	}
 }

@@ -124,9 +124,8 @@ public class UIBuffIconManager: MonoBehaviour
 			_tmpY = 0;
 			if (_i >= HORIZONTAL_MAX_NUM)
 			{
-				// For indexes 7 to 13 this gives column i-7 on row 1; index 9 goes to x = 100, y =
-				// -50.
-				_tmpX = _i - HORIZONTAL_MAX_NUM;
+				// Index 9 goes to column 2 of row 1 (x = 100, y = -50), index 14 to column 0 of row 2.
+				_tmpX = _i % HORIZONTAL_MAX_NUM;
 				_tmpY = _i / HORIZONTAL_MAX_NUM;
 			}
 			

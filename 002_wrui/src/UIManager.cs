@@ -22,6 +22,7 @@ public class UIManager : MonoBehaviour
 	public UIPopupShopItem popupShopItem;
 	public UIPopupEventPackage popupEventPackage;
 	public UIPopupMysteryBox popupMysteryBoxPack;
+	public UIBuffIconManager uiBuffIconManager;
 
 	List<UIPopupBase> openPopups = new List<UIPopupBase>();
 
@@ -178,5 +179,21 @@ public class UIManager : MonoBehaviour
 	public void OpenPopupShopGold()
 	{
 		UISystemPopup.OpenPopupShopGold();
+	}
+
+	/// <summary>
+	/// The buff was used: its icon shows what is left of it (the runner's unused ignore-tornado
+	/// charges) and plays its using animation.
+	/// </summary>
+	public void UpdateBuffIcons(BUFF_TYPE buffType)
+	{
+		switch (buffType)
+		{
+			case BUFF_TYPE.IGNORE_TORNADO:
+				Player player = Main.GetInstance().player;
+				uiBuffIconManager.AddData(buffType, player.maxIgnoreTornadoCount - player.curIgnoreTornadoCount);
+				break;
+		}
+		uiBuffIconManager.SetUsingAnimation(buffType);
 	}
 }

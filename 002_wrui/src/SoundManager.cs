@@ -1,0 +1,45 @@
+/// <summary>
+/// The game's sound effects by name.
+/// </summary>
+public class SoundManager
+{
+	static SoundManager instance;
+
+	public SoundEffect bossStart = new SoundEffect();
+	public SoundEffect bossSpear = new SoundEffect();
+	public SoundEffect bossStamp = new SoundEffect();
+	public SoundEffect bossHit = new SoundEffect();
+	public SoundEffect pickCard = new SoundEffect();
+	public SoundEffect tornado = new SoundEffect();
+	public SoundEffect pressBig = new SoundEffect();
+	public SoundEffect press = new SoundEffect();
+
+	public static SoundManager GetInstance()
+	{
+		if (instance == null)
+		{
+			instance = new SoundManager();
+		}
+		return instance;
+	}
+
+	public void PlayBossHitSound()
+	{
+		bossHit.PlaySound();
+	}
+}
+
+/// <summary>
+/// One sound effect. There is no audio device, so playing it makes no sound.
+/// </summary>
+public class SoundEffect
+{
+	public void PlaySound()
+	{
+		PlaySound(false);
+	}
+
+	public void PlaySound(bool loop)
+	{
+	}
+}
