@@ -5,8 +5,9 @@ using Xunit;
 /// <summary>
 /// The play scene's UI as the engine's scene would hold it: the UI root (UIManager) with the main
 /// menu, the shop screen with its item list and the player's character panel, the system popup
-/// with its shop buttons, and the scene's managers. Made once per test run, as the game's
-/// singletons live for the whole process; the popups the game makes itself come from their prefabs.
+/// with its shop buttons, the run's buff icons, and the scene's managers. Made once per test run,
+/// as the game's singletons live for the whole process; the popups the game makes itself come from
+/// their prefabs.
 /// </summary>
 public static class Ui
 {
@@ -30,6 +31,8 @@ public static class Ui
 		manager.shopPanel = Child<UIShopPanel>(root, "shop");
 		manager.shopPanel.shopItemPanels = Children<ShopItemPanel>(manager.shopPanel.gameObject, "item", 4);
 		manager.shopCharInfo = CharInfo(manager.shopPanel.gameObject);
+		manager.uiBuffIconManager = Child<UIBuffIconManager>(root, "buffIcons");
+		manager.uiBuffIconManager.preUibuff = new GameObject("buffIcon").AddComponent<UIBuffIcon>();
 		manager.shopPanel.gameObject.SetActive(false);
 		root.SetActive(true);
 
