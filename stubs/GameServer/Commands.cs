@@ -155,6 +155,7 @@ public partial class Game
 			wrMyLastWeekScore = rec.lastWeekScore,
 			wrMyLastWeekOpts = rec.lastWeekOpts,
 			wrClass = rec.wrClass,
+			wrClassUpPopup = rec.wrClassUpPopup,
 			wrWeekScore = rec.weekScore,
 			wrWeekDist = rec.weekDistance,
 			wrWeekOpts = rec.weekOpts,

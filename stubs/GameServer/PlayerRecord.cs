@@ -37,6 +37,8 @@ public class PlayerRecord
 	public long lastWeekScore;
 	public string lastWeekOpts = string.Empty;
 	public string wrClass = string.Empty;
+	// The class rank-up message INIT brings ("key:value|key:value"), empty for none.
+	public string wrClassUpPopup = string.Empty;
 	public string stageLastOpts = string.Empty;
 	public string messageAllow = "Y";
 	public Dictionary<string, string> rank = new Dictionary<string, string>();

@@ -6,7 +6,8 @@
 // of the root object (a class name, or a full name with its namespace); blank lines and lines
 // starting with # are skipped. A line "field = Class" (or "field = Class * n" for an array or list
 // field) gives an inspector field of the root's components child objects carrying that class, as
-// a prefab wires its own children to the fields of a project component.
+// a prefab wires its own children to the fields of a project component ("GameObject" for bare
+// child objects).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -97,7 +98,7 @@ namespace UnityEngine
 		internal static void FillChildField(GameObject prefab, string path, string field, string spec)
 		{
 			string[] parts = spec.Split('*');
-			Type type = FindComponentType(parts[0].Trim());
+			Type type = parts[0].Trim() == "GameObject" ? typeof(GameObject) : FindComponentType(parts[0].Trim());
 			int count = parts.Length > 1 ? int.Parse(parts[1].Trim()) : 1;
 			if (type == null)
 			{
@@ -118,7 +119,7 @@ namespace UnityEngine
 				IList list = f.FieldType.IsArray ? Array.CreateInstance(element, count) : (IList)Activator.CreateInstance(f.FieldType);
 				for (int i = 0; i < count; i++)
 				{
-					Component child = Child(prefab, field + i, type);
+					object child = Child(prefab, field + i, type);
 					if (f.FieldType.IsArray) list[i] = child;
 					else list.Add(child);
 				}
@@ -128,10 +129,11 @@ namespace UnityEngine
 			Debug.LogError("The prefab " + path + " fills the field " + field + " with " + spec.Trim() + ", which no component of its root can hold.");
 		}
 
-		static Component Child(GameObject prefab, string name, Type type)
+		static object Child(GameObject prefab, string name, Type type)
 		{
 			GameObject child = new GameObject(name, true);
 			child.transform.parent = prefab.transform;
+			if (type == typeof(GameObject)) return child;
 			return child.AddComponent(type, 0);
 		}
 
