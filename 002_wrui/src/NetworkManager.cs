@@ -147,4 +147,49 @@ public class NetworkManager : MonoBehaviour
 			}
 		}
 	}
+
+	/// <summary>
+	/// Buys the shoes (the server's LIFE) product of that index with its price.
+	/// </summary>
+	public void SendBuyShoesNow(int productIndex)
+	{
+		foreach (ProductInfo info in Shop.productDic[PRODUCT_TYPE.LIFE].Values)
+		{
+			if (info.index == productIndex)
+			{
+				LormevexServer.instance.sendBuyProduct(info.id, PRODUCT_TYPE.LIFE, info.price, info.option);
+			}
+		}
+	}
+
+	// A promotion's pet, ride or ride evolution: the request names the product; its price (the
+	// promotion's) is for the server to charge.
+	public void SendBuyIPetNow(string productId)
+	{
+		LormevexServer.instance.sendBuyProduct(productId, PRODUCT_TYPE.PET);
+	}
+
+	public void SendBuyVehicleForPromotion(string productId)
+	{
+		LormevexServer.instance.sendBuyProduct(productId, PRODUCT_TYPE.RIDE);
+	}
+
+	public void SendEvolutionForPromotion(string productId)
+	{
+		LormevexServer.instance.sendBuyProduct(productId, PRODUCT_TYPE.RIDE_EV);
+	}
+
+	public void GoReview()
+	{
+		LormevexServer.instance.goReview();
+	}
+
+	/// <summary>
+	/// Called when the class rank-up popup that INIT brought has closed: its message has been shown,
+	/// so it is dropped (an INIT that sends none keeps the old one).
+	/// </summary>
+	public void CheckInitAfterPopup()
+	{
+		GAME_DATA.wrClassUpPopup = string.Empty;
+	}
 }

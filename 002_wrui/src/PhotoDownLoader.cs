@@ -9,6 +9,8 @@ public class PhotoDownLoader : MonoBehaviour
 {
 	public string url = string.Empty;
 	public byte[] photo;
+	public int width;
+	public int height;
 
 	public void init(string url_p)
 	{
@@ -19,6 +21,15 @@ public class PhotoDownLoader : MonoBehaviour
 	public void down(string url_p)
 	{
 		StartCoroutine(Download(url_p));
+	}
+
+	/// <summary>
+	/// The size the picture is shown at.
+	/// </summary>
+	public void SetTextureSize(int width_p, int height_p)
+	{
+		width = width_p;
+		height = height_p;
 	}
 
 	IEnumerator Download(string url_p)

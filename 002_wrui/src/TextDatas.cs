@@ -72,6 +72,10 @@ public class TextDatas
 	public static string POPUP_HCPET1G_NOTIFY = "Summon a platinum pet?";
 	public static string POPUP_HCPET5G_NOTIFY = "Summon 5 platinum pets?";
 	public static string POPUP_GET_OFF_VEHICLE = "Get off your ride?";
+	public static string POPUP_BUY_GOLD_TITLE = "Not enough rubies";
+	public static string POPUP_BUY_GOLD_CONTENT = "Buy rubies in the shop?";
+	public static string POPUP_BUY_MONEY_TITLE = "Not enough gold";
+	public static string POPUP_BUY_MONEY_CONTENT = "Buy gold in the shop?";
 
 	public static string LABEL_EVENT_PACKAGE_LEFTTIME = "{0}d {1:00}:{2:00}:{3:00} left";
 	public static string LABEL_EVENT_PACKAGE_LEFTTIME_SHORT = "{0}d {1}h left";

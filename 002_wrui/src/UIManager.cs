@@ -22,6 +22,8 @@ public class UIManager : MonoBehaviour
 	public UIPopupShopItem popupShopItem;
 	public UIPopupEventPackage popupEventPackage;
 	public UIPopupMysteryBox popupMysteryBoxPack;
+	public UIPopupEventInfo popupEventInfo;
+	public UIPopupResult popupResult;
 
 	List<UIPopupBase> openPopups = new List<UIPopupBase>();
 
@@ -178,5 +180,21 @@ public class UIManager : MonoBehaviour
 	public void OpenPopupShopGold()
 	{
 		UISystemPopup.OpenPopupShopGold();
+	}
+
+	/// <summary>
+	/// The class (rank) icons' sprites are named after the class they show.
+	/// </summary>
+	public string GetChampRankIconName(string rank)
+	{
+		return rank;
+	}
+
+	/// <summary>
+	/// Would open the best-runner popup; neither that popup nor its list request
+	/// (ToS_WRBESTRUNNERLIST) is in the tree, so there is nothing to open.
+	/// </summary>
+	public void OpenBestRunnerPopup()
+	{
 	}
 }

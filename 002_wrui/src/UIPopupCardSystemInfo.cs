@@ -25,6 +25,12 @@ public class UIPopupCardSystemInfo : UIPopupBase
 	void OnClickCardChange (GameObject go)
 	{
 		Close();
+		if(UIManager.GetInstance().popupChangeChartacter == null)
+		{
+			GameObject popup = UIManager.GetInstance().AttatchPopupToMenuCamera("popup_changeCharacter", new Vector3(0, 0, 474.1158f));
+			UIManager.GetInstance().popupChangeChartacter = popup.GetComponent<UIPopupChangeCharcater>();
+			SceneManager.GetInstance().ChangeAtlasByLanuage(popup);
+		}
 		UIManager.GetInstance().popupChangeChartacter.Open();
 	}
 	

@@ -1,6 +1,4 @@
 using UnityEngine;
-using epiq;
-using epit.Unity.NGUI.Command;
 
 /// <summary>
 /// Opening does nothing, so this popup has no behaviour of its own.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using epiq;
 using System.Collections.Generic;
 
 /// <summary>
@@ -92,8 +91,7 @@ public class UIPopupImageNotice : MonoBehaviour
 			}
 			choiceProducts.Add(product);
 		}
-		// More products than buttons throws out of range, and slots beyond the product count keep
-		// their previous state.
+		// More products than buttons throws out of range.
 		for(int i=0; i<choiceProducts.Count; i++)
 		{
 			lblPrice[i].text = choiceProducts[i].price;
@@ -104,6 +102,13 @@ public class UIPopupImageNotice : MonoBehaviour
 			goCovers[i].SetActive(!choiceProducts[i].isEnable);
 			spCount[i].gameObject.SetActive(choiceProducts[i].isEnable);
 			spCount[i].spriteName = string.Format("event_DeluxePacks{0}",choiceProducts[i].purchased);
+		}
+		// Buttons past the products, left from a longer earlier list, are hidden.
+		for(int i=choiceProducts.Count; i<btns.Length; i++)
+		{
+			btns[i].gameObject.SetActive(false);
+			goCovers[i].SetActive(false);
+			spCount[i].gameObject.SetActive(false);
 		}
 		btnNoThx.gameObject.SetActive(false);
         btnBuy.gameObject.SetActive(false);
@@ -192,6 +197,13 @@ public class UIPopupImageNotice : MonoBehaviour
 				goCovers[i].SetActive(!choiceProducts[i].isEnable);
 				spCount[i].gameObject.SetActive(choiceProducts[i].isEnable);
 				spCount[i].spriteName = string.Format("event_DeluxePacks{0}",choiceProducts[i].purchased);
+			}
+			// Buttons past the products, left from a longer earlier list, are hidden.
+			for(int i=choiceProducts.Count; i<btns.Length; i++)
+			{
+				btns[i].gameObject.SetActive(false);
+				goCovers[i].SetActive(false);
+				spCount[i].gameObject.SetActive(false);
 			}
 			btnNoThx.gameObject.SetActive(false);
             btnBuy.gameObject.SetActive(false);

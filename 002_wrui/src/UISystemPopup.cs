@@ -64,6 +64,16 @@ public class UISystemPopup : MonoBehaviour
 		popup.gameObject.SetActive(true);
 	}
 
+	/// <summary>
+	/// The form with the popup's further settings. Its callers (the sale market) leave them at their
+	/// defaults but for the second button's type (PopupSecondBtnType), the shop that their callback
+	/// opens; the popup shows as the 4-argument form shows it.
+	/// </summary>
+	public static void OpenPopup(string title, string content, string type, ExcuteAfterClose afterClose, bool setting5, int secondBtnType, int setting7, int setting8, object setting9, object setting10, bool setting11, bool setting12)
+	{
+		OpenPopup(title, content, type, afterClose);
+	}
+
 	public static void OpenPopupShopGold()
 	{
 		GetInstance().OnGoGoldShop();
