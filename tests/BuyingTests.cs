@@ -52,7 +52,7 @@ public class BuyingTests
 			LormevexServer.LinePurchaseCallback answer = paid => answers.Add(paid);
 			chain.game.linePurchaseCallback += answer;
 			// LineManager.purchase drops a press within 4 s of the last accepted one, the first counted from 0.
-			Scene.RunUntil(() => Time.realtimeSinceStartup > 4f);
+			Host.RunUntil(() => false, 4f);
 			chain.completed.Clear();
 			chain.game.buyItemByID("GOLD_10");
 			chain.game.buyItem("GOLD_10");

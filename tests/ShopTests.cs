@@ -64,7 +64,7 @@ public class ShopTests
 
 			bool? paid = null;
 			chain.game.linePurchaseCallback = ok => paid = ok;
-			Host.RunUntil(() => Time.realtimeSinceStartup > 4f, 10);	// LINE takes no purchase in its first 4 s
+			Host.RunUntil(() => false, 4f);	// LINE takes a purchase only 4 s after the last one
 			Ui.Click(first.btn);
 			Scene.RunUntil(() => paid != null);
 			chain.game.linePurchaseCallback = null;

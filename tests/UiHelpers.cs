@@ -4,9 +4,10 @@ using Xunit;
 
 /// <summary>
 /// The play scene's UI as the engine's scene would hold it: the UI root (UIManager) with the main
-/// menu, the shop screen with its item list and the player's character panel, the system popup
-/// with its shop buttons, and the scene's managers. Made once per test run, as the game's
-/// singletons live for the whole process; the popups the game makes itself come from their prefabs.
+/// menu, the shop screen with its item list and the player's character panel, the run's result,
+/// the system popup with its shop buttons, and the scene's managers. Made once per test run, as
+/// the game's singletons live for the whole process; the popups the game makes itself come from
+/// their prefabs.
 /// </summary>
 public static class Ui
 {
@@ -18,6 +19,7 @@ public static class Ui
 
 		new GameObject("SceneManager").AddComponent<SceneManager>();
 		new GameObject("LevelDatas").AddComponent<LevelDatas>();
+		new GameObject("Main").AddComponent<Main>();
 
 		GameObject popup = new GameObject("UISystemPopup");
 		popup.SetActive(false);
@@ -30,6 +32,7 @@ public static class Ui
 		manager.shopPanel = Child<UIShopPanel>(root, "shop");
 		manager.shopPanel.shopItemPanels = Children<ShopItemPanel>(manager.shopPanel.gameObject, "item", 4);
 		manager.shopCharInfo = CharInfo(manager.shopPanel.gameObject);
+		manager.popupResult = Child<UIPopupResult>(root, "result");
 		manager.shopPanel.gameObject.SetActive(false);
 		root.SetActive(true);
 
