@@ -4,9 +4,9 @@ using Xunit;
 
 /// <summary>
 /// The play scene's UI as the engine's scene would hold it: the UI root (UIManager) with the main
-/// menu, the shop screen with its item list and the player's character panel, the system popup
-/// with its shop buttons, the run's buff icons, and the scene's managers. Made once per test run,
-/// as the game's singletons live for the whole process; the popups the game makes itself come from
+/// menu, the shop screen with its item list and the player's character panel, the run's result,
+/// the system popup with its shop buttons, the run's buff icons, and the scene's managers. Made once
+/// per test run, as the game's singletons live for the whole process; the popups the game makes itself come from
 /// their prefabs.
 /// </summary>
 public static class Ui
@@ -34,6 +34,7 @@ public static class Ui
 		manager.shopCharInfo = CharInfo(manager.shopPanel.gameObject);
 		manager.uiBuffIconManager = Child<UIBuffIconManager>(root, "buffIcons");
 		manager.uiBuffIconManager.preUibuff = new GameObject("buffIcon").AddComponent<UIBuffIcon>();
+		manager.popupResult = Child<UIPopupResult>(root, "result");
 		manager.shopPanel.gameObject.SetActive(false);
 		root.SetActive(true);
 

@@ -1,8 +1,9 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
 /// The game's main loop object: the run's mode, runner and distance, which the field objects read,
-/// and the routing of a screen's action to the popup the action names.
+/// and the opening of the popup that a server action names.
 /// </summary>
 public class Main : MonoBehaviour
 {
@@ -16,15 +17,6 @@ public class Main : MonoBehaviour
 	void Awake()
 	{
 		instance = this;
-	}
-
-	/// <summary>
-	/// Goes to where the action names: the shop, opened on the sub-screen of that name ("CHAR", "PET",
-	/// "RIDE", "EVOLUTION", ...). The shop's sub-screens take no options.
-	/// </summary>
-	public void SetActionPopup(string action, string option1, string option2, string option3)
-	{
-		UIManager.GetInstance().GoShopFromRanking(action);
 	}
 
 	/// <summary>
@@ -70,5 +62,29 @@ public class Main : MonoBehaviour
 	/// </summary>
 	public void CreateFieldEffect(string effectName, float x, float y)
 	{
+	}
+
+	/// <summary>
+	/// Opens the popup that an in-app action names, with the action's event id and value (and, for
+	/// an action popup, its options), as the server's P_PopupData and P_ActionPopup carry them.
+	/// "eventinfo" opens the event popup on the event that eventId names (the default event when
+	/// none); any other name is one of the shop's popups (PET, CHAR, RIDE, SHOPCARD,
+	/// EVT_EVENT_PACKAGE, ...), and the shop opens on it. eventVal and options are the in-app
+	/// event's own, which these popups do not read.
+	/// </summary>
+	public void SetActionPopup(string action, string eventId, string eventVal, Dictionary<string, string> options = null)
+	{
+		if (action == "eventinfo")
+		{
+			if (UIManager.GetInstance().popupEventInfo == null)
+			{
+				GameObject go = UIManager.GetInstance().AttatchPopupToMenuCamera("popup_eventInfo", new Vector3(0, 0, 474f));
+				UIManager.GetInstance().popupEventInfo = go.GetComponent<UIPopupEventInfo>();
+				SceneManager.GetInstance().ChangeAtlasByLanuage(go);
+			}
+			UIManager.GetInstance().popupEventInfo.Open(string.IsNullOrEmpty(eventId) ? "DEFAULT" : eventId);
+			return;
+		}
+		UIManager.GetInstance().GoShopFromRanking(action);
 	}
 }

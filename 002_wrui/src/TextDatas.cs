@@ -81,6 +81,8 @@ public class TextDatas
 	public static string LABEL_ARTIFACT_LIST_DESC_RUNE = "Runes {0}, rune sockets {1}";
 	public static string LABEL_ARTIFACT_LIST_DESC_ACC = "Accessories {0}, accessory sockets {1}";
 	public static string LABEL_ARTIFACT_LIST_DESC_MAIGC = "Magic relics";
+	public static string POPUP_BUY_MONEY_TITLE = "Not enough gold";
+	public static string POPUP_BUY_MONEY_CONTENT = "Buy gold in the shop?";
 
 	public static string LABEL_EVENT_PACKAGE_LEFTTIME = "{0}d {1:00}:{2:00}:{3:00} left";
 	public static string LABEL_EVENT_PACKAGE_LEFTTIME_SHORT = "{0}d {1}h left";

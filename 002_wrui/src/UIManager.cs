@@ -26,6 +26,8 @@ public class UIManager : MonoBehaviour
 	public UIAchivementInfo achievementInfo;
 	public UIPopupExtendSlot popupExtendSlot;
 	public UIBuffIconManager uiBuffIconManager;
+	public UIPopupEventInfo popupEventInfo;
+	public UIPopupResult popupResult;
 
 	List<UIPopupBase> openPopups = new List<UIPopupBase>();
 
@@ -222,5 +224,21 @@ public class UIManager : MonoBehaviour
 				break;
 		}
 		uiBuffIconManager.SetUsingAnimation(buffType);
+	}
+
+	/// <summary>
+	/// The class (rank) icons' sprites are named after the class they show.
+	/// </summary>
+	public string GetChampRankIconName(string rank)
+	{
+		return rank;
+	}
+
+	/// <summary>
+	/// Would open the best-runner popup; neither that popup nor its list request
+	/// (ToS_WRBESTRUNNERLIST) is in the tree, so there is nothing to open.
+	/// </summary>
+	public void OpenBestRunnerPopup()
+	{
 	}
 }
