@@ -121,6 +121,13 @@ public partial class Game
 		};
 	}
 
+	/// <summary>The record's asset bundle of that file name, or null.</summary>
+	public string Asset(string name)
+	{
+		string bundle;
+		return rec.assets.TryGetValue(name, out bundle) ? bundle : null;
+	}
+
 	ToC_AUTH Auth(ToS_AUTH r)
 	{
 		if(r.userId != rec.userId)

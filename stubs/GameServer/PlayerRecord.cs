@@ -23,6 +23,9 @@ public class PlayerRecord
 	public string noticeMode = "0";
 	public string noticeMsg = string.Empty;
 	public string[] tips = new string[0];
+	// Asset bundles under the server check's assetUrl (/asset/<file>), by file name: the bundle
+	// file's text (see the engine stand-in's AssetBundle).
+	public Dictionary<string, string> assets = new Dictionary<string, string>();
 
 	// Currencies by the server's names: MONEY (the client's coin), GOLD, LIFE, CP, FRIENDPOINT.
 	public Dictionary<string, int> wallet = new Dictionary<string, int>();

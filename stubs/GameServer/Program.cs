@@ -1,7 +1,8 @@
 // Plain stand-in for the game's server, which is not rebuilt. Usage: GameServer <port> [recordFile]
 // Listens on http://127.0.0.1:<port>/ only. Each request is a form POST with "cmd" (the client's
 // command name) and "data" (the JSON of a ToS_ packet); the reply is the JSON of the ToC_ packet of
-// the same name, or a ToC_ERROR. /start takes the server check, /auth takes AUTH, /game the rest.
+// the same name, or a ToC_ERROR. /start takes the server check, /auth takes AUTH, /game the rest;
+// a GET of /asset/<file> answers the record's asset bundle of that name.
 using System;
 using System.Collections.Specialized;
 using System.IO;
@@ -49,6 +50,16 @@ public static class Program
 	{
 		HttpListenerRequest request = context.Request;
 		HttpListenerResponse response = context.Response;
+		if(request.HttpMethod == "GET" && request.Url.AbsolutePath.StartsWith("/asset/"))
+		{
+			string bundle = game.Asset(request.Url.AbsolutePath.Substring("/asset/".Length));
+			if(bundle == null)
+				response.StatusCode = 404;
+			else
+				response.OutputStream.Write(Encoding.UTF8.GetBytes(bundle));
+			response.Close();
+			return;
+		}
 		if(request.HttpMethod != "POST")
 		{
 			response.StatusCode = 405;

@@ -2,6 +2,8 @@
 // Animation, Animator, ParticleSystem, AudioClip, AssetBundle). There is no renderer, animation
 // or audio system: each keeps what it was last told as plain data.
 using System;
+using System.Collections.Generic;
+using System.Text;
 
 namespace UnityEngine
 {
@@ -46,10 +48,41 @@ namespace UnityEngine
 	{
 	}
 
-	/// <summary>A downloaded asset bundle (see WWW.assetBundle): it holds no assets.</summary>
+	/// <summary>
+	/// A downloaded asset bundle (see WWW.assetBundle), read from the bundle file in its plainest
+	/// form: one asset a line, "Class name". A component class gives a GameObject asset of that name
+	/// carrying the component (not in the scene, as a prefab asset), AudioClip an audio clip of that
+	/// name. Blank lines and lines starting with # are skipped.
+	/// </summary>
 	public class AssetBundle : Object
 	{
-		public Object[] LoadAll(Type type) { return new Object[0]; }
+		readonly List<Object> assets = new List<Object>();
+
+		/// <summary>The bundle in the file's bytes, or null when a line names no class (the data is no bundle).</summary>
+		internal static AssetBundle Read(byte[] data)
+		{
+			AssetBundle bundle = new AssetBundle();
+			foreach (string raw in Encoding.UTF8.GetString(data).Split('\n'))
+			{
+				string line = raw.Trim();
+				if (line.Length == 0 || line.StartsWith("#")) continue;
+				string[] parts = line.Split(new[] { ' ' }, 2);
+				string name = parts.Length > 1 ? parts[1].Trim() : string.Empty;
+				if (parts[0] == "AudioClip")
+				{
+					bundle.assets.Add(new AudioClip { name = name });
+					continue;
+				}
+				Type type = Prefabs.FindComponentType(parts[0]);
+				if (type == null) return null;
+				GameObject go = new GameObject(name, true);
+				go.AddComponent(type, 0);
+				bundle.assets.Add(go);
+			}
+			return bundle;
+		}
+
+		public Object[] LoadAll(Type type) { return assets.FindAll(type.IsInstanceOfType).ToArray(); }
 		public void Unload(bool unloadAllLoadedObjects) { }
 	}
 }

@@ -69,6 +69,8 @@ namespace UnityEngine
 			}
 			coroutines.RemoveAll(c => c.finished);
 			foreach (Behaviour b in behaviours.ToArray()) if (b.started && b.isActiveAndEnabled) Call(b, "LateUpdate");
+			// Immediate-mode GUI: drawn after the frame (nothing is drawn; see GUI.cs).
+			foreach (Behaviour b in behaviours.ToArray()) if (b.started && b.isActiveAndEnabled) Call(b, "OnGUI");
 		}
 
 		/// <summary>Runs frames until the condition holds or the real time runs out; true when it held.</summary>

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's object model (UnityEngine.Object, GameObject, Component,
 // Transform, Behaviour, MonoBehaviour). Unity is the host and is not rebuilt: this holds what the
 // game's code calls, with the lifecycle it relies on (Awake/OnEnable on AddComponent; Start,
-// Update, Invoke timers, coroutines and LateUpdate from Host.Frame). Placeholders, prefabs and
+// Update, Invoke timers, coroutines, LateUpdate and OnGUI from Host.Frame). Placeholders, prefabs and
 // Instantiate are in Prefabs.cs.
 using System;
 using System.Collections;

@@ -14,6 +14,8 @@ namespace UnityEngine
 
 		public void SetTexture(string propertyName, Texture value) { values[propertyName] = value; }
 		public void SetFloat(string propertyName, float value) { values[propertyName] = value; }
+		public Texture GetTexture(string propertyName) { object v; return values.TryGetValue(propertyName, out v) ? v as Texture : null; }
+		public float GetFloat(string propertyName) { object v; return values.TryGetValue(propertyName, out v) && v is float f ? f : 0f; }
 	}
 
 	public static class Graphics

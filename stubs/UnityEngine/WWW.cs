@@ -53,15 +53,15 @@ namespace UnityEngine
 		public float progress { get { return isDone ? 1f : 0f; } }
 
 		/// <summary>
-		/// The downloaded asset bundle: there is no asset-bundle format to read, so a download without
-		/// error gives a bundle that holds no assets; null while loading or after an error.
+		/// The downloaded asset bundle, read from the bytes (see AssetBundle); null while loading, after
+		/// an error, or when the bytes are no bundle.
 		/// </summary>
 		public AssetBundle assetBundle
 		{
 			get
 			{
 				if (!isDone || errorText != null) return null;
-				if (bundle == null) bundle = new AssetBundle();
+				if (bundle == null) bundle = AssetBundle.Read(body);
 				return bundle;
 			}
 		}
