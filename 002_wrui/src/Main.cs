@@ -49,6 +49,10 @@ public class Main : MonoBehaviour
 	public GAME_MODE gameMode;
 	public bool isTournamentMode;
 	public Player player;
+	/// <summary>
+	/// The field's background objects; the first one's animation comes from the background bundle.
+	/// </summary>
+	public FieldObject[] bgObjects;
 	public Xfloat distance = 0f;
 	/// <summary>
 	/// While set, whatever the runner meets dies (it is invincible).

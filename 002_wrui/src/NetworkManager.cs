@@ -84,6 +84,14 @@ public class NetworkManager : MonoBehaviour
 		return LineManager.instance.offlineMode;
 	}
 
+	/// <summary>
+	/// The player plays as a LINE guest.
+	/// </summary>
+	public static bool isGuest
+	{
+		get { return LineManager.instance.isGuest(); }
+	}
+
 	// The screens name the currencies as the player sees them: their "GOLD" is the server's MONEY
 	// and their "RUBY" the server's GOLD.
 	private static string ServerCurrency(string currency)
@@ -129,6 +137,15 @@ public class NetworkManager : MonoBehaviour
 	public void SendExpansionSlot(string slotType, string price, string step)
 	{
 		LormevexServer.instance.sendExpansionSlot(slotType, price, step);
+	}
+
+	/// <summary>
+	/// Starts a run with the character card, ride and pets of those indexes and the items bought for
+	/// it.
+	/// </summary>
+	public void SendStartGame(string charIndex, string vehicle, string petSky, string petLand, string petSupport, string buyItemList)
+	{
+		LormevexServer.instance.sendStart(charIndex, vehicle, petSky, petLand, petSupport, buyItemList, string.Empty);
 	}
 
 	public void SendVehicleLevelUp()

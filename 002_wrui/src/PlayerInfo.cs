@@ -210,7 +210,7 @@ public class PlayerInfo
 	}
 
 	/// <summary>
-	/// Keeps the choices for runs on the device.
+	/// Keeps the choices for runs and the tutorial step on the device.
 	/// </summary>
 	public void SaveLocalDatas()
 	{
@@ -218,5 +218,31 @@ public class PlayerInfo
 		{
 			PlayerPrefs.SetString("LASTOPTION_" + option.Key, option.Value);
 		}
+		PlayerPrefs.SetInt("TUTORIAL_STEP", tutorialStep);
+	}
+
+	/// <summary>
+	/// How far the player is through the tutorial: 0 until it is complete, 1 after. Kept on the device.
+	/// </summary>
+	public int tutorialStep = PlayerPrefs.GetInt("TUTORIAL_STEP", 0);
+
+	/// <summary>
+	/// Puts the player's own values back to a new player's: the run bonuses, the play setting and the
+	/// tutorial not done.
+	/// </summary>
+	public void Init()
+	{
+		levelInfo = new LevelInfo();
+		nowPlaySetting = new PlaySetting();
+		tutorialStep = 0;
+	}
+
+	/// <summary>
+	/// The tutorial is done (or skipped): its step is kept on the device.
+	/// </summary>
+	public void CompleteTutorial()
+	{
+		tutorialStep = 1;
+		SaveLocalDatas();
 	}
 }

@@ -27,13 +27,30 @@ public class SoundManager
 	{
 		bossHit.PlaySound();
 	}
+
+	/// <summary>
+	/// Gives each sound effect the clip of its name from the sound bundle (SoundBundleLoader.audioClips).
+	/// </summary>
+	public void setAudioClipFromBundle()
+	{
+		foreach (System.Reflection.FieldInfo field in typeof(SoundManager).GetFields())
+		{
+			SoundEffect effect = field.GetValue(this) as SoundEffect;
+			if (effect != null && SoundBundleLoader.audioClips.ContainsKey(field.Name))
+			{
+				effect.clip = SoundBundleLoader.audioClips[field.Name];
+			}
+		}
+	}
 }
 
 /// <summary>
-/// One sound effect. There is no audio device, so playing it makes no sound.
+/// One sound effect with its clip. There is no audio device, so playing it makes no sound.
 /// </summary>
 public class SoundEffect
 {
+	public UnityEngine.AudioClip clip;
+
 	public void PlaySound()
 	{
 		PlaySound(false);

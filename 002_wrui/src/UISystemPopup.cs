@@ -23,6 +23,11 @@ public class UISystemPopup : MonoBehaviour
 	public UIButton btnCancel;
 	public GameObject goShop;
 	public UISystemPopupShopBtn[] shopBtns;
+	/// <summary>
+	/// The popup's sprites and labels that take the language's atlas.
+	/// </summary>
+	public UISprite[] sprites;
+	public UILabel[] labels;
 
 	ExcuteAfterClose _afterClose;
 
