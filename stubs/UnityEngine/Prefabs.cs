@@ -6,7 +6,8 @@
 // of the root object (a class name, or a full name with its namespace); blank lines and lines
 // starting with # are skipped. A line "field = Class" (or "field = Class * n" for an array or list
 // field) gives an inspector field of the root's components child objects carrying that class, as
-// a prefab wires its own children to the fields of a project component.
+// a prefab wires its own children to the fields of a project component. A dotted field, "a.b =
+// Class", is the field b of the child object wired to the field a by an earlier line.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -93,9 +94,25 @@ namespace UnityEngine
 		/// <summary>
 		/// Gives the first root component that has the named inspector field new child objects (named after
 		/// the field) carrying the component class of spec ("Class" or "Class * n" for an array or list).
+		/// A dotted field names the field of a component on a child object that an earlier line wired.
 		/// </summary>
 		internal static void FillChildField(GameObject prefab, string path, string field, string spec)
 		{
+			string[] names = field.Split('.');
+			for (int n = 0; n < names.Length - 1; n++)
+			{
+				Component wired = null;
+				foreach (Component owner in prefab.components)
+					foreach (FieldInfo candidate in SerializedFields(owner.GetType()))
+						if (wired == null && candidate.Name == names[n]) wired = candidate.GetValue(owner) as Component;
+				if (wired == null)
+				{
+					Debug.LogError("The prefab " + path + " fills the field " + field + ", but no earlier line wires " + names[n] + ".");
+					return;
+				}
+				prefab = wired.gameObject;
+			}
+			field = names[names.Length - 1];
 			string[] parts = spec.Split('*');
 			Type type = FindComponentType(parts[0].Trim());
 			int count = parts.Length > 1 ? int.Parse(parts[1].Trim()) : 1;
