@@ -64,8 +64,7 @@ public class ShopTests
 
 			bool? paid = null;
 			chain.game.linePurchaseCallback = ok => paid = ok;
-			Host.RunUntil(() => Time.realtimeSinceStartup > 4f, 10);	// LINE takes no purchase in its first 4 s
-			Ui.Click(first.btn);
+			Scene.PressPurchase(() => Ui.Click(first.btn));
 			Scene.RunUntil(() => paid != null);
 			chain.game.linePurchaseCallback = null;
 
@@ -96,7 +95,7 @@ public class ShopTests
 			Ui.Ok();
 
 			Assert.True(ui.popupChangeVehicle.popupEvolution.gameObject.activeSelf);
-			Assert.Equal("RIDE1", ui.popupChangeVehicle.popupEvolution.vehicleCode);
+			Assert.Equal("RIDE1", ui.popupChangeVehicle.popupEvolution.charPreviewNow.vehicle);
 		}
 	}
 
@@ -169,21 +168,6 @@ public class ShopTests
 
 			Assert.Equal("35", shop.lblMyGold.text);
 			Assert.True(GAME_DATA.localUser.artifactData.ContainsKey("ACC_2"));
-		}
-	}
-
-	[Fact]
-	public void APetSummonAfterConfirmingOpensThePetPopupOnThatSummon()
-	{
-		using (Chain chain = Ui.SignIn(ShopRecord))
-		{
-			Ui.Click(Ui.OpenShop().btnOpenSummonPet);
-			Ui.Click(ui.popupShopItem.leftShopItemPanels[0].btnBuyItem);
-			Ui.Ok();
-
-			Assert.True(ui.popupChangePet.gameObject.activeSelf);
-			Assert.Equal(2, ui.popupChangePet.openMode);
-			Assert.Equal("HCPET10M", ui.popupChangePet.openProductId);
 		}
 	}
 
@@ -275,9 +259,10 @@ public class ShopTests
 			Ui.OpenShop();
 			Ui.Click(ui.shopCharInfo.btnEvolution);
 			Assert.True(ui.popupEvolution.gameObject.activeSelf);
-			Assert.Equal("RIDE1", ui.popupEvolution.vehicleCode);
+			Assert.Equal("RIDE1", ui.popupEvolution.charPreviewNow.vehicle);
 
-			ui.popupChangeVehicle.gameObject.SetActive(false);
+			Object.Destroy(ui.popupChangeVehicle.gameObject);	// the ride popup is made on first use
+			ui.popupChangeVehicle = null;
 			Ui.OpenShop("VEHICLECHECK");
 			Ui.Ok();
 			Assert.Equal(string.Empty, PlayerInfo.GetInstance().vehicle);

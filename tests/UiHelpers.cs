@@ -4,7 +4,7 @@ using Xunit;
 
 /// <summary>
 /// The play scene's UI as the engine's scene would hold it: the UI root (UIManager) with the main
-/// menu, the shop screen with its item list and the player's character panel, the system popup
+/// menu and its pet slots, the shop screen with its item list and the player's character panel, the system popup
 /// with its shop buttons, and the scene's managers. Made once per test run, as the game's
 /// singletons live for the whole process; the popups the game makes itself come from their prefabs.
 /// </summary>
@@ -30,6 +30,7 @@ public static class Ui
 		manager.shopPanel = Child<UIShopPanel>(root, "shop");
 		manager.shopPanel.shopItemPanels = Children<ShopItemPanel>(manager.shopPanel.gameObject, "item", 4);
 		manager.shopCharInfo = CharInfo(manager.shopPanel.gameObject);
+		manager.petSelectPanel = Child<UIPetSelectPanelInMain>(manager.mainMenu, "petSelect");
 		manager.shopPanel.gameObject.SetActive(false);
 		root.SetActive(true);
 

@@ -66,6 +66,12 @@ public class NetworkManager : MonoBehaviour
 		if (UIManager.GetInstance() != null)
 		{
 			UIManager.GetInstance().RefreshAllInformations(false);
+
+			// The evolution bought in the evolution popup is revealed there.
+			if (cmd == "BUYEVOLUTION" && UIManager.GetInstance().popupChangeVehicle != null && UIManager.GetInstance().popupEvolution.gameObject.activeSelf)
+			{
+				UIManager.GetInstance().popupEvolution.OpenPopupEvolution();
+			}
 		}
 	}
 
@@ -119,6 +125,30 @@ public class NetworkManager : MonoBehaviour
 	public void SendBuyEventPackage(string packageCode, int gold)
 	{
 		LormevexServer.instance.sendEventPackage(packageCode);
+	}
+
+	/// <summary>
+	/// Buys the product at its price: a pet pack (PET) or a ride's evolution (RIDE_EV). Before an
+	/// evolution the evolution popup keeps the ride's skill points, so that its reveal after the
+	/// reply shows the points gained.
+	/// </summary>
+	public void SendBuyProduct(string productId, PRODUCT_TYPE type)
+	{
+		if (type == PRODUCT_TYPE.RIDE_EV)
+		{
+			UIManager.GetInstance().popupEvolution.SetLastSkillPoint(PlayerInfo.GetInstance().GetVehicleSp(productId));
+		}
+		LormevexServer.instance.sendBuyProduct(productId, type, Shop.productDic[type][productId].price);
+	}
+
+	public void SendSkillUp(string vehicleCode, int skillNum, string price)
+	{
+		LormevexServer.instance.requestSkillUp(vehicleCode, skillNum, price);
+	}
+
+	public void SendPetEvolution(string petIndex)
+	{
+		LormevexServer.instance.sendPetEvolution(petIndex);
 	}
 
 	public void SendVehicleLevelUp()

@@ -36,6 +36,19 @@ public class PlayerInfo
 	public PetData petData { get { return GetPetData(pet); } }
 	public PetData petData2 { get { return GetPetData(pet2); } }
 
+	/// <summary>
+	/// The main menu shows one pet slot, or two when the last options hold a second pet (PET2).
+	/// </summary>
+	public int totalPetSlot { get { return GAME_DATA.lastOptions != null && GAME_DATA.lastOptions.ContainsKey("PET2") ? 2 : 1; } }
+
+	/// <summary>
+	/// Set while the pets and ride are chosen for a day-of-week stage (the stage setting popup).
+	/// </summary>
+	public bool isDowSetMode;
+
+	// The last options that hold the pets chosen for runs, by PET_TYPE (SKY, LAND, SUPPORT).
+	static readonly string[] petOptionKeys = { "PET", "PET2", "PET3" };
+
 	string GetLastOption(string key)
 	{
 		if (GAME_DATA.lastOptions == null || !GAME_DATA.lastOptions.ContainsKey(key) || GAME_DATA.lastOptions[key] == null)
@@ -167,6 +180,26 @@ public class PlayerInfo
 		return card;
 	}
 
+	public int GetVehicleSp(string code)
+	{
+		Dictionary<string, string> sp = GAME_DATA.localUser.vehicleSpData;
+		return sp == null || string.IsNullOrEmpty(code) || !sp.ContainsKey(code) ? 0 : int.Parse(sp[code]);
+	}
+
+	/// <summary>
+	/// The skills the ride has learned (the last skill, 29, is levelled on its own and never done).
+	/// </summary>
+	public List<int> GetVehicleSkills(string code)
+	{
+		return GetVehicleCard(code).skill;
+	}
+
+	public void SelectVehicle(string code)
+	{
+		GAME_DATA.lastOptions["RIDE"] = code;
+		UpdateLevelInfo();
+	}
+
 	/// <summary>
 	/// The owned pet of that index, or null when there is none.
 	/// </summary>
@@ -180,7 +213,86 @@ public class PlayerInfo
 
 		PetData data = new PetData();
 		data.type = pets[petIndex].type;
+		PetLevelData levelData = PetAbilityData.GetInstance().GetPetLevelData(data.type);
+		if (levelData != null)
+		{
+			data.name = levelData.name;
+			data.isSky = levelData.pType == PET_TYPE.SKY;
+		}
 		return data;
+	}
+
+	/// <summary>
+	/// The owned pets as cards, in the server's order; a pet's abilities (index: level) are its
+	/// special abilities.
+	/// </summary>
+	public List<PetCard> petCardList
+	{
+		get
+		{
+			List<PetCard> list = new List<PetCard>();
+			if (GAME_DATA.localUser.petData == null)
+			{
+				return list;
+			}
+
+			foreach (KeyValuePair<string, P_Pet> pet in GAME_DATA.localUser.petData)
+			{
+				PetCard card = new PetCard();
+				card.InitPetCard();
+				card.index = pet.Key;
+				card.type = pet.Value.type;
+				card.level = pet.Value.lv;
+				card.exp = pet.Value.exp;
+				if (pet.Value.ability != null)
+				{
+					foreach (KeyValuePair<string, string> ability in pet.Value.ability)
+					{
+						card.specialLevelDataList.Add(new PetSpecialLevelData { index = int.Parse(ability.Key), level = int.Parse(ability.Value) });
+					}
+				}
+				list.Add(card);
+			}
+			return list;
+		}
+	}
+
+	public bool IsSelectedPet(string petIndex)
+	{
+		if (string.IsNullOrEmpty(petIndex))
+		{
+			return false;
+		}
+
+		foreach (string key in petOptionKeys)
+		{
+			if (GetLastOption(key) == petIndex)
+			{
+				return true;
+			}
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// Chooses the pet for runs in the place of its kind (sky, land or support), on this device; no
+	/// request is sent.
+	/// </summary>
+	public void SelectPet(string petIndex)
+	{
+		string petType = GAME_DATA.localUser.petData[petIndex].type;
+		GAME_DATA.lastOptions[petOptionKeys[(int)PetAbilityData.GetInstance().GetPetLevelData(petType).pType]] = petIndex;
+	}
+
+	public void DeSelectPet(string petIndex)
+	{
+		foreach (string key in petOptionKeys)
+		{
+			if (GetLastOption(key) == petIndex)
+			{
+				GAME_DATA.lastOptions[key] = string.Empty;
+			}
+		}
 	}
 
 	public void UpdateLevelInfo()

@@ -39,4 +39,12 @@ public class ResourceManager
 		}
 		return clips;
 	}
+
+	/// <summary>
+	/// The pet's clips, under its kind's name.
+	/// </summary>
+	public tk2dSpriteAnimation GetPetSprite(PetData petData)
+	{
+		return GetPreviewSprite(petData.type, null, null);
+	}
 }

@@ -77,6 +77,26 @@ public class ShopDatas
 	}
 
 	/// <summary>
+	/// The product of that type and id, or null when the server sells none.
+	/// </summary>
+	public ProductInfo GetProductInfo(PRODUCT_TYPE type, string productId)
+	{
+		if (!Shop.productDic.ContainsKey(type) || !Shop.productDic[type].ContainsKey(productId))
+		{
+			return null;
+		}
+		return Shop.productDic[type][productId];
+	}
+
+	/// <summary>
+	/// The skill points a ride's skill costs (the server's RIDE_ABILITY prices, by skill number).
+	/// </summary>
+	public int GetVehicleSkillPrice(int skillNum)
+	{
+		return Shop.vehicleSkillupPrice[skillNum];
+	}
+
+	/// <summary>
 	/// The price of evolving the ride (its RIDE_EV product), or null when it cannot be evolved. The
 	/// product's text is the notice (dc) shown before the evolution popup.
 	/// </summary>

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The game's texts. Each text is a static member named by its key; GetString looks a text up by
-/// that key (and answers the key itself when there is no such text). CHAR_NAMES holds the names of
+/// that key (and answers the key itself when there is no such text), GetListString a text of a list. CHAR_NAMES holds the names of
 /// the character and ride codes.
 /// </summary>
 public class TextDatas
@@ -26,6 +26,19 @@ public class TextDatas
 			return key;
 		}
 		return (string)field.GetValue(null);
+	}
+
+	/// <summary>
+	/// The text at that index of the list named by key (the key itself when there is no such text).
+	/// </summary>
+	public string GetListString(string key, int index)
+	{
+		System.Reflection.FieldInfo field = typeof(TextDatas).GetField(key);
+		if (field == null || field.FieldType != typeof(string[]) || ((string[])field.GetValue(null)).Length <= index)
+		{
+			return key;
+		}
+		return ((string[])field.GetValue(null))[index];
 	}
 
 	public static Dictionary<string, string> CHAR_NAMES = new Dictionary<string, string>
@@ -78,4 +91,43 @@ public class TextDatas
 	public static string LABEL_EVENT_PACKAGE_LEFTTIME_END = "Ended";
 	public static string LABEL_MYSTERYBOX_PACKAGE_LEFTTIME = "{0}d {1:00}:{2:00}:{3:00} left";
 	public static string LABEL_MYSTERYBOX_PACKAGE_LEFTTIME_END = "Ended";
+
+	// Pets: the ability by PET_TYPE (sky, land, support), the special abilities by index.
+	public static string[] PET_ABILITY_DESC = { "Flies ahead and picks up the coins in the air.", "Runs beside you and breaks the obstacles.", "Adds a bonus to the score." };
+	public static string PET_ABILITY_LEVEL = " Lv.{0}";
+	public static string PET_LEGEND_ABILITY_DESC = "\nLegend: revives the runner once. Lv.{0}";
+	public static string[] PET_SPECIAL_ABILITY = { "Coin bonus", "Score bonus", "Magnet time", "Booster time", "Giant time", "Star bridge time", "Fever time", "Revive" };
+	public static string PET_SPECIAL_ABILITY_DESC = "[FFE464]{0}[-] Lv.{1}";
+	public static string INFO_PET_CHANGE_SPECIAL_ABILITY_3 = "Opens at Lv.3";
+	public static string INFO_PET_CHANGE_SPECIAL_ABILITY_6 = "Opens at Lv.6";
+	public static string INFO_PET_CHANGE_SPECIAL_ABILITY_10 = "Opens at Lv.10";
+	public static string INFO_PET_CHANGE_SPECIAL_ABILITY_15 = "Opens at Lv.15";
+
+	// Rides: evolution and skills (by skill number, see SKILL_DEFINE; 29 is the last skill).
+	public static string POPUP_EVOLUTION_INFO = "Evolve your ride to make it stronger.";
+	public static string POPUP_EVOLUTION_CONFORM = "Evolve your ride for {0} rubies?";
+	public static string EVOLUTION_ING = "Evolving...";
+	public static string EVOLUTION_COMPLETE = "Evolution complete!";
+	public static string POPUP_VEHICLE_SKILL_POINT = "+{0} skill points";
+	public static string POPUP_BUY_SKILL_POINT = "{0} more skill points needed ({1} in all).";
+	public static string VEHICLE_SKILL_NEED_POINT = "Needs {0} skill points.";
+	public static string VEHICLE_SKILL_COMPLETE = "Learned.";
+	public static string VEHICLE_SKILL_ACQUIRE_OTHER_SKILL1 = "Learn the other skills first.";
+	public static string VEHICLE_SKILL_NOT_ENOUGH_LEVEL = "Evolve the ride to open this skill.";
+	public static string[] VEHICLE_SKILL_NAME =
+	{
+		"Magnet", "Magnet II", "Wing coins", "Wing coins II", "Star", "Star II", "Booster", "Booster II", "Booster III", "Giant", "Giant II",
+		"Giant III", "Score bonus", "Score bonus II", "Score bonus III", "Score bonus IV", "Skill rank up", "Distance score", "Coin balloon",
+		"Coin balloon II", "Big magnet", "Big magnet II", "Special fever", "Special fever II", "Special panel", "Special panel II",
+		"Legend star", "Legend star II", "Revive", "Last skill",
+	};
+	public static string[] VEHICLE_SKILL_DESC =
+	{
+		"The magnet lasts longer.", "The magnet lasts longer.", "More wing coins.", "More wing coins.", "The star lasts longer.",
+		"The star lasts longer.", "The booster lasts longer.", "The booster lasts longer.", "The booster lasts longer.", "Giant lasts longer.",
+		"Giant lasts longer.", "Giant lasts longer.", "A bigger score.", "A bigger score.", "A bigger score.", "A bigger score.",
+		"The skills rank up.", "Distance adds to the score.", "Wing coin balloons appear.", "Wing coin balloons appear.", "A bigger magnet.",
+		"A bigger magnet.", "Special fever comes more often.", "Special fever comes more often.", "Special panels appear.",
+		"Special panels appear.", "Legend stars appear.", "Legend stars appear.", "Revive once.", "Every level adds to all skills.",
+	};
 }

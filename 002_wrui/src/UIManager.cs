@@ -22,6 +22,11 @@ public class UIManager : MonoBehaviour
 	public UIPopupShopItem popupShopItem;
 	public UIPopupEventPackage popupEventPackage;
 	public UIPopupMysteryBox popupMysteryBoxPack;
+	public UIPopupPet popupPet;
+	public UIVehicleLevelUp popupVehicle;
+	public UIPopupStageSetting popupStageSetting;
+	public UIPopupShopItemSmall popupShopPanel;
+	public UIPetSelectPanelInMain petSelectPanel;
 
 	List<UIPopupBase> openPopups = new List<UIPopupBase>();
 
@@ -78,6 +83,52 @@ public class UIManager : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// These popups are made on first use, as at the other call sites.
+	/// </summary>
+	public UIPopupPet PopupPet()
+	{
+		if (popupPet == null)
+		{
+			popupPet = AttatchPopup<UIPopupPet>("popup_pet");
+		}
+		return popupPet;
+	}
+
+	public UIPopupChangePet PopupChangePet()
+	{
+		if (popupChangePet == null)
+		{
+			popupChangePet = AttatchPopup<UIPopupChangePet>("popup_changePet");
+		}
+		return popupChangePet;
+	}
+
+	public UIVehicleLevelUp PopupVehicle()
+	{
+		if (popupVehicle == null)
+		{
+			popupVehicle = AttatchPopup<UIVehicleLevelUp>("popup_vehicleLevelUp");
+		}
+		return popupVehicle;
+	}
+
+	public UIPopupStageSetting PopupStageSetting()
+	{
+		if (popupStageSetting == null)
+		{
+			popupStageSetting = AttatchPopup<UIPopupStageSetting>("popup_stageSetting");
+		}
+		return popupStageSetting;
+	}
+
+	T AttatchPopup<T>(string prefabName) where T : Component
+	{
+		GameObject go = AttatchPopupToMenuCamera(prefabName, new Vector3(0, 0, 474f));
+		SceneManager.GetInstance().ChangeAtlasByLanuage(go);
+		return go.GetComponent<T>();
+	}
+
 	public void AddOpenPopup(UIPopupBase popup)
 	{
 		if (!openPopups.Contains(popup))
@@ -121,19 +172,20 @@ public class UIManager : MonoBehaviour
 
 	/// <summary>
 	/// The player's character and ride are shown by the shop's character panel; refreshPreview
-	/// redraws it.
+	/// redraws it with the main menu's slots of the pets chosen for runs.
 	/// </summary>
 	public void RefreshMainMenu(bool refreshPreview)
 	{
 		if (refreshPreview)
 		{
 			shopCharInfo.RefreshShopCharInfo();
+			petSelectPanel.RefreshPetButtons();
 		}
 	}
 
 	/// <summary>
 	/// Refreshes the shop's screens (counters, lists, badges, the player's character) while the shop
-	/// is shown, and the main menu when asked.
+	/// is shown, the pet popup's pets while it is open, and the main menu when asked.
 	/// </summary>
 	public void RefreshAllInformations(bool refreshMainMenu)
 	{
@@ -145,6 +197,11 @@ public class UIManager : MonoBehaviour
 			shopPanel.RefreshLeftShopState();
 			shopCharInfo.RefreshShopCharInfo();
 			shopCharInfo.RefreshSellTypeIcon();
+		}
+
+		if (popupChangePet != null && popupChangePet.gameObject.activeSelf)
+		{
+			popupChangePet.RefreshMyPets();
 		}
 
 		RefreshMainMenu(refreshMainMenu);

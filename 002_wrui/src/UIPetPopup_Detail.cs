@@ -37,7 +37,7 @@ public class UIPetPopup_Detail : MonoBehaviour
 	private const int EXSITPOPUP_LEGEND = 1;
 	private const int EXSITPOPUP_SUPERRARE = 2;
 
-	private PetAbility _nowSelectPetAbility;
+	private lormevex.PetAbillity _nowSelectPetAbility;
 
 	private Vector3 positionPetPanelGauge = new Vector3 (-50, -96, -6);
 

@@ -30,6 +30,12 @@ public class UIPetSelectPanelInMain : MonoBehaviour {
 	
 	private void OnChangePet( GameObject go )
 	{
+		if(UIManager.GetInstance().popupChangePet == null)
+		{
+			GameObject popup = UIManager.GetInstance().AttatchPopupToMenuCamera("popup_changePet", new Vector3(0, 0, 474f));
+			UIManager.GetInstance().popupChangePet = popup.GetComponent<UIPopupChangePet>();
+			SceneManager.GetInstance().ChangeAtlasByLanuage(popup);
+		}
 		UIManager.GetInstance().popupChangePet.Open();
 	}
 

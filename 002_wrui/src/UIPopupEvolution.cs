@@ -1,5 +1,4 @@
 using UnityEngine;
-using epit.Unity.NGUI.Command;
 using lormevex;
 
 /// <summary>
@@ -91,7 +90,7 @@ public class UIPopupEvolution : MonoBehaviour
 
         lblInfo.text = TextDatas.GetInstance().GetString("POPUP_EVOLUTION_INFO");
 
-		lormevex.ProductInfo productInfo = ShopDatas.GetInstance().GetProductInfo(lormevex.PRODUCT_TYPE.EVOLUTION, vehicleCode_p);
+		lormevex.ProductInfo productInfo = ShopDatas.GetInstance().GetProductInfo(lormevex.PRODUCT_TYPE.RIDE_EV, vehicleCode_p);
 
 		// With no product the labels and needGold keep whatever the previous Open set.
 		if (productInfo != null)
@@ -129,7 +128,7 @@ public class UIPopupEvolution : MonoBehaviour
     {
         if (!string.IsNullOrEmpty(_curVehicleCode))
         {
-            NetworkManager.GetInstance().SendBuyProduct(_curVehicleCode, PRODUCT_TYPE.EVOLUTION);
+            NetworkManager.GetInstance().SendBuyProduct(_curVehicleCode, PRODUCT_TYPE.RIDE_EV);
         }
     }
 

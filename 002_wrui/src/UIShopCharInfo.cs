@@ -99,6 +99,12 @@ public class UIShopCharInfo : MonoBehaviour
 	
     void OnClickBuyVehicle(GameObject go)
     {
+        if (UIManager.GetInstance().popupChangeVehicle == null)
+        {
+            GameObject popup = UIManager.GetInstance().AttatchPopupToMenuCamera("popup_changeVehicle", new Vector3(0, 0, 800f));
+            UIManager.GetInstance().popupChangeVehicle = popup.GetComponent<UIPopupChangeVehicle>();
+            SceneManager.GetInstance().ChangeAtlasByLanuage(popup);
+        }
         UIManager.GetInstance().popupChangeVehicle.Open();
     }
 

@@ -10,4 +10,12 @@ public class Util
 	{
 		return a.cost_gold.CompareTo(b.cost_gold);
 	}
+
+	/// <summary>
+	/// The text without NGUI's colour codes ("[FFE464]" and "[-]").
+	/// </summary>
+	public static string GetRemoveEncondingCharacter(string text)
+	{
+		return System.Text.RegularExpressions.Regex.Replace(text, @"\[([0-9A-Fa-f]{6}|-)\]", string.Empty);
+	}
 }
