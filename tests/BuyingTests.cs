@@ -51,10 +51,7 @@ public class BuyingTests
 			List<bool> answers = new List<bool>();
 			LormevexServer.LinePurchaseCallback answer = paid => answers.Add(paid);
 			chain.game.linePurchaseCallback += answer;
-			// LineManager.purchase drops a press within 4 s of the last accepted one, the first counted from 0.
-			Scene.RunUntil(() => Time.realtimeSinceStartup > 4f);
-			chain.completed.Clear();
-			chain.game.buyItemByID("GOLD_10");
+			Scene.PressPurchase(() => { chain.completed.Clear(); chain.game.buyItemByID("GOLD_10"); });
 			chain.game.buyItem("GOLD_10");
 			Scene.RunUntil(() => answers.Count > 0);
 			Host.RunUntil(() => false, 0.5f);

@@ -39,6 +39,19 @@ public static class Scene
 		Assert.True(Host.RunUntil(done, 20), "timed out");
 	}
 
+	static float lastPurchasePress;
+
+	/// <summary>
+	/// LINE takes a purchase press only 4 s after the last one it took (the first counted from 0):
+	/// waits for that, then presses.
+	/// </summary>
+	public static void PressPurchase(Action press)
+	{
+		RunUntil(() => Time.realtimeSinceStartup > lastPurchasePress + 4.1f);
+		lastPurchasePress = Time.realtimeSinceStartup;
+		press();
+	}
+
 	public static int FreePort()
 	{
 		TcpListener l = new TcpListener(IPAddress.Loopback, 0);
