@@ -4,10 +4,10 @@ using Xunit;
 
 /// <summary>
 /// The play scene's UI as the engine's scene would hold it: the UI root (UIManager) with the main
-/// menu, the shop screen with its item list and the player's character panel, the run's result,
-/// the system popup with its shop buttons, the run's buff icons, and the scene's managers. Made once
-/// per test run, as the game's singletons live for the whole process; the popups the game makes itself come from
-/// their prefabs.
+/// menu and its pet slots, the shop screen with its item list and the player's character panel, the
+/// run's result, the system popup with its shop buttons, the run's buff icons, and the scene's
+/// managers. Made once per test run, as the game's singletons live for the whole process; the popups
+/// the game makes itself come from their prefabs.
 /// </summary>
 public static class Ui
 {
@@ -35,6 +35,7 @@ public static class Ui
 		manager.uiBuffIconManager = Child<UIBuffIconManager>(root, "buffIcons");
 		manager.uiBuffIconManager.preUibuff = new GameObject("buffIcon").AddComponent<UIBuffIcon>();
 		manager.popupResult = Child<UIPopupResult>(root, "result");
+		manager.petSelectPanel = Child<UIPetSelectPanelInMain>(manager.mainMenu, "petSelect");
 		manager.shopPanel.gameObject.SetActive(false);
 		root.SetActive(true);
 

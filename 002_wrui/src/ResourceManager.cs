@@ -48,4 +48,12 @@ public class ResourceManager
 	{
 		return GetPreviewSprite(assetName, sprite, null);
 	}
+
+	/// <summary>
+	/// The pet's clips, under its kind's name.
+	/// </summary>
+	public tk2dSpriteAnimation GetPetSprite(PetData petData)
+	{
+		return GetPreviewSprite(petData.type, null, null);
+	}
 }

@@ -1,5 +1,5 @@
 /// <summary>
-/// The game's sound effects by name.
+/// The game's sound effects by name. There is no audio device here, so a sound only counts its plays.
 /// </summary>
 public class SoundManager
 {
@@ -13,6 +13,7 @@ public class SoundManager
 	public SoundEffect tornado = new SoundEffect();
 	public SoundEffect pressBig = new SoundEffect();
 	public SoundEffect press = new SoundEffect();
+	public SoundEffect summon = new SoundEffect();
 
 	public static SoundManager GetInstance()
 	{
@@ -45,11 +46,13 @@ public class SoundManager
 }
 
 /// <summary>
-/// One sound effect with its clip. There is no audio device, so playing it makes no sound.
+/// One sound effect with its clip. There is no audio device, so playing it makes no sound; it
+/// counts its plays.
 /// </summary>
 public class SoundEffect
 {
 	public UnityEngine.AudioClip clip;
+	public int playCount;
 
 	public void PlaySound()
 	{
@@ -58,5 +61,6 @@ public class SoundEffect
 
 	public void PlaySound(bool loop)
 	{
+		playCount++;
 	}
 }

@@ -28,6 +28,11 @@ public class UIManager : MonoBehaviour
 	public UIBuffIconManager uiBuffIconManager;
 	public UIPopupEventInfo popupEventInfo;
 	public UIPopupResult popupResult;
+	public UIPopupPet popupPet;
+	public UIVehicleLevelUp popupVehicle;
+	public UIPopupStageSetting popupStageSetting;
+	public UIPopupShopItemSmall popupShopPanel;
+	public UIPetSelectPanelInMain petSelectPanel;
 
 	List<UIPopupBase> openPopups = new List<UIPopupBase>();
 
@@ -84,6 +89,52 @@ public class UIManager : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// These popups are made on first use, as at the other call sites.
+	/// </summary>
+	public UIPopupPet PopupPet()
+	{
+		if (popupPet == null)
+		{
+			popupPet = AttatchPopup<UIPopupPet>("popup_pet");
+		}
+		return popupPet;
+	}
+
+	public UIPopupChangePet PopupChangePet()
+	{
+		if (popupChangePet == null)
+		{
+			popupChangePet = AttatchPopup<UIPopupChangePet>("popup_changePet");
+		}
+		return popupChangePet;
+	}
+
+	public UIVehicleLevelUp PopupVehicle()
+	{
+		if (popupVehicle == null)
+		{
+			popupVehicle = AttatchPopup<UIVehicleLevelUp>("popup_vehicleLevelUp");
+		}
+		return popupVehicle;
+	}
+
+	public UIPopupStageSetting PopupStageSetting()
+	{
+		if (popupStageSetting == null)
+		{
+			popupStageSetting = AttatchPopup<UIPopupStageSetting>("popup_stageSetting");
+		}
+		return popupStageSetting;
+	}
+
+	T AttatchPopup<T>(string prefabName) where T : Component
+	{
+		GameObject go = AttatchPopupToMenuCamera(prefabName, new Vector3(0, 0, 474f));
+		SceneManager.GetInstance().ChangeAtlasByLanuage(go);
+		return go.GetComponent<T>();
+	}
+
 	public void AddOpenPopup(UIPopupBase popup)
 	{
 		if (!openPopups.Contains(popup))
@@ -127,20 +178,21 @@ public class UIManager : MonoBehaviour
 
 	/// <summary>
 	/// The player's character and ride are shown by the shop's character panel; refreshPreview
-	/// redraws it.
+	/// redraws it with the main menu's slots of the pets chosen for runs.
 	/// </summary>
 	public void RefreshMainMenu(bool refreshPreview)
 	{
 		if (refreshPreview)
 		{
 			shopCharInfo.RefreshShopCharInfo();
+			petSelectPanel.RefreshPetButtons();
 		}
 	}
 
 	/// <summary>
 	/// Refreshes the shop's screens (counters, lists, badges, the player's character) while the shop
-	/// is shown, the achievements and the slot expansion popup while they are shown, and the main
-	/// menu when asked.
+	/// is shown, the achievements and the slot expansion popup while they are shown, the pet popup's
+	/// pets while it is open, and the main menu when asked.
 	/// </summary>
 	public void RefreshAllInformations(bool refreshMainMenu)
 	{
@@ -162,6 +214,11 @@ public class UIManager : MonoBehaviour
 		if (popupExtendSlot != null && popupExtendSlot.gameObject.activeSelf)
 		{
 			popupExtendSlot.RefreshData();
+		}
+
+		if (popupChangePet != null && popupChangePet.gameObject.activeSelf)
+		{
+			popupChangePet.RefreshMyPets();
 		}
 
 		RefreshMainMenu(refreshMainMenu);

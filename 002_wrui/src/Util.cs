@@ -20,4 +20,12 @@ public class Util
 		int.TryParse(text, out value);
 		return value;
 	}
+
+	/// <summary>
+	/// The text without NGUI's colour codes ("[FFE464]" and "[-]").
+	/// </summary>
+	public static string GetRemoveEncondingCharacter(string text)
+	{
+		return System.Text.RegularExpressions.Regex.Replace(text, @"\[([0-9A-Fa-f]{6}|-)\]", string.Empty);
+	}
 }
