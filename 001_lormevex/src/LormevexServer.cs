@@ -2465,7 +2465,7 @@ public class LormevexServer : MonoBehaviour
 	/// PET, PET2 and PET3 map to sky, land and support slots. RELIC_SOCKET is "TYPE:code" pairs
 	/// joined by ';'.
 	/// </summary>
-	DowLastOption ParseDowLastOptions(Dictionary<string, string> dowLastOptions)
+	public DowLastOption ParseDowLastOptions(Dictionary<string, string> dowLastOptions)
 	{
 		GUIDebug.Log("--------- ParseDowLastOptions");
 		DowLastOption dowLastOption = new DowLastOption();

@@ -88,6 +88,14 @@ public class ArtifactAbilityData
 	}
 
 	/// <summary>
+	/// How many known artifacts of the kind are at minLevel or above (1: how many the player owns).
+	/// </summary>
+	public int GetHaveArtifactCount(int type, int minLevel)
+	{
+		return GetArtifactList(type, minLevel).Count;
+	}
+
+	/// <summary>
 	/// How many artifacts of the kind the player owns, of how many there are.
 	/// </summary>
 	public void GetArtifactListCount(int type, out int count, out int totalCount)

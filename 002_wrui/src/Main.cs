@@ -19,6 +19,17 @@ public class Main : MonoBehaviour
 	}
 
 	/// <summary>
+	/// The tutorial run's steps go on every frame while the tutorial is on (its object active).
+	/// </summary>
+	void Update()
+	{
+		if (tutorialManager != null && tutorialManager.gameObject.activeSelf)
+		{
+			tutorialManager.ManageTutorialStep();
+		}
+	}
+
+	/// <summary>
 	/// Goes to where the action names: the shop, opened on the sub-screen of that name ("CHAR", "PET",
 	/// "RIDE", "EVOLUTION", ...). The shop's sub-screens take no options.
 	/// </summary>
@@ -55,6 +66,7 @@ public class Main : MonoBehaviour
 	/// </summary>
 	public bool isAllKilling;
 	public ItemStatusManager itemStatusManager = new ItemStatusManager();
+	public TutorialManager tutorialManager;
 
 	/// <summary>
 	/// The boss's skill brings objectNum objects onto the field (of objType for the mystery card, of

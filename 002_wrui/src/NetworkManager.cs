@@ -131,6 +131,15 @@ public class NetworkManager : MonoBehaviour
 		LormevexServer.instance.sendExpansionSlot(slotType, price, step);
 	}
 
+	/// <summary>
+	/// Starts a run with the character card, ride and pets of those indexes and the items bought for
+	/// it.
+	/// </summary>
+	public void SendStartGame(string charIndex, string vehicle, string petSky, string petLand, string petSupport, string buyItemList)
+	{
+		LormevexServer.instance.sendStart(charIndex, vehicle, petSky, petLand, petSupport, buyItemList, string.Empty);
+	}
+
 	public void SendVehicleLevelUp()
 	{
 		LormevexServer.instance.sendRideLevelUp(PlayerInfo.GetInstance().vehicle);

@@ -72,11 +72,11 @@ public class PlaySettingManager : MonoBehaviour {
 
 	public void SetPrefs(PS_TYPE psType_p) {
 		string key = psType_p.ToString();
-		// SetPrefs must be called elsewhere for the daily skip to take effect; CheckPlaySetting
-		// never writes these keys.
+		// Called by the notice's "not again today"; CheckPlaySetting never writes these keys.
 		PlayerPrefs.SetInt(key, 1);
-		// The month and day are taken from tomorrow, so IsNeedCheck is false until the next
-		// calendar day. Example: set on 1/31 stores month 2, day 1.
+		// The date is tomorrow's, so IsNeedCheck is false until the next calendar day. Example: set
+		// on 12/31 stores 1/1 of the next year.
+		PlayerPrefs.SetInt(key + "_YEAR", DateTime.Now.AddDays(1).Year);
 		PlayerPrefs.SetInt(key + "_MONTH", DateTime.Now.AddDays(1).Month);
 		PlayerPrefs.SetInt(key + "_DAY", DateTime.Now.AddDays(1).Day);
 	}
@@ -95,15 +95,12 @@ public class PlaySettingManager : MonoBehaviour {
 			return true;
 		}
 		else {
+			int year = PlayerPrefs.GetInt(key + "_YEAR", DateTime.Now.Year);
 			int month = PlayerPrefs.GetInt(key + "_MONTH", DateTime.Now.Month);
 			int day = PlayerPrefs.GetInt(key + "_DAY", DateTime.Now.Day);
-			// The stored date is tomorrow's month and day with no year; a later month or a day on
-			// or past the stored day triggers the check. Example: stored 3/15, today 4/2 gives
-			// true by month; today 3/14 gives false.
-			if (DateTime.Now.Month > month) {
-				return true;
-			}
-			else if (DateTime.Now.Day >= day) {
+			// The stored date is the day after "not again today"; from that day on the check runs.
+			// Example: stored 2025/1/1, today 2024/12/31 gives false; today 2025/1/1 gives true.
+			if (DateTime.Today >= new DateTime(year, month, day)) {
 				return true;
 			}
 		}

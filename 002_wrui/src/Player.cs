@@ -8,6 +8,12 @@ public class Player : FieldObject
 	public bool isBig;
 
 	/// <summary>
+	/// The runner's speed, and the x it keeps on the screen while the field scrolls.
+	/// </summary>
+	public float speed;
+	public float baseX;
+
+	/// <summary>
 	/// Tornados the runner may pass unharmed in this run, and how many it has passed.
 	/// </summary>
 	public int maxIgnoreTornadoCount;
@@ -27,6 +33,14 @@ public class Player : FieldObject
 	public bool CanDie()
 	{
 		return !isDash && !isBig;
+	}
+
+	/// <summary>
+	/// The runner jumps: it leaves the ground.
+	/// </summary>
+	public void Jump()
+	{
+		isAir.Set(true);
 	}
 
 	/// <summary>

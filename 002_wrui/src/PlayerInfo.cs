@@ -22,7 +22,18 @@ public class PlayerInfo
 	}
 
 	public LevelInfo levelInfo = new LevelInfo();
-	public PlaySetting nowPlaySetting = new PlaySetting();
+
+	PlaySetting _nowPlaySetting;
+
+	/// <summary>
+	/// The setting of the run played now: the one a run was given, else the main run's
+	/// (GetPlaySetting(PS_TYPE.CHAMPIONSHIP)).
+	/// </summary>
+	public PlaySetting nowPlaySetting
+	{
+		get { return _nowPlaySetting != null ? _nowPlaySetting : GetPlaySetting(PS_TYPE.CHAMPIONSHIP); }
+		set { _nowPlaySetting = value; }
+	}
 
 	public Xint gold { get { return GAME_DATA.gold; } }
 	public Xint money { get { return GAME_DATA.money; } }
@@ -36,7 +47,36 @@ public class PlayerInfo
 	public PetData petData { get { return GetPetData(pet); } }
 	public PetData petData2 { get { return GetPetData(pet2); } }
 
-	public List<P_Character> characterCardList { get { return GAME_DATA.localUser.characterData == null ? new List<P_Character>() : new List<P_Character>(GAME_DATA.localUser.characterData.Values); } }
+	/// <summary>
+	/// The owned character cards; any of them can be taken into a run.
+	/// </summary>
+	public List<CharacterCard> characterCardList
+	{
+		get
+		{
+			List<CharacterCard> list = new List<CharacterCard>();
+			if (GAME_DATA.localUser.characterData == null)
+			{
+				return list;
+			}
+
+			foreach (KeyValuePair<string, P_Character> character in GAME_DATA.localUser.characterData)
+			{
+				CharacterCard card = new CharacterCard();
+				card.index = character.Key;
+				card.type = character.Value.type;
+				card.level = int.Parse(character.Value.level);
+				card.gradeValue = System.Array.IndexOf(CHARACTER_GRADES, character.Value.grade) + 1;
+				card.isEquipmentCard = true;
+				list.Add(card);
+			}
+			return list;
+		}
+	}
+
+	// The character grades from the lowest (the server's CHAR_ENCHANT prices are by these).
+	static readonly string[] CHARACTER_GRADES = { "C", "B", "A", "S" };
+
 	public List<P_Pet> petCardList { get { return GAME_DATA.localUser.petData == null ? new List<P_Pet>() : new List<P_Pet>(GAME_DATA.localUser.petData.Values); } }
 
 	// The extended rune and accessory sockets are open once an artifact sits in them (the server's
@@ -154,18 +194,21 @@ public class PlayerInfo
 	/// <summary>
 	/// The ride's level and skills. A ride's ability levels are kept by skill slot: the slots below
 	/// 29 with a level are the skills learned, slot 29 is the last skill with its own level. A ride
-	/// the player does not own has level 0 and no skills.
+	/// the player does not own is locked, with level 0 and no skills.
 	/// </summary>
 	public VehicleCard GetVehicleCard(string code)
 	{
 		VehicleCard card = new VehicleCard();
+		card.code = code;
 		P_Ride ride = GetRide(code);
 		if (ride == null)
 		{
 			return card;
 		}
 
+		card.unlock = true;
 		card.level = int.Parse(ride.level);
+		card.recommendGradeValue = GetEvolutionVehicleLevel(code);
 		if (ride.ability != null)
 		{
 			for (int i = 0; i < ride.ability.Length; i++)
@@ -181,6 +224,160 @@ public class PlayerInfo
 			}
 		}
 		return card;
+	}
+
+	/// <summary>
+	/// The game's rides (the server's RIDE_LIST), owned or not.
+	/// </summary>
+	public List<VehicleCard> vehicleCardList
+	{
+		get
+		{
+			List<VehicleCard> list = new List<VehicleCard>();
+			foreach (string code in GAME_DATA.shopOrders_vehicle)
+			{
+				list.Add(GetVehicleCard(code));
+			}
+			return list;
+		}
+	}
+
+	public int GetVehicleSp(string code)
+	{
+		Dictionary<string, string> sp = GAME_DATA.localUser.vehicleSpData;
+		return sp == null || string.IsNullOrEmpty(code) || !sp.ContainsKey(code) ? 0 : int.Parse(sp[code]);
+	}
+
+	/// <summary>
+	/// The ride has the skill points for a skill it has not learned (the server's RIDE_ABILITY prices
+	/// by skill number).
+	/// </summary>
+	public bool AbleVehicleSkillUp(string code)
+	{
+		VehicleCard card = GetVehicleCard(code);
+		for (int i = 0; i < Shop.vehicleSkillupPrice.Count; i++)
+		{
+			if (card.unlock && !card.skill.Contains(i) && Shop.vehicleSkillupPrice[i] <= GetVehicleSp(code))
+			{
+				return true;
+			}
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// The owned pets that run there (the pet kind's pType).
+	/// </summary>
+	public List<PetCard> GetPetList(PET_TYPE pType)
+	{
+		List<PetCard> list = new List<PetCard>();
+		if (GAME_DATA.localUser.petData == null)
+		{
+			return list;
+		}
+
+		foreach (string petIndex in GAME_DATA.localUser.petData.Keys)
+		{
+			PetLevelData levelData = PetAbilityData.GetInstance().GetPetLevelData(GAME_DATA.localUser.petData[petIndex].type);
+			if (levelData != null && levelData.pType == pType)
+			{
+				list.Add(GetPetCard(petIndex));
+			}
+		}
+		return list;
+	}
+
+	/// <summary>
+	/// The owned pet of that index as a card, or null when there is none.
+	/// </summary>
+	PetCard GetPetCard(string petIndex)
+	{
+		Dictionary<string, P_Pet> pets = GAME_DATA.localUser.petData;
+		if (pets == null || string.IsNullOrEmpty(petIndex) || !pets.ContainsKey(petIndex))
+		{
+			return null;
+		}
+
+		PetCard card = new PetCard();
+		card.index = petIndex;
+		card.type = pets[petIndex].type;
+		card.level = pets[petIndex].lv;
+		return card;
+	}
+
+	/// <summary>
+	/// A day's stage favours some characters and pets (its leaders); the server names none, so no
+	/// card is one.
+	/// </summary>
+	public bool IsStageCharacter(CharacterCard card)
+	{
+		return false;
+	}
+
+	public bool IsStagePet(PetCard card)
+	{
+		return false;
+	}
+
+	// Each kind of run's setting as handed out, with what it was read from (see GetPlaySetting).
+	Dictionary<PS_TYPE, PlaySetting> playSettings = new Dictionary<PS_TYPE, PlaySetting>();
+	Dictionary<PS_TYPE, object[]> playSettingSources = new Dictionary<PS_TYPE, object[]>();
+
+	/// <summary>
+	/// Set when a run's setting was changed here (PlaySettingManager.SetSuitSetting), so that it is
+	/// sent as the last options.
+	/// </summary>
+	public bool isChangedLastOptions;
+
+	/// <summary>
+	/// The setting of that kind of run, read from the server's last options of it: a day's stage's
+	/// (GAME_DATA.dowLastOption), the tournament's (tmLastOption), else the main run's (lastOptions,
+	/// the run START plays). The same setting is handed out, with the changes made to it, until the
+	/// options or the owned cards, pets or artifacts it was read from change.
+	/// </summary>
+	public PlaySetting GetPlaySetting(PS_TYPE psType)
+	{
+		DowLastOption options;
+		switch (psType)
+		{
+		case PS_TYPE.STAGE:
+			options = GAME_DATA.dowLastOption;
+			break;
+		case PS_TYPE.TOURNAMENT:
+			options = GAME_DATA.tmLastOption;
+			break;
+		default:
+			options = LormevexServer.instance.ParseDowLastOptions(GAME_DATA.lastOptions ?? new Dictionary<string, string>());
+			break;
+		}
+
+		object[] source = {
+			string.Join(",", options.character, options.relayCharacter, options.ride, options.petSky, options.petLand, options.petSupport, options.rune, options.runeEx, options.acc, options.accEx),
+			GAME_DATA.localUser.characterData, GAME_DATA.localUser.petData, GAME_DATA.localUser.artifactData };
+		if (playSettings.ContainsKey(psType) && System.Collections.StructuralComparisons.StructuralEqualityComparer.Equals(source, playSettingSources[psType]))
+		{
+			return playSettings[psType];
+		}
+
+		PlaySetting ps = new PlaySetting();
+		ps.vehicle = options.ride ?? string.Empty;
+		ps.firstChar = characterCardList.Find(card => card.index == options.character);
+		ps.relayChar = characterCardList.Find(card => card.index == options.relayCharacter);
+		ps.petSky = GetPetCard(options.petSky);
+		ps.petLand = GetPetCard(options.petLand);
+		ps.petSupport = GetPetCard(options.petSupport);
+		ps.rune = GetSocketArtifact(options.rune);
+		ps.runeEx = GetSocketArtifact(options.runeEx);
+		ps.acc = GetSocketArtifact(options.acc);
+		ps.accEx = GetSocketArtifact(options.accEx);
+		playSettings[psType] = ps;
+		playSettingSources[psType] = source;
+		return ps;
+	}
+
+	ArtifactData GetSocketArtifact(string code)
+	{
+		return string.IsNullOrEmpty(code) ? null : ArtifactAbilityData.GetInstance().GetArtifactData(code);
 	}
 
 	/// <summary>
@@ -210,7 +407,7 @@ public class PlayerInfo
 	}
 
 	/// <summary>
-	/// Keeps the choices for runs on the device.
+	/// Keeps the choices for runs and the tutorial step on the device.
 	/// </summary>
 	public void SaveLocalDatas()
 	{
@@ -218,5 +415,20 @@ public class PlayerInfo
 		{
 			PlayerPrefs.SetString("LASTOPTION_" + option.Key, option.Value);
 		}
+		PlayerPrefs.SetInt("TUTORIAL_STEP", tutorialStep);
+	}
+
+	/// <summary>
+	/// How far the player is through the tutorial: 0 until it is complete, 1 after. Kept on the device.
+	/// </summary>
+	public int tutorialStep = PlayerPrefs.GetInt("TUTORIAL_STEP", 0);
+
+	/// <summary>
+	/// The tutorial is done (or skipped): its step is kept on the device.
+	/// </summary>
+	public void CompleteTutorial()
+	{
+		tutorialStep = 1;
+		SaveLocalDatas();
 	}
 }

@@ -28,6 +28,21 @@ public class TextDatas
 		return (string)field.GetValue(null);
 	}
 
+	/// <summary>
+	/// The text of the key in the text table (a static dictionary) of that name, or the key itself
+	/// when there is none.
+	/// </summary>
+	public string GetDictionaryString(string dictionaryName, string key)
+	{
+		System.Reflection.FieldInfo field = typeof(TextDatas).GetField(dictionaryName);
+		Dictionary<string, string> texts = field == null ? null : field.GetValue(null) as Dictionary<string, string>;
+		if (texts == null || !texts.ContainsKey(key))
+		{
+			return key;
+		}
+		return texts[key];
+	}
+
 	public static Dictionary<string, string> CHAR_NAMES = new Dictionary<string, string>
 	{
 		{ "C1", "Character 1" }, { "C2", "Character 2" }, { "C3", "Character 3" }, { "C4", "Character 4" }, { "C5", "Character 5" },
@@ -87,4 +102,52 @@ public class TextDatas
 	public static string LABEL_EVENT_PACKAGE_LEFTTIME_END = "Ended";
 	public static string LABEL_MYSTERYBOX_PACKAGE_LEFTTIME = "{0}d {1:00}:{2:00}:{3:00} left";
 	public static string LABEL_MYSTERYBOX_PACKAGE_LEFTTIME_END = "Ended";
+
+	public static string POPUP_LABEL_DO_NOT_OPEN_TODAY = "Don't show again today";
+	public static string POPUP_RIDE_SP_NOTICE = "Your ride has the skill points for a new skill. Learn it now?";
+	public static string POPUP_CHAMP_SETTING_NOT_EQUIPPED = "You have no {0} equipped. Equip one now?";
+	public static string POPUP_CHAMP_SETTING_SUIT = "You have a better {0} for this run. Change now?";
+	public static string POPUP_STAGE_SETTING_NOT_EQUIPPED = "You have no {0} equipped for this run. Equip one now?";
+	public static string POPUP_STAGE_SETTING_SUIT = "You have a {0} that suits this stage better. Change now?";
+	public static string POPUP_TOURNAMENT_SETTING_SUIT = "You have a {0} that suits this tournament better. Change now?";
+	public static Dictionary<string, string> POPUP_STAGE_SETTING_TYPE = new Dictionary<string, string>
+	{
+		{ "CHAR", "character" }, { "RELAY", "relay character" }, { "RIDE", "ride" }, { "PET", "pet" }, { "RUNE", "rune" }, { "ACC", "accessory" },
+	};
+
+	public static string TUTORIAL_TALK_0 = "Welcome! Your runner runs on by itself. Tap to go on.";
+	public static string TUTORIAL_TALK_1 = "Pick up the coins on the way.";
+	public static string TUTORIAL_TALK_2 = "Something is in the way up ahead.";
+	public static string TUTORIAL_TALK_3 = "Tap the screen to jump over it.";
+	public static string TUTORIAL_TALK_4 = "Here it comes. Tap to jump!";
+	public static string TUTORIAL_TALK_5 = "Well done!";
+	public static string TUTORIAL_TALK_6 = "Another one. Tap to jump!";
+	public static string TUTORIAL_TALK_7 = "Jump!";
+	public static string TUTORIAL_TALK_8 = "Jump!";
+	public static string TUTORIAL_TALK_9 = "Jump!";
+	public static string TUTORIAL_TALK_10 = "Jump!";
+	public static string TUTORIAL_TALK_11 = "Jump!";
+	public static string TUTORIAL_TALK_12 = "Jump!";
+	public static string TUTORIAL_TALK_13 = "Jump!";
+	public static string TUTORIAL_TALK_14 = "Jump!";
+	public static string TUTORIAL_TALK_15 = "Jump!";
+	public static string TUTORIAL_TALK_16 = "One more jump!";
+	public static string TUTORIAL_TALK_17 = "You've got the hang of it.";
+	public static string TUTORIAL_TALK_18 = "Stars raise your score.";
+	public static string TUTORIAL_TALK_19 = "Items help you on your run.";
+	public static string TUTORIAL_TALK_20 = "The magnet pulls in the coins nearby.";
+	public static string TUTORIAL_TALK_21 = "The booster makes you dash through anything.";
+	public static string TUTORIAL_TALK_22 = "Grab the item ahead!";
+	public static string TUTORIAL_TALK_23 = "Your ride runs with you and gives you bonuses.";
+	public static string TUTORIAL_TALK_24 = "Level up your ride for bigger bonuses.";
+	public static string TUTORIAL_TALK_25 = "Keep going!";
+	public static string TUTORIAL_TALK_26 = "Pets run with you and help you.";
+	public static string TUTORIAL_TALK_27 = "Sky pets fly above you.";
+	public static string TUTORIAL_TALK_28 = "Land pets run at your side.";
+	public static string TUTORIAL_TALK_29 = "Support pets back you up.";
+	public static string TUTORIAL_TALK_30 = "A run costs a shoe.";
+	public static string TUTORIAL_TALK_31 = "Shoes come back over time.";
+	public static string TUTORIAL_TALK_32 = "Friends can send you shoes.";
+	public static string TUTORIAL_TALK_33 = "Almost there!";
+	public static string TUTORIAL_TALK_34 = "That's all. Now it's your turn!";
 }

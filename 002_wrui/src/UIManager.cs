@@ -22,6 +22,9 @@ public class UIManager : MonoBehaviour
 	public UIPopupShopItem popupShopItem;
 	public UIPopupEventPackage popupEventPackage;
 	public UIPopupMysteryBox popupMysteryBoxPack;
+	public UIVehicleLevelUp popupVehicle;
+	public UIPopupStageSetting popupStageSetting;
+	public UIPopupNotice popupNotice;
 	public UIPopupBase popupAchievement;
 	public UIAchivementInfo achievementInfo;
 	public UIPopupExtendSlot popupExtendSlot;
@@ -80,6 +83,79 @@ public class UIManager : MonoBehaviour
 			}
 			return popupChangeVehicle.popupEvolution;
 		}
+	}
+
+	/// <summary>
+	/// These popups are made on first use, as at the other call sites.
+	/// </summary>
+	public UIPopupChangePet PopupChangePet()
+	{
+		if (popupChangePet == null)
+		{
+			popupChangePet = AttatchPopup<UIPopupChangePet>("popup_changePet");
+		}
+		return popupChangePet;
+	}
+
+	public UIVehicleLevelUp PopupVehicle()
+	{
+		if (popupVehicle == null)
+		{
+			popupVehicle = AttatchPopup<UIVehicleLevelUp>("popup_vehicleLevelUp");
+		}
+		return popupVehicle;
+	}
+
+	public UIPopupStageSetting PopupStageSetting()
+	{
+		if (popupStageSetting == null)
+		{
+			popupStageSetting = AttatchPopup<UIPopupStageSetting>("popup_stageSetting");
+		}
+		return popupStageSetting;
+	}
+
+	public UIPopupChangeCharcater PopupChangeChar()
+	{
+		if (popupChangeChartacter == null)
+		{
+			popupChangeChartacter = AttatchPopup<UIPopupChangeCharcater>("popup_changeCharacter");
+		}
+		return popupChangeChartacter;
+	}
+
+	public UIPopupChangeVehicle PopupChangeVehicle()
+	{
+		if (popupChangeVehicle == null)
+		{
+			popupChangeVehicle = AttatchPopup<UIPopupChangeVehicle>("popup_changeVehicle");
+		}
+		return popupChangeVehicle;
+	}
+
+	public UIPopupChangeArtifact PopupChangeArtifact()
+	{
+		if (popupChangeArtifact == null)
+		{
+			popupChangeArtifact = AttatchPopup<UIPopupChangeArtifact>("popup_changeArtifact");
+		}
+		return popupChangeArtifact;
+	}
+
+	public UIPopupNotice PopupNotice()
+	{
+		if (popupNotice == null)
+		{
+			popupNotice = AttatchPopup<UIPopupNotice>("popup_notice");
+		}
+		return popupNotice;
+	}
+
+	T AttatchPopup<T>(string prefabName) where T : Component
+	{
+		GameObject go = AttatchPopupToMenuCamera(prefabName, new Vector3(0, 0, 474f));
+		SceneManager.GetInstance().ChangeAtlasByLanuage(go);
+		return go.GetComponent<T>();
 	}
 
 	public void AddOpenPopup(UIPopupBase popup)
