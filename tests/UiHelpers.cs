@@ -20,6 +20,7 @@ public static class Ui
 		new GameObject("SceneManager").AddComponent<SceneManager>();
 		new GameObject("LevelDatas").AddComponent<LevelDatas>();
 		new GameObject("Main").AddComponent<Main>();
+		new GameObject("PlaySettingManager").AddComponent<PlaySettingManager>();
 
 		GameObject popup = new GameObject("UISystemPopup");
 		popup.SetActive(false);
@@ -82,7 +83,7 @@ public static class Ui
 			manager.GoRankingFromShop(string.Empty, string.Empty);
 			UISystemPopup.GetInstance().Close();
 			foreach (Component popup in new Component[] { manager.popupChangePet, manager.popupChangeChartacter, manager.popupChangeVehicle,
-				manager.popupChangeArtifact, manager.popupShopItem, manager.popupEventPackage, manager.popupMysteryBoxPack, manager.popupAchievement, manager.popupExtendSlot })
+				manager.popupChangeArtifact, manager.popupShopItem, manager.popupEventPackage, manager.popupMysteryBoxPack, manager.popupAchievement, manager.popupExtendSlot, manager.popupNotice })
 			{
 				if (popup != null) popup.gameObject.SetActive(false);
 			}
