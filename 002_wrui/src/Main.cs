@@ -20,6 +20,17 @@ public class Main : MonoBehaviour
 	}
 
 	/// <summary>
+	/// The tutorial run's steps go on every frame while the tutorial is on (its object active).
+	/// </summary>
+	void Update()
+	{
+		if (tutorialManager != null && tutorialManager.gameObject.activeSelf)
+		{
+			tutorialManager.ManageTutorialStep();
+		}
+	}
+
+	/// <summary>
 	/// The smoothed time of a frame, which moving things scale their steps by.
 	/// </summary>
 	public static float globalSmoothDeltaTime
@@ -51,6 +62,7 @@ public class Main : MonoBehaviour
 	/// </summary>
 	public bool isAllKilling;
 	public ItemStatusManager itemStatusManager = new ItemStatusManager();
+	public TutorialManager tutorialManager;
 
 	/// <summary>
 	/// The boss's skill brings objectNum objects onto the field (of objType for the mystery card, of

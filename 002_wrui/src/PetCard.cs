@@ -1,8 +1,9 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// One pet card as the pet screens read it: the owned pet's index, its kind (type), level and
-/// experience, and its special abilities (SL, SX and UL pets) in the order the server lists them.
+/// One pet card as the pet screens and the play setting read it: the owned pet's index (the
+/// server's key), its kind (type), level and experience, its special abilities (SL, SX and UL pets)
+/// in the order the server lists them, and whether it is recommended for the run at hand.
 /// </summary>
 public class PetCard
 {
@@ -11,6 +12,7 @@ public class PetCard
 	public int level;
 	public int exp;
 	public List<PetSpecialLevelData> specialLevelDataList;
+	public bool isRecommend;
 
 	public void InitPetCard()
 	{
@@ -19,6 +21,11 @@ public class PetCard
 		level = 1;
 		exp = 0;
 		specialLevelDataList = new List<PetSpecialLevelData>();
+	}
+
+	public PetCard Clone()
+	{
+		return (PetCard)MemberwiseClone();
 	}
 }
 

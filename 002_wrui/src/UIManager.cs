@@ -22,6 +22,9 @@ public class UIManager : MonoBehaviour
 	public UIPopupShopItem popupShopItem;
 	public UIPopupEventPackage popupEventPackage;
 	public UIPopupMysteryBox popupMysteryBoxPack;
+	public UIVehicleLevelUp popupVehicle;
+	public UIPopupStageSetting popupStageSetting;
+	public UIPopupNotice popupNotice;
 	public UIPopupBase popupAchievement;
 	public UIAchivementInfo achievementInfo;
 	public UIPopupExtendSlot popupExtendSlot;
@@ -29,8 +32,6 @@ public class UIManager : MonoBehaviour
 	public UIPopupEventInfo popupEventInfo;
 	public UIPopupResult popupResult;
 	public UIPopupPet popupPet;
-	public UIVehicleLevelUp popupVehicle;
-	public UIPopupStageSetting popupStageSetting;
 	public UIPopupShopItemSmall popupShopPanel;
 	public UIPetSelectPanelInMain petSelectPanel;
 
@@ -126,6 +127,42 @@ public class UIManager : MonoBehaviour
 			popupStageSetting = AttatchPopup<UIPopupStageSetting>("popup_stageSetting");
 		}
 		return popupStageSetting;
+	}
+
+	public UIPopupChangeCharcater PopupChangeChar()
+	{
+		if (popupChangeChartacter == null)
+		{
+			popupChangeChartacter = AttatchPopup<UIPopupChangeCharcater>("popup_changeCharacter");
+		}
+		return popupChangeChartacter;
+	}
+
+	public UIPopupChangeVehicle PopupChangeVehicle()
+	{
+		if (popupChangeVehicle == null)
+		{
+			popupChangeVehicle = AttatchPopup<UIPopupChangeVehicle>("popup_changeVehicle");
+		}
+		return popupChangeVehicle;
+	}
+
+	public UIPopupChangeArtifact PopupChangeArtifact()
+	{
+		if (popupChangeArtifact == null)
+		{
+			popupChangeArtifact = AttatchPopup<UIPopupChangeArtifact>("popup_changeArtifact");
+		}
+		return popupChangeArtifact;
+	}
+
+	public UIPopupNotice PopupNotice()
+	{
+		if (popupNotice == null)
+		{
+			popupNotice = AttatchPopup<UIPopupNotice>("popup_notice");
+		}
+		return popupNotice;
 	}
 
 	T AttatchPopup<T>(string prefabName) where T : Component

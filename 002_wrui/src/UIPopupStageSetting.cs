@@ -1,14 +1,24 @@
 using UnityEngine;
 
 /// <summary>
-/// The stage setting popup: the pets (uiPet) and rides (uiVehicle) to choose for a stage, with a
-/// preview of the runner as chosen (RefreshPreview).
+/// The setting popup of a stage or tournament run: the pets (uiPet) and rides (uiVehicle) to
+/// choose, with a preview of the runner as chosen (RefreshPreview). Open shows it for that kind of
+/// run on the part of the setting named (CHAR, RELAY, RIDE, PET, RUNE or ACC).
 /// </summary>
 public class UIPopupStageSetting : MonoBehaviour
 {
 	public UIPetList uiPet;
 	public UIVehicleList uiVehicle;
 	public CharacterPerview charPreview;
+	public PS_TYPE psType;
+	public string settingType;
+
+	public void Open(PS_TYPE psType_p, string settingType_p)
+	{
+		psType = psType_p;
+		settingType = settingType_p;
+		gameObject.SetActive(true);
+	}
 
 	public void RefreshPreview()
 	{

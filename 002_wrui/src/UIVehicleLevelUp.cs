@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// The ride's level-up popup with its skill tree: a skill button opens the skill's panel
-/// (OpenSkillUpPanel); a skill the ride has too few skill points for opens the offer to buy the
-/// missing points (OpenBuySkillPoint).
+/// The ride's level-up popup with its skill tree, shown for a ride by OpenLevelUpPanel: a skill
+/// button opens the skill's panel (OpenSkillUpPanel); a skill the ride has too few skill points for
+/// opens the offer to buy the missing points (OpenBuySkillPoint).
 /// </summary>
 public class UIVehicleLevelUp : MonoBehaviour
 {
@@ -11,6 +11,13 @@ public class UIVehicleLevelUp : MonoBehaviour
 	public GameObject pnlBuySkillPoint;
 	public UILabel lblBuySkillPoint;
 	public UISprite spBuySkillIcon;
+	public string vehicleCode;
+
+	public void OpenLevelUpPanel(string vehicleCode_p)
+	{
+		vehicleCode = vehicleCode_p;
+		gameObject.SetActive(true);
+	}
 
 	public void OpenSkillUpPanel(int skillNum, string vehicleCode, bool isLock, string iconSpriteName)
 	{
