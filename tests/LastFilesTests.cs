@@ -19,15 +19,20 @@ public class LastFilesTests
 		Ui.Scene();
 		FieldObject bg = Ui.Child<FieldObject>(Main.GetInstance().gameObject, "bg");
 		Main.GetInstance().bgObjects = new[] { bg };
-		foreach (string file in new[] { "BG_A_1.ab", "SOUND_A_1.ab", "CHAR_A_1.ab" }) File.Delete(Path.Combine(Application.persistentDataPath, file));
+		foreach (string file in new[] { "BG_A_1.ab", "UI_A_1.ab", "SOUND_A_1.ab", "CHAR_A_1.ab" }) File.Delete(Path.Combine(Application.persistentDataPath, file));
+		GameObject talk = new GameObject("tutorial");
+		talk.SetActive(false);
+		Main.GetInstance().tutorialManager = talk.AddComponent<TutorialManager>();
 		GameObject go = new GameObject("AssetBundleManager");
 		AssetBundleManager manager = go.AddComponent<AssetBundleManager>();
-		manager.loaders = new BundleLoaderBase[] { Loader<TK2DBundleLoader>(go, "BG"), Loader<SoundBundleLoader>(go, "SOUND"), Loader<TK2DCharacterBundleLoader>(go, "CHAR") };
+		manager.loaders = new BundleLoaderBase[] { Loader<TK2DBundleLoader>(go, "BG"), Loader<NGUIBundleLoader>(go, "UI"), Loader<SoundBundleLoader>(go, "SOUND"), Loader<TK2DCharacterBundleLoader>(go, "CHAR") };
+		LineManager.instance.setJapanese = true;
 		try
 		{
-			JObject assets = new JObject { ["BG_A_1.ab"] = "tk2dSpriteAnimation sp_back", ["SOUND_A_1.ab"] = "AudioClip tornado", ["CHAR_A_1.ab"] = "tk2dSpriteAnimation C1" };
+			JObject assets = new JObject { ["BG_A_1.ab"] = "tk2dSpriteAnimation sp_back", ["UI_A_1.ab"] = "UIAtlas UIs_language_jpn", ["SOUND_A_1.ab"] = "AudioClip tornado", ["CHAR_A_1.ab"] = "tk2dSpriteAnimation C1" };
 			using (new Chain(record => record["assets"] = assets)) Scene.RunUntil(() => manager.isLoadComplete);
 			Assert.Equal("sp_back", bg.ani.anim.name);
+			Assert.Equal("UIs_language_jpn", SceneManager.GetInstance().atlasLangJPN1.name);
 			Assert.Equal("tornado", SoundManager.GetInstance().tornado.clip.name);
 			Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "CHAR_A_1.ab")));
 
@@ -39,6 +44,9 @@ public class LastFilesTests
 		}
 		finally
 		{
+			LineManager.instance.setJapanese = false;
+			Main.GetInstance().tutorialManager = null;
+			Object.Destroy(talk);
 			Object.Destroy(go);
 		}
 	}
