@@ -1,15 +1,11 @@
-using UnityEngine;
-
 /// <summary>
-/// Fixes the language the game's texts are shown in: Japanese when LineManager is set to it,
-/// otherwise the device's language.
+/// Fixes the language the game's texts are shown in. The game's text table (TextDatas) holds one
+/// language, and the texts that follow the device (the error tables) choose by the device's
+/// language themselves, so there is nothing to switch.
 /// </summary>
 public class SetLocalization
 {
-	public static SystemLanguage language = SystemLanguage.Japanese;
-
 	public static void SetLanguage()
 	{
-		language = LineManager.instance != null ? LineManager.instance.currentLanguage : Application.systemLanguage;
 	}
 }

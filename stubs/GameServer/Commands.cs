@@ -184,6 +184,9 @@ public partial class Game
 		}
 		else
 			entry = PriceEntry(r.productType ?? string.Empty, r.productId);
+		// A product sold for real money (CASH) comes only through the store's payment.
+		if(Field(entry, "CASH") != null)
+			throw new Refusal(WRONG_ITEM);
 		Func<string, string> option = key => Get(options, key) ?? Field(entry, key);
 		string price = string.IsNullOrEmpty(r.priceData) ? Field(entry, "PRICE") : r.priceData;
 		Pay(price);

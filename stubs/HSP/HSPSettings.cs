@@ -15,7 +15,6 @@ public static class HSPSettings
 
 	public static long memberNo = 1;
 	public static string nickname = "Player";
-	public static string mid = "local-1";
 	public static string photoUrl = string.Empty;
 	public static List<Friend> friends = new List<Friend>();
 

@@ -32,21 +32,6 @@ public class UILabel : UIWidget
 
 	public string text { get { return textValue; } set { textValue = value ?? ""; } }
 	public int fontSize { get { return fontSizeValue; } set { fontSizeValue = value; } }
-
-	/// <summary>
-	/// The printed size in font-size units (NGUI 2): with no font, each character is one unit wide
-	/// and each line one unit high, so x is the longest line's length and y the line count.
-	/// </summary>
-	public Vector2 relativeSize
-	{
-		get
-		{
-			string[] lines = textValue.Split('\n');
-			int longest = 0;
-			foreach (string line in lines) longest = Math.Max(longest, line.Length);
-			return new Vector2(longest, lines.Length);
-		}
-	}
 }
 
 public class UISprite : UIWidget

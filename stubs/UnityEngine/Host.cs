@@ -12,7 +12,7 @@ namespace UnityEngine
 	{
 		internal class Timer { public MonoBehaviour owner; public string method; public float due; }
 
-		public const float frameStep = 1f / 30f;
+		internal const float frameStep = 1f / 30f;
 
 		/// <summary>Called with the level's name when the game asks the engine to load a level.</summary>
 		public static Action<string> onLoadLevel;
@@ -25,7 +25,7 @@ namespace UnityEngine
 		internal static void Register(Behaviour b) { behaviours.Add(b); }
 
 		/// <summary>Runs an action at the start of the next frame (deferred platform callbacks).</summary>
-		public static void Post(Action action) { lock (posted) posted.Enqueue(action); }
+		internal static void Post(Action action) { lock (posted) posted.Enqueue(action); }
 
 		/// <summary>Calls a Unity message (public or private, declared on the type or a base) if the behaviour has it.</summary>
 		public static object Call(Behaviour target, string message, params object[] args)

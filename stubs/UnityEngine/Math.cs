@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's value types and maths helpers (Vector3, Vector2, Color, Rect,
+// Stand-in for the Unity engine's value types and maths helpers (Vector3, Color, Rect,
 // Mathf, Random). Plain: only what the game's code calls.
 using System;
 
@@ -16,13 +16,6 @@ namespace UnityEngine
 		public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
 
 		public static Vector3 operator *(Vector3 v, float d) { return new Vector3(v.x * d, v.y * d, v.z * d); }
-	}
-
-	public struct Vector2
-	{
-		public float x, y;
-
-		public Vector2(float x, float y) { this.x = x; this.y = y; }
 	}
 
 	public struct Color

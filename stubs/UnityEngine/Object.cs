@@ -176,7 +176,7 @@ namespace UnityEngine
 			return null;
 		}
 
-		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : class
+		internal T[] GetComponentsInChildren<T>(bool includeInactive) where T : class
 		{
 			List<T> found = new List<T>();
 			Collect(found, includeInactive);

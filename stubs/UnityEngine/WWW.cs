@@ -1,4 +1,4 @@
-// Stand-in for Unity's WWW: real HTTP (GET, or POST of a body or a WWWForm) on a background task;
+// Stand-in for Unity's WWW: real HTTP (GET, or POST of a WWWForm) on a background task;
 // isDone turns true when the answer is in. A file:// address reads the local file.
 using System;
 using System.Collections.Generic;
