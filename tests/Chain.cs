@@ -46,7 +46,11 @@ public sealed class StandIn : IDisposable
 		process.WaitForExit();
 	}
 
-	public void Dispose() { Stop(); }
+	public void Dispose()
+	{
+		Stop();
+		if (record != defaultRecord) File.Delete(record);
+	}
 }
 
 /// <summary>

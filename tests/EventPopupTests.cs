@@ -81,11 +81,18 @@ public class EventPopupTests
 		{
 			UIPopupSaleMarket sale = SaleMarket("RUBY", "GOLD_10", new Dictionary<string, string>());
 			bool? paid = null;
-			chain.game.linePurchaseCallback = ok => paid = ok;
-			Scene.AwaitPurchaseWindow();
-			Ui.Click(sale.btnBuy);
-			Scene.RunUntil(() => paid != null);
-			chain.game.linePurchaseCallback = null;
+			LormevexServer.LinePurchaseCallback answer = ok => paid = ok;
+			chain.game.linePurchaseCallback += answer;
+			try
+			{
+				Scene.AwaitPurchaseWindow();
+				Ui.Click(sale.btnBuy);
+				Scene.RunUntil(() => paid != null);
+			}
+			finally
+			{
+				chain.game.linePurchaseCallback -= answer;
+			}
 
 			Assert.False(paid.Value);
 			Assert.Equal(50, GAME_DATA.gold);

@@ -26,11 +26,15 @@ public class LastFilesTests
 		GameObject go = new GameObject("AssetBundleManager");
 		AssetBundleManager manager = go.AddComponent<AssetBundleManager>();
 		manager.loaders = new BundleLoaderBase[] { Loader<TK2DBundleLoader>(go, "BG"), Loader<NGUIBundleLoader>(go, "UI"), Loader<SoundBundleLoader>(go, "SOUND"), Loader<TK2DCharacterBundleLoader>(go, "CHAR") };
-		LineManager.instance.setJapanese = true;
 		try
 		{
 			JObject assets = new JObject { ["BG_A_1.ab"] = "tk2dSpriteAnimation sp_back", ["UI_A_1.ab"] = "UIAtlas UIs_language_jpn", ["SOUND_A_1.ab"] = "AudioClip tornado", ["CHAR_A_1.ab"] = "tk2dSpriteAnimation C1" };
-			using (new Chain(record => record["assets"] = assets)) Scene.RunUntil(() => manager.isLoadComplete);
+			using (Chain chain = new Chain(record => record["assets"] = assets, false))
+			{
+				LineManager.instance.setJapanese = true;
+				chain.SignIn();
+				Scene.RunUntil(() => manager.isLoadComplete);
+			}
 			Assert.Equal("sp_back", bg.ani.anim.name);
 			Assert.Equal("UIs_language_jpn", SceneManager.GetInstance().atlasLangJPN1.name);
 			Assert.Equal("tornado", SoundManager.GetInstance().tornado.clip.name);

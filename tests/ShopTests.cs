@@ -63,11 +63,18 @@ public class ShopTests
 			Assert.False(popup.shopBtns[2].gameObject.activeSelf);
 
 			bool? paid = null;
-			chain.game.linePurchaseCallback = ok => paid = ok;
-			Scene.AwaitPurchaseWindow();
-			Ui.Click(first.btn);
-			Scene.RunUntil(() => paid != null);
-			chain.game.linePurchaseCallback = null;
+			LormevexServer.LinePurchaseCallback answer = ok => paid = ok;
+			chain.game.linePurchaseCallback += answer;
+			try
+			{
+				Scene.AwaitPurchaseWindow();
+				Ui.Click(first.btn);
+				Scene.RunUntil(() => paid != null);
+			}
+			finally
+			{
+				chain.game.linePurchaseCallback -= answer;
+			}
 
 			Assert.False(paid.Value);
 			Assert.Equal(50, GAME_DATA.gold);

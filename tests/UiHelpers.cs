@@ -80,7 +80,11 @@ public static class Ui
 	/// </summary>
 	public static Chain SignIn(Action<Newtonsoft.Json.Linq.JObject> edit)
 	{
-		if (manager != null)
+		if (manager == null)
+		{
+			Scene();
+		}
+		else
 		{
 			manager.GoRankingFromShop(string.Empty, string.Empty);
 			UISystemPopup.GetInstance().Close();

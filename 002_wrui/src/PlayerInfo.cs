@@ -511,14 +511,10 @@ public class PlayerInfo
 	}
 
 	/// <summary>
-	/// Keeps the choices for runs and the tutorial step on the device.
+	/// Keeps the tutorial step on the device (the choices for runs are the server's last options).
 	/// </summary>
 	public void SaveLocalDatas()
 	{
-		foreach (KeyValuePair<string, string> option in GAME_DATA.lastOptions)
-		{
-			PlayerPrefs.SetString("LASTOPTION_" + option.Key, option.Value);
-		}
 		PlayerPrefs.SetInt("TUTORIAL_STEP", tutorialStep);
 	}
 

@@ -80,13 +80,7 @@ public class UIManager : MonoBehaviour
 	{
 		get
 		{
-			if (popupChangeVehicle == null)
-			{
-				GameObject go = AttatchPopupToMenuCamera("popup_changeVehicle", new Vector3(0, 0, 800f));
-				popupChangeVehicle = go.GetComponent<UIPopupChangeVehicle>();
-				SceneManager.GetInstance().ChangeAtlasByLanuage(go);
-			}
-			return popupChangeVehicle.popupEvolution;
+			return PopupChangeVehicle().popupEvolution;
 		}
 	}
 
@@ -133,7 +127,7 @@ public class UIManager : MonoBehaviour
 	{
 		if (popupChangeChartacter == null)
 		{
-			popupChangeChartacter = AttatchPopup<UIPopupChangeCharcater>("popup_changeCharacter");
+			popupChangeChartacter = AttatchPopup<UIPopupChangeCharcater>("popup_changeCharacter", 474.1158f);
 		}
 		return popupChangeChartacter;
 	}
@@ -142,7 +136,7 @@ public class UIManager : MonoBehaviour
 	{
 		if (popupChangeVehicle == null)
 		{
-			popupChangeVehicle = AttatchPopup<UIPopupChangeVehicle>("popup_changeVehicle");
+			popupChangeVehicle = AttatchPopup<UIPopupChangeVehicle>("popup_changeVehicle", 800f);
 		}
 		return popupChangeVehicle;
 	}
@@ -151,7 +145,7 @@ public class UIManager : MonoBehaviour
 	{
 		if (popupChangeArtifact == null)
 		{
-			popupChangeArtifact = AttatchPopup<UIPopupChangeArtifact>("popup_changeArtifact");
+			popupChangeArtifact = AttatchPopup<UIPopupChangeArtifact>("popup_changeArtifact", 474.1158f);
 		}
 		return popupChangeArtifact;
 	}
@@ -165,9 +159,9 @@ public class UIManager : MonoBehaviour
 		return popupNotice;
 	}
 
-	T AttatchPopup<T>(string prefabName) where T : Component
+	T AttatchPopup<T>(string prefabName, float z = 474f) where T : Component
 	{
-		GameObject go = AttatchPopupToMenuCamera(prefabName, new Vector3(0, 0, 474f));
+		GameObject go = AttatchPopupToMenuCamera(prefabName, new Vector3(0, 0, z));
 		SceneManager.GetInstance().ChangeAtlasByLanuage(go);
 		return go.GetComponent<T>();
 	}
