@@ -84,6 +84,25 @@ public sealed class Chain : IDisposable
 		Scene.RunUntil(() => completed.Contains("INIT") || errors.Count > 0);
 	}
 
+	/// <summary>Presses a real-money buy once LINE takes a press again, and returns LINE's answer.</summary>
+	public bool PurchaseAnswer(Action press)
+	{
+		bool? paid = null;
+		LormevexServer.LinePurchaseCallback answer = ok => paid = ok;
+		game.linePurchaseCallback += answer;
+		try
+		{
+			Scene.AwaitPurchaseWindow();
+			press();
+			Scene.RunUntil(() => paid != null);
+		}
+		finally
+		{
+			game.linePurchaseCallback -= answer;
+		}
+		return paid.Value;
+	}
+
 	/// <summary>Runs frames until the command completes or an error comes.</summary>
 	public void Await(string cmd)
 	{

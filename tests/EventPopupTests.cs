@@ -80,21 +80,7 @@ public class EventPopupTests
 		using (Chain chain = Ui.SignIn(null))
 		{
 			UIPopupSaleMarket sale = SaleMarket("RUBY", "GOLD_10", new Dictionary<string, string>());
-			bool? paid = null;
-			LormevexServer.LinePurchaseCallback answer = ok => paid = ok;
-			chain.game.linePurchaseCallback += answer;
-			try
-			{
-				Scene.AwaitPurchaseWindow();
-				Ui.Click(sale.btnBuy);
-				Scene.RunUntil(() => paid != null);
-			}
-			finally
-			{
-				chain.game.linePurchaseCallback -= answer;
-			}
-
-			Assert.False(paid.Value);
+			Assert.False(chain.PurchaseAnswer(() => Ui.Click(sale.btnBuy)));
 			Assert.Equal(50, GAME_DATA.gold);
 		}
 	}

@@ -62,21 +62,7 @@ public class ShopTests
 			Assert.Equal("120", first.lblPrice.text);
 			Assert.False(popup.shopBtns[2].gameObject.activeSelf);
 
-			bool? paid = null;
-			LormevexServer.LinePurchaseCallback answer = ok => paid = ok;
-			chain.game.linePurchaseCallback += answer;
-			try
-			{
-				Scene.AwaitPurchaseWindow();
-				Ui.Click(first.btn);
-				Scene.RunUntil(() => paid != null);
-			}
-			finally
-			{
-				chain.game.linePurchaseCallback -= answer;
-			}
-
-			Assert.False(paid.Value);
+			Assert.False(chain.PurchaseAnswer(() => Ui.Click(first.btn)));
 			Assert.Equal(50, GAME_DATA.gold);
 		}
 	}
