@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
@@ -15,6 +17,8 @@ public sealed class StandIn : IDisposable
 
 	public readonly int port = Scene.FreePort();
 	readonly string record;
+	// What it wrote of each request it answered: the command, then its data.
+	readonly List<string> log = new List<string>();
 	Process process;
 
 	/// <summary>Starts it with the default record, changed first by edit when given.</summary>
@@ -38,6 +42,18 @@ public sealed class StandIn : IDisposable
 		ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + dll + "\" " + port + " \"" + record + "\"") { RedirectStandardOutput = true, UseShellExecute = false };
 		process = Process.Start(info);
 		Assert.StartsWith("listening", process.StandardOutput.ReadLine());
+		StreamReader output = process.StandardOutput;
+		Task.Run(() =>
+		{
+			string line;
+			while ((line = output.ReadLine()) != null) lock (log) log.Add(line);
+		});
+	}
+
+	/// <summary>The data of each request of that command it has answered so far, in order.</summary>
+	public List<string> Requests(string cmd)
+	{
+		lock (log) return log.Where(l => l.StartsWith(cmd + " ")).Select(l => l.Substring(cmd.Length + 1)).ToList();
 	}
 
 	public void Stop()
@@ -103,10 +119,10 @@ public sealed class Chain : IDisposable
 		return paid.Value;
 	}
 
-	/// <summary>Runs frames until the command completes or an error comes.</summary>
+	/// <summary>Runs frames until the command completes (and the stand-in's line for it is read) or an error comes.</summary>
 	public void Await(string cmd)
 	{
-		Scene.RunUntil(() => completed.Contains(cmd) || errors.Count > 0);
+		Scene.RunUntil(() => completed.Contains(cmd) ? server.Requests(cmd).Count > 0 : errors.Count > 0);
 	}
 
 	public void Dispose()

@@ -63,7 +63,31 @@ public class ShopTests
 			Assert.False(popup.shopBtns[2].gameObject.activeSelf);
 
 			Assert.False(chain.PurchaseAnswer(() => Ui.Click(first.btn)));
+			Host.RunUntil(() => false, 0.5f);
 			Assert.Equal(50, GAME_DATA.gold);
+			Assert.Empty(chain.server.Requests("REFRESHGOLD"));
+		}
+	}
+
+	[Fact]
+	public void ARubyProductThatLinePaysAsksTheServerForTheNewBalance()
+	{
+		using (Chain chain = Ui.SignIn(ShopRecord))
+		{
+			Ui.Click(Ui.OpenShop().btnBuy);
+			HSPPayment.paid = true;
+			try
+			{
+				Assert.True(chain.PurchaseAnswer(() => Ui.Click(popup.shopBtns[1].btn)));
+			}
+			finally
+			{
+				HSPPayment.paid = false;
+			}
+			chain.Await("REFRESHGOLD");
+
+			Assert.Empty(chain.errors);
+			Assert.Contains("\"product_code\":\"GOLD_55\"", chain.server.Requests("REFRESHGOLD").Single());
 		}
 	}
 
@@ -108,7 +132,28 @@ public class ShopTests
 
 			Ui.Click(ui.popupEventPackage.btnPurchase);
 			chain.Await("EVENTPACKAGE");
-			Assert.Equal(55, GAME_DATA.gold);
+			Assert.Empty(chain.errors);
+			Assert.Equal(45, GAME_DATA.gold);
+			Assert.Equal(15000, GAME_DATA.money);
+		}
+	}
+
+	[Fact]
+	public void TheEventPackageIsRefusedWithTooLittleRubiesAndNothingChanges()
+	{
+		using (Chain chain = Ui.SignIn(r =>
+		{
+			r["wallet"]["GOLD"] = 3;
+			r["events"]["EVT_EVENT_PACKAGE"] = JObject.Parse("{ 'CODE': 'BIRTHDAY', 'GOLD': '5', 'REMAINTIME': '90030', 'IMG_URL': 'http://127.0.0.1:1/package.png' }");
+		}))
+		{
+			Ui.Click(Ui.OpenShop().btnOpenEventPackage);
+			Ui.Click(ui.popupEventPackage.btnPurchase);
+			chain.Await("EVENTPACKAGE");
+
+			Assert.Equal(new[] { "EVENTPACKAGE|732|You don't have enough Gold." }, chain.errors.ToArray());
+			Assert.Equal(3, GAME_DATA.gold);
+			Assert.Equal(5000, GAME_DATA.money);
 		}
 	}
 

@@ -14,6 +14,9 @@ public class NetworkManager : MonoBehaviour
 
 	private static NetworkManager instance;
 
+	// The ruby product last sent to LINE's payment, whose new balance is asked for once it is paid.
+	private string lastBuyGoldItemId = string.Empty;
+
 	public static NetworkManager GetInstance()
 	{
 		return instance;
@@ -31,6 +34,7 @@ public class NetworkManager : MonoBehaviour
 		server.onServerState += OnServerStatus;
 		server.onServerReqComplete += OnServerReqComplete;
 		server.onServerReqError += OnServerReqError;
+		server.linePurchaseCallback += OnLinePurchase;
 		server.serverCheck();
 	}
 
@@ -41,6 +45,7 @@ public class NetworkManager : MonoBehaviour
 		server.onServerState -= OnServerStatus;
 		server.onServerReqComplete -= OnServerReqComplete;
 		server.onServerReqError -= OnServerReqError;
+		server.linePurchaseCallback -= OnLinePurchase;
 	}
 
 	private void OnServerCheck(int kind, string msg)
@@ -184,11 +189,21 @@ public class NetworkManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Rubies are bought with real money, through LINE's payment.
+	/// Rubies are bought with real money, through LINE's payment; once it is paid the server is asked
+	/// for the new balance (OnLinePurchase).
 	/// </summary>
 	public void SendBuyGoldNow(string productId)
 	{
+		lastBuyGoldItemId = productId;
 		LormevexServer.instance.buyItemByID(productId);
+	}
+
+	private void OnLinePurchase(bool isSucess)
+	{
+		if (isSucess)
+		{
+			LormevexServer.instance.refreshGold(lastBuyGoldItemId);
+		}
 	}
 
 	/// <summary>

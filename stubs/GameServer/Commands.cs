@@ -41,9 +41,7 @@ public partial class Game
 			rec.systemAlerts.Remove(r.systemAlertCode ?? string.Empty);
 			return new ToC_SYSTEMALERT { systemAlertCode = r.systemAlertCode };
 		case ToS_REFRESHGOLD r: return new ToC_REFRESHGOLD();
-		case ToS_EVENTPACKAGE r:
-			GrantOnce(rec.eventPackages, r.code);
-			return new ToC_EVENTPACKAGE { code = r.code, etc = r.etc };
+		case ToS_EVENTPACKAGE r: return EventPackage(r);
 		case ToS_INVITEDLIST r: return InvitedList();
 		case ToS_PLAYGAME r: return PlayGame(r);
 		case ToS_FINISHGAME r: return FinishGame(r);
@@ -274,6 +272,17 @@ public partial class Game
 		Grant(reward);
 		rewards.Remove(key);
 		return reward;
+	}
+
+	// The package on sale is the one the event EVT_EVENT_PACKAGE names (CODE), at its price in GOLD.
+	ToC_EVENTPACKAGE EventPackage(ToS_EVENTPACKAGE r)
+	{
+		Dictionary<string, string> package = rec.events.GetValueOrDefault("EVT_EVENT_PACKAGE");
+		if(r.code == null || Get(package, "CODE") != r.code)
+			throw new Refusal(WRONG_ITEM);
+		Pay("GOLD:" + package["GOLD"]);
+		GrantOnce(rec.eventPackages, r.code);
+		return new ToC_EVENTPACKAGE { code = r.code, etc = r.etc };
 	}
 
 	ToC_OPEN_MYSTERYBOX OpenMysteryBox(ToS_OPEN_MYSTERYBOX r)

@@ -78,7 +78,8 @@ public class PlayerRecord
 	public P_MonthlyPet[] monthlyPets = new P_MonthlyPet[0];
 	public P_Character eventCharacter;
 
-	// Rewards given once, by key: event packages, reward boxes (NORMAL, SOCIAL, MISSION_BOX), stage boxes.
+	// Rewards given once, by key: event packages (sold at the GOLD of the EVT_EVENT_PACKAGE event that
+	// names them), reward boxes (NORMAL, SOCIAL, MISSION_BOX), stage boxes.
 	public Dictionary<string, string> eventPackages = new Dictionary<string, string>();
 	public Dictionary<string, string> rewardBoxes = new Dictionary<string, string>();
 	public Dictionary<string, string> stageBoxRewards = new Dictionary<string, string>();

@@ -2,7 +2,8 @@
 // Listens on http://127.0.0.1:<port>/ only. Each request is a form POST with "cmd" (the client's
 // command name) and "data" (the JSON of a ToS_ packet); the reply is the JSON of the ToC_ packet of
 // the same name, or a ToC_ERROR. /start takes the server check, /auth takes AUTH, /game the rest;
-// a GET of /asset/<file> answers the record's asset bundle of that name.
+// a GET of /asset/<file> answers the record's asset bundle of that name. Each request it answers is
+// written to standard output as one line, its command and its data.
 using System;
 using System.Collections.Specialized;
 using System.IO;
@@ -73,6 +74,7 @@ public static class Program
 		NameValueCollection form = HttpUtility.ParseQueryString(body);
 		string cmd = form["cmd"] ?? string.Empty;
 		string data = form["data"] ?? string.Empty;
+		Console.WriteLine(cmd + " " + data);
 
 		string reply = game.Answer(request.Url.AbsolutePath.TrimEnd('/'), cmd, data);
 
