@@ -167,4 +167,59 @@ public class PlayModeTests
 			Assert.Equal(20000, GAME_DATA.localUser.bestScore);
 		}
 	}
+
+	// A run's START and FINISH that could not reach the server, kept by the connecter.
+	static void KeepARun(Chain chain)
+	{
+		chain.server.Stop();
+		chain.errors.Clear();
+		NetworkManager.GetInstance().SendStartGame("1", "RIDE1", "1", "2", "", "");
+		Scene.RunUntil(() => chain.errors.Count == 1);
+		chain.game.sendFinish(20000, 900, 0, 0, 0, 0, "", "", "");
+		Scene.RunUntil(() => chain.errors.Count == 2);
+		chain.server.Start();
+		chain.completed.Clear();
+		chain.errors.Clear();
+	}
+
+	[Fact]
+	public void TheOkOfANetworkErrorSendsTheKeptRequestsAgainInOrder()
+	{
+		using (Chain chain = Ui.SignIn(null))
+		{
+			KeepARun(chain);
+			Assert.Equal("Network status is unstable.\nPlease check the connection status.(SS001)", UISystemPopup.GetInstance().lblContent.text);
+			Ui.Ok();
+			chain.Await("FINISH");
+
+			Assert.Empty(chain.errors);
+			Assert.Equal(new[] { "START", "FINISH" }, chain.completed.ToArray());
+			Assert.Single(chain.server.Requests("START"));
+			Assert.Equal(20000, GAME_DATA.localUser.bestScore);
+		}
+	}
+
+	[Fact]
+	public void TheOkOfAnErrorOfAnotherLevelSendsNothingAndAfterARetryIn5SecondsItSendsThemThen()
+	{
+		using (Chain chain = Ui.SignIn(record => record["wallet"]["MONEY"] = 100))
+		{
+			KeepARun(chain);
+			chain.game.sendBuyProduct("RIDE2", PRODUCT_TYPE.RIDE, "MONEY:3000", "1");
+			chain.Await("UNLOCK_RIDE");
+			Ui.Ok();
+			UnityEngine.Host.RunUntil(() => false, 0.5f);
+			Assert.Empty(chain.server.Requests("START"));
+
+			// The server's "try again in five seconds" (SS004), which the stand-in never answers.
+			chain.game.onServerReqError("START", ErrorMsgString.getErrStr(110).msg, 110, ErrMsg.TYPE_RETRYAFTER5SEC);
+			float pressed = UnityEngine.Time.time;
+			Ui.Ok();
+			UnityEngine.Host.RunUntil(() => UnityEngine.Time.time > pressed + 4.5f, 5);
+			Assert.Empty(chain.server.Requests("START"));
+			chain.errors.Clear();
+			chain.Await("FINISH");
+			Assert.Equal(new[] { "START", "FINISH" }, chain.completed.ToArray());
+		}
+	}
 }

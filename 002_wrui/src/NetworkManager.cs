@@ -5,7 +5,8 @@ using lormevex;
 /// The play scene's link to the game server. Once the scene is loaded it takes LormevexServer's
 /// callbacks and runs the server check; a normal check goes on to AUTH, which LormevexServer
 /// chains into INIT. The screens' requests go through it to LormevexServer; after each reply it
-/// refreshes the open screens, and a server error is shown in the system popup with its text.
+/// refreshes the open screens, and a server error is shown in the system popup with its text (whose
+/// OK, for an unstable connection, sends the kept requests again).
 /// </summary>
 public class NetworkManager : MonoBehaviour
 {
@@ -86,8 +87,23 @@ public class NetworkManager : MonoBehaviour
 
 		if (UISystemPopup.GetInstance() != null)
 		{
-			UISystemPopup.OpenPopup(string.Empty, msg, "ok");
+			// An unstable connection: OK sends the kept requests again, at once or five seconds later.
+			UISystemPopup.ExcuteAfterClose afterClose = null;
+			if (errLv == ErrMsg.TYPE_RETRY)
+			{
+				afterClose = DoSavedRequest;
+			}
+			else if (errLv == ErrMsg.TYPE_RETRYAFTER5SEC)
+			{
+				afterClose = () => Invoke("DoSavedRequest", 5f);
+			}
+			UISystemPopup.OpenPopup(string.Empty, msg, "ok", afterClose);
 		}
+	}
+
+	private void DoSavedRequest()
+	{
+		LormevexServer.instance.DoSavedRequest();
 	}
 
 	public bool IsOfflineMode()
