@@ -161,18 +161,47 @@ public class EventPopupTests
 	}
 
 	[Fact]
-	public void TheRankUpShowsTheClassFromInitAndIsSpentOnClose()
+	public void WhatInitBringsIsShownInTurnAndTheActionPopupOpensTheEventPopup()
 	{
-		using (Chain chain = Ui.SignIn(r => r["wrClassUpPopup"] = "CLASS:S1|INFO:Silver class reached"))
+		using (Chain chain = Ui.SignIn(r =>
 		{
-			UIChampRankUp rankUp = Create<UIChampRankUp>("popup_champRankUp");
-			rankUp.Open(GAME_DATA.wrClassUpPopup);
+			r["wrClassUpPopup"] = "CLASS:S1|INFO:Silver class reached";
+			r["notifyPopups"] = JArray.Parse("[ { 'title': 'Sale', 'text': '', 'image': 'http://127.0.0.1:1/sale.png', 'options': {} }, { 'title': 'Hello', 'text': 'Welcome back.' } ]");
+			r["actionPopup"] = JObject.Parse("{ 'contents': 'A new event is on.', 'action': 'eventinfo', 'eventId': 'EVT_ATTENDANCE' }");
+			r["events"]["EVT_ATTENDANCE"] = JObject.Parse("{ 'IMG': '', 'LEFT_SEC': '86400' }");
+		}))
+		{
+			UIChampRankUp rankUp = ui.popupChampRankUp;
+			Assert.True(rankUp.gameObject.activeSelf);
 			Assert.Equal("S1", rankUp.spRankIcon.spriteName);
 			Assert.Equal("Silver class reached", rankUp.lblInfo.text);
 
 			Ui.Click(rankUp.btnCloseSubmit);
-			Assert.False(rankUp.gameObject.activeSelf);
 			Assert.Equal(string.Empty, GAME_DATA.wrClassUpPopup);
+			Assert.True(ui.popupImageNotice.gameObject.activeSelf);
+			Assert.Equal("http://127.0.0.1:1/sale.png", ui.popupImageNotice.photo.url);
+
+			Ui.Click(ui.popupImageNotice.btnClose);
+			Assert.Equal("Hello", popup.lblTitle.text);
+			Assert.Equal("Welcome back.", popup.lblContent.text);
+			Ui.Ok();
+			Assert.Equal("A new event is on.", popup.lblContent.text);
+			Ui.Ok();
+			Assert.False(popup.gameObject.activeSelf);
+			Assert.True(ui.popupEventInfo.uiEventEttendance.gameObject.activeSelf);
+			Assert.Empty(GAME_DATA.notifyMsgList);
+			Assert.Null(GAME_DATA.actionPopup);
+		}
+	}
+
+	[Fact]
+	public void ASignInThatBringsNothingToSeeShowsNothing()
+	{
+		using (Chain chain = Ui.SignIn(null))
+		{
+			Assert.False(popup.gameObject.activeSelf);
+			Assert.False(ui.popupChampRankUp != null && ui.popupChampRankUp.gameObject.activeSelf);
+			Assert.False(ui.popupImageNotice != null && ui.popupImageNotice.gameObject.activeSelf);
 		}
 	}
 

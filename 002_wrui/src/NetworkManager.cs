@@ -73,6 +73,20 @@ public class NetworkManager : MonoBehaviour
 		{
 			UIManager.GetInstance().RefreshAllInformations(false);
 
+			// What INIT brought for the player to see: the class rank-up first; its close
+			// (CheckInitAfterPopup) brings the notices and the action popup.
+			if (cmd == "INIT")
+			{
+				if (string.IsNullOrEmpty(GAME_DATA.wrClassUpPopup))
+				{
+					CheckInitAfterPopup();
+				}
+				else
+				{
+					UIManager.GetInstance().PopupChampRankUp().Open(GAME_DATA.wrClassUpPopup);
+				}
+			}
+
 			// The evolution bought in the evolution popup is revealed there.
 			if (cmd == "BUYEVOLUTION" && UIManager.GetInstance().popupChangeVehicle != null && UIManager.GetInstance().popupEvolution.gameObject.activeSelf)
 			{
@@ -273,11 +287,46 @@ public class NetworkManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Called when the class rank-up popup that INIT brought has closed: its message has been shown,
-	/// so it is dropped (an INIT that sends none keeps the old one).
+	/// Called when the class rank-up popup that INIT brought has closed (or after an INIT with
+	/// none): its message has been shown, so it is dropped (an INIT that sends none keeps the old
+	/// one), and the queued notices follow.
 	/// </summary>
 	public void CheckInitAfterPopup()
 	{
 		GAME_DATA.wrClassUpPopup = string.Empty;
+		ShowNotifyPopup();
+	}
+
+	/// <summary>
+	/// Shows the front notice of the queue and takes it off, the next one coming when it closes: one
+	/// with an image in the image notice, one without in the system popup. Then the action popup, once:
+	/// its contents in the system popup, whose OK opens the popup its action names.
+	/// </summary>
+	private void ShowNotifyPopup()
+	{
+		if (GAME_DATA.notifyMsgList.Count > 0)
+		{
+			P_PopupData notice = GAME_DATA.notifyMsgList[0];
+			GAME_DATA.notifyMsgList.RemoveAt(0);
+			if (string.IsNullOrEmpty(notice.image))
+			{
+				UISystemPopup.OpenPopup(notice.title, notice.text, "ok", ShowNotifyPopup);
+			}
+			else
+			{
+				UIPopupImageNotice imageNotice = UIManager.GetInstance().PopupImageNotice();
+				imageNotice.OnCloseEvent = () => { imageNotice.OnCloseEvent = null; ShowNotifyPopup(); };
+				imageNotice.Open(new PopupData { imgPopupData = notice });
+			}
+			return;
+		}
+
+		P_ActionPopup actionPopup = GAME_DATA.actionPopup;
+		if (actionPopup != null)
+		{
+			GAME_DATA.actionPopup = null;
+			UISystemPopup.OpenPopup(string.Empty, actionPopup.contents, "ok",
+				() => Main.GetInstance().SetActionPopup(actionPopup.action, actionPopup.eventId, actionPopup.eventVal.ToString(), actionPopup.options));
+		}
 	}
 }

@@ -34,6 +34,8 @@ public class UIManager : MonoBehaviour
 	public UIPopupPet popupPet;
 	public UIPopupShopItemSmall popupShopPanel;
 	public UIPetSelectPanelInMain petSelectPanel;
+	public UIChampRankUp popupChampRankUp;
+	public UIPopupImageNotice popupImageNotice;
 
 	List<UIPopupBase> openPopups = new List<UIPopupBase>();
 
@@ -157,6 +159,24 @@ public class UIManager : MonoBehaviour
 			popupNotice = AttatchPopup<UIPopupNotice>("popup_notice");
 		}
 		return popupNotice;
+	}
+
+	public UIChampRankUp PopupChampRankUp()
+	{
+		if (popupChampRankUp == null)
+		{
+			popupChampRankUp = AttatchPopup<UIChampRankUp>("popup_champRankUp");
+		}
+		return popupChampRankUp;
+	}
+
+	public UIPopupImageNotice PopupImageNotice()
+	{
+		if (popupImageNotice == null)
+		{
+			popupImageNotice = AttatchPopup<UIPopupImageNotice>("popup_imageNotice");
+		}
+		return popupImageNotice;
 	}
 
 	T AttatchPopup<T>(string prefabName, float z = 474f) where T : Component

@@ -29,6 +29,10 @@ public class UIPopupImageNotice : MonoBehaviour
 	public GameObject []goCovers;
 	public UIButton btnNoThx;
     public UIButton btnBuy;
+	/// <summary>
+	/// Runs once the notice has closed.
+	/// </summary>
+	public System.Action OnCloseEvent;
 	PopupData _pd;
 	List<ChoiceProduct> choiceProducts = new List<ChoiceProduct>();
 	string iap_code;
@@ -252,5 +256,8 @@ public class UIPopupImageNotice : MonoBehaviour
 	{
 		gameObject.SetActive(false);
 		UISystemPopup.GetInstance ().Close ();
+		if (OnCloseEvent != null) {
+			OnCloseEvent();
+		}
 	}
 }

@@ -154,6 +154,8 @@ public partial class Game
 			wrMyLastWeekOpts = rec.lastWeekOpts,
 			wrClass = rec.wrClass,
 			wrClassUpPopup = rec.wrClassUpPopup,
+			C_NotifyPopupList = rec.notifyPopups,
+			C_ActionPopup = rec.actionPopup,
 			wrWeekScore = rec.weekScore,
 			wrWeekDist = rec.weekDistance,
 			wrWeekOpts = rec.weekOpts,

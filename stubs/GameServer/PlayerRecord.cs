@@ -42,6 +42,9 @@ public class PlayerRecord
 	public string wrClass = string.Empty;
 	// The class rank-up message INIT brings ("key:value|key:value"), empty for none.
 	public string wrClassUpPopup = string.Empty;
+	// The notices (C_NotifyPopupList) and the action popup (C_ActionPopup) INIT brings, when held.
+	public P_PopupData[] notifyPopups;
+	public P_ActionPopup actionPopup;
 	public string stageLastOpts = string.Empty;
 	public string messageAllow = "Y";
 	public Dictionary<string, string> rank = new Dictionary<string, string>();
