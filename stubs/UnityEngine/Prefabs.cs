@@ -8,7 +8,8 @@
 // starting with # are skipped. A line "field = Class" (or "field = Class * n" for an array or list
 // field) gives an inspector field of the root's components child objects carrying that class, as
 // a prefab wires its own children to the fields of a project component ("GameObject" for bare
-// child objects). A dotted field, "a.b = Class", is the field b of the child object wired to the
+// child objects); "field = ClassA + ClassB" gives each child both classes, the field wired to the
+// last. A dotted field, "a.b = Class", is the field b of the child object wired to the
 // field a by an earlier line.
 using System;
 using System.Collections;
@@ -136,13 +137,18 @@ namespace UnityEngine
 			}
 			field = names[names.Length - 1];
 			string[] parts = spec.Split('*');
-			Type type = parts[0].Trim() == "GameObject" ? typeof(GameObject) : FindComponentType(parts[0].Trim());
-			int count = parts.Length > 1 ? int.Parse(parts[1].Trim()) : 1;
-			if (type == null)
+			string[] classes = parts[0].Split('+');
+			Type[] types = new Type[classes.Length];
+			for (int c = 0; c < classes.Length; c++)
 			{
-				Debug.LogError("The prefab " + path + " names the component " + parts[0].Trim() + ", which no loaded assembly holds.");
-				return;
+				types[c] = classes[c].Trim() == "GameObject" ? typeof(GameObject) : FindComponentType(classes[c].Trim());
+				if (types[c] == null)
+				{
+					Debug.LogError("The prefab " + path + " names the component " + classes[c].Trim() + ", which no loaded assembly holds.");
+					return;
+				}
 			}
+			int count = parts.Length > 1 ? int.Parse(parts[1].Trim()) : 1;
 			foreach (Component owner in prefab.components)
 			{
 				FieldInfo f = null;
@@ -151,13 +157,13 @@ namespace UnityEngine
 				Type element = ElementType(f.FieldType);
 				if (element == null)
 				{
-					f.SetValue(owner, Child(prefab, field, type));
+					f.SetValue(owner, Child(prefab, field, types));
 					return;
 				}
 				IList list = f.FieldType.IsArray ? Array.CreateInstance(element, count) : (IList)Activator.CreateInstance(f.FieldType);
 				for (int i = 0; i < count; i++)
 				{
-					object child = Child(prefab, field + i, type);
+					object child = Child(prefab, field + i, types);
 					if (f.FieldType.IsArray) list[i] = child;
 					else list.Add(child);
 				}
@@ -167,12 +173,15 @@ namespace UnityEngine
 			Debug.LogError("The prefab " + path + " fills the field " + field + " with " + spec.Trim() + ", which no component of its root can hold.");
 		}
 
-		static object Child(GameObject prefab, string name, Type type)
+		// The child carries each class; the last is what the field is wired to.
+		static object Child(GameObject prefab, string name, Type[] types)
 		{
 			GameObject child = new GameObject(name, true);
 			child.transform.parent = prefab.transform;
-			if (type == typeof(GameObject)) return child;
-			return child.AddComponent(type, 0);
+			object wired = child;
+			foreach (Type type in types)
+				if (type != typeof(GameObject)) wired = child.AddComponent(type, 0);
+			return wired;
 		}
 
 		internal static Type FindComponentType(string name)
