@@ -77,6 +77,18 @@ public class NetworkManager : MonoBehaviour
 			{
 				UIManager.GetInstance().popupEvolution.OpenPopupEvolution();
 			}
+
+			// The combine sent from the change-pet popup shows the pet's detail at its new level.
+			if (cmd == "PETLEVELUP" && UIManager.GetInstance().popupChangePet != null && UIManager.GetInstance().popupChangePet.panelCombineInfo.gameObject.activeInHierarchy)
+			{
+				UIManager.GetInstance().popupChangePet.ShowCombineLevelUp();
+			}
+
+			// The ability changed or levelled up in the pet popup's change panel shows there again.
+			if ((cmd == "PETABILITYCHANGE" || cmd == "PETABILITYLEVELUP") && UIManager.GetInstance().popupPet != null && UIManager.GetInstance().popupPet.popupPetDetailAbility.petChangeAbility.gameObject.activeInHierarchy)
+			{
+				UIManager.GetInstance().popupPet.popupPetDetailAbility.RefreshNewAbility(cmd == "PETABILITYLEVELUP");
+			}
 		}
 	}
 
@@ -181,6 +193,24 @@ public class NetworkManager : MonoBehaviour
 	public void SendPetEvolution(string petIndex)
 	{
 		LormevexServer.instance.sendPetEvolution(petIndex);
+	}
+
+	/// <summary>
+	/// Combines the material pets (their indexes separated by commas) into the main pet.
+	/// </summary>
+	public void SendPetLevelUp(string mainPetIndex, string materialPetIndexList)
+	{
+		LormevexServer.instance.sendPetLevelUp(mainPetIndex, materialPetIndexList);
+	}
+
+	public void SendPetAbilityChange(string petIndex, int abilityIdx)
+	{
+		LormevexServer.instance.sendPetAbilityChange(petIndex, abilityIdx);
+	}
+
+	public void SendPetAbilityLevelUp(string petIndex, int abilityIdx)
+	{
+		LormevexServer.instance.sendPetAbilityLevelUp(petIndex, abilityIdx);
 	}
 
 	public void SendVehicleLevelUp()
