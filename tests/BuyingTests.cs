@@ -113,7 +113,7 @@ public class BuyingTests
 	[Fact]
 	public void PetRequestsChangeThePets()
 	{
-		using (Chain chain = new Chain())
+		using (Chain chain = Ui.SignIn(null))
 		{
 			LormevexServer game = chain.game;
 			Send(chain, "PETLEVELUP", () => game.sendPetLevelUp("1", "2"));

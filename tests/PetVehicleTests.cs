@@ -1,3 +1,4 @@
+using System.Linq;
 using lormevex;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
@@ -17,14 +18,12 @@ public class PetVehicleTests
 
 	static UIManager ui { get { return UIManager.GetInstance(); } }
 
-	// Opens an owned pet's detail as the pet popup's list does.
+	// Opens an owned pet's detail as the player does: the main menu's pet slot, then the pet's slot
+	// in the pet popup.
 	static UIPetPopup_Detail OpenDetail(string index)
 	{
-		Ui.Scene().PopupChangePet().Open();
-		ui.PopupPet().OpenAndDisableAllPanel();
-		PetCard card = PlayerInfo.GetInstance().petCardList.Find(c => c.index == index);
-		ui.PopupPet().popupPetDetailAbility.OpenPetCardInfo(card, PetAbilityData.GetInstance().GetPetLevelData(card.type));
-		Host.Frame();
+		Ui.Click(Ui.Scene().petSelectPanel.btnSub1);
+		Ui.Click(ui.popupChangePet.petSlots[ui.popupChangePet.myPets.FindIndex(c => c.index == index)]);
 		return ui.PopupPet().popupPetDetailAbility.petDetail;
 	}
 
@@ -71,29 +70,26 @@ public class PetVehicleTests
 	}
 
 	[Fact]
-	public void PowerUpOpensTheCombineAndALevelRisenSincePlaysTheEffect()
+	public void PowerUpCombinesThePetsPressedAsMaterialsAndTheDetailShowsTheNewLevel()
 	{
 		using (Chain chain = Ui.SignIn(PetRecord))
 		{
-			UIPetPopup_Detail detail = OpenDetail("2");
-			Ui.Click(detail.btnPowerUp);
-			Assert.False(detail.gameObject.activeSelf);
-			Assert.True(ui.popupChangePet.panelCombineInfo.gameObject.activeSelf);
-			Assert.Equal("Pet 2", ui.popupChangePet.panelCombineInfo.mainPetSlot.lblName.text);
+			Ui.Click(OpenDetail("2").btnPowerUp);
+			UIPopupChangePet popup = ui.popupChangePet;
+			Assert.Equal("Pet 2", popup.panelCombineInfo.mainPetSlot.lblName.text);
+			foreach (int slot in new[] { 0, 2, 3, 0 })	// pets 3 and 4; pet 1 pressed again is unmarked
+				Ui.Click(popup.petSlots[slot]);
+			Assert.True(popup.petSlots[3].spMaterial.gameObject.activeSelf);
+			Assert.False(popup.petSlots[0].spMaterial.gameObject.activeSelf);
 
-			// While the combine panel is open the detail offers no select, power-up or evolve.
-			PetCard card = PlayerInfo.GetInstance().petCardList.Find(c => c.index == "2");
-			ui.PopupPet().popupPetDetailAbility.OpenPetCardInfo(card, PetAbilityData.GetInstance().GetPetLevelData("P2"));
-			Assert.False(detail.btnPopupSelect.isEnabled);
-			Assert.False(detail.btnPowerUp.isEnabled);
-
-			chain.game.sendPetLevelUp("2", "3");	// the combine the panel makes
+			Ui.Click(popup.panelCombineInfo.btnCombine);
 			chain.Await("PETLEVELUP");
-			card = PlayerInfo.GetInstance().petCardList.Find(c => c.index == "2");
-			ui.PopupPet().popupPetDetailAbility.OpenPetCardInfo(card, PetAbilityData.GetInstance().GetPetLevelData("P2"));
-			ui.PopupPet().popupPetDetailAbility.ShowCombineLevelUp();
+			Assert.Equal("3,4", (string)JObject.Parse(chain.server.Requests("PETLEVELUP").Single())["materialPetIdxList"]);
+			UIPetPopup_Detail detail = ui.PopupPet().popupPetDetailAbility.petDetail;
+			Assert.Equal("Lv.2", detail.nowPetSlot.lblLevel.text);
 			Assert.True(detail.particleLevelUp.isPlaying);
-			Assert.Equal(2, ui.popupChangePet.panelCombineInfo.GetOldCombinePetLevel());
+			Assert.False(detail.btnPowerUp.isEnabled);	// the combine panel is still open
+			Assert.False(popup.petSlots[2].gameObject.activeSelf);
 		}
 	}
 
@@ -111,7 +107,7 @@ public class PetVehicleTests
 	}
 
 	[Fact]
-	public void ASuperLegendsAbilityButtonsOpenTheChangeOfThatAbility()
+	public void ASuperLegendsAbilityButtonsOpenTheChangeOfThatAbility_WhichChangesAndLevelsItUp()
 	{
 		using (Chain chain = Ui.SignIn(PetRecord))
 		{
@@ -126,6 +122,18 @@ public class PetVehicleTests
 			Assert.True(change.gameObject.activeSelf);
 			Assert.Equal(5, change.indexSpecialAbility);
 			Assert.Equal("Star bridge time Lv.3", change.lblAbility.text);
+
+			change.lblAbility.text = string.Empty;	// the reply shows it again
+			Ui.Click(change.btnChange);
+			chain.Await("PETABILITYCHANGE");
+			Assert.Equal(5, (int)JObject.Parse(chain.server.Requests("PETABILITYCHANGE").Single())["abilityIdx"]);
+			Assert.Equal("Star bridge time Lv.3", change.lblAbility.text);
+			Assert.False(change.particleLevelUp.isPlaying);
+
+			Ui.Click(change.btnLevelUp);
+			chain.Await("PETABILITYLEVELUP");
+			Assert.Equal("Star bridge time Lv.4", change.lblAbility.text);
+			Assert.True(change.particleLevelUp.isPlaying);
 		}
 	}
 
@@ -238,19 +246,28 @@ public class PetVehicleTests
 	// ---- VehicleSkillButton, UIVehicleSkillup ---------------------------------------------------
 
 	[Fact]
-	public void ASkillIsLearnedWithEnoughPointsAndTooFewRouteToBuyingThem()
+	public void TheLevelUpPopupsButtonsShowTheRidesSkills_OneIsLearnedWithEnoughPointsAndTooFewRouteToBuyingThem()
 	{
-		// RIDE1 has 3 skill points; skills 0, 1 and 2 cost 1, 2 and 3.
-		using (Chain chain = Ui.SignIn(null))
+		// RIDE1 has 3 skill points, has learned skill 0 and has its last skill (29) at level 2; skills
+		// 0, 1 and 2 cost 1, 2 and 3. The play setting's check notices the points.
+		JArray ability = JArray.FromObject(new int[30]);
+		ability[0] = 1;
+		ability[29] = 2;
+		using (Chain chain = TutorialTests.StageWithoutPets(r => r["rides"]["RIDE1"]["ability"] = ability))
 		{
-			UIVehicleLevelUp levelUp = Ui.Scene().PopupVehicle();
-			GameObject go = new GameObject("skill");
-			go.transform.parent = levelUp.transform;
-			go.AddComponent<UIButton>();
-			VehicleSkillButton button = go.AddComponent<VehicleSkillButton>();
-			button.Set(2, "RIDE1", levelUp, false);
+			PlaySettingManager.GetInstance().SetSuitSetting(PS_TYPE.STAGE);
+			PlaySettingManager.GetInstance().CheckSetting(PS_TYPE.STAGE, null);
 			Host.Frame();
+			Ui.Click(ui.popupNotice.btnOK);
+			UIVehicleLevelUp levelUp = ui.popupVehicle;
+			Assert.Equal(1f, levelUp.skillButtons[0].icon.alpha);
+			Assert.Equal(0.3f, levelUp.skillButtons[2].icon.alpha);
+			Assert.False(levelUp.skillButtons[2].lockSprite.gameObject.activeSelf);
+			Assert.True(levelUp.skillButtons[29].lockSprite.gameObject.activeSelf);	// until the others are learned
+			Assert.Equal(1f, levelUp.skillButtons[29].icon.alpha);
+			Assert.Equal("+2", levelUp.skillButtons[29].lastSkillNum.text);
 
+			VehicleSkillButton button = levelUp.skillButtons[2];
 			Ui.Click(button);
 			UIVehicleSkillup skill = levelUp.skillUpPanel;
 			Assert.Equal("Wing coins", skill.skillTitle.text);
@@ -264,8 +281,7 @@ public class PetVehicleTests
 			Assert.Equal("Learned.", skill.skillDesc3.text);
 			Assert.False(skill.skillUpButton.gameObject.activeSelf);
 
-			button.Set(1, "RIDE1", levelUp, false);
-			Ui.Click(button);
+			Ui.Click(levelUp.skillButtons[1]);
 			Ui.Click(skill.skillUpButton);
 			Assert.False(skill.gameObject.activeSelf);
 			Assert.Equal("2 more skill points needed (2 in all).", levelUp.lblBuySkillPoint.text);

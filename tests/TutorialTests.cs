@@ -59,12 +59,12 @@ public class TutorialTests
 
 	// ---- PlaySettingManager --------------------------------------------------------------------
 
-	// Signs in with a day's stage (DOW1) set with a character and a ride but no pet, reads the
-	// stage, and forgets any "not again today".
-	static Chain StageWithoutPets()
+	// Signs in with a day's stage (DOW1) set with a character and a ride but no pet (the record
+	// changed first by edit when given), reads the stage, and forgets any "not again today".
+	internal static Chain StageWithoutPets(Action<JObject> edit = null)
 	{
 		Ui.Scene();
-		Chain chain = Ui.SignIn(r => r["dowLastOptions"] = JObject.Parse("{ 'DOW1': { 'CHARACTER': '1', 'RIDE': 'RIDE1' } }"));
+		Chain chain = Ui.SignIn(r => { r["dowLastOptions"] = JObject.Parse("{ 'DOW1': { 'CHARACTER': '1', 'RIDE': 'RIDE1' } }"); edit?.Invoke(r); });
 		LormevexServer.instance.RequestStageDayDatas("DOW1");
 		chain.Await("STAGEDAYDATAS");
 		PlaySettingManager.GetInstance().SetPrefsDefault();

@@ -89,7 +89,7 @@ public static class Ui
 			manager.GoRankingFromShop(string.Empty, string.Empty);
 			UISystemPopup.GetInstance().Close();
 			foreach (Component popup in new Component[] { manager.popupChangePet, manager.popupChangeChartacter, manager.popupChangeVehicle,
-				manager.popupChangeArtifact, manager.popupShopItem, manager.popupEventPackage, manager.popupMysteryBoxPack, manager.popupAchievement, manager.popupExtendSlot, manager.popupNotice })
+				manager.popupChangeArtifact, manager.popupShopItem, manager.popupEventPackage, manager.popupMysteryBoxPack, manager.popupAchievement, manager.popupExtendSlot, manager.popupNotice, manager.popupPet, manager.popupVehicle })
 			{
 				if (popup != null) popup.gameObject.SetActive(false);
 			}
