@@ -16,6 +16,9 @@ public class ShopTests
 		r["artifactPacks"] = JObject.Parse("{ 'AN1': [ 'ACC_2' ] }");
 	}
 
+	// The event package on sale: code BIRTHDAY at 5 rubies, 25 h 0 min 30 s left.
+	const string BirthdayPackage = "{ 'CODE': 'BIRTHDAY', 'GOLD': '5', 'REMAINTIME': '90030', 'IMG_URL': 'http://127.0.0.1:1/package.png' }";
+
 	static UIManager ui { get { return UIManager.GetInstance(); } }
 	static UISystemPopup popup { get { return UISystemPopup.GetInstance(); } }
 
@@ -121,8 +124,7 @@ public class ShopTests
 	public void TheEventPackageCountsDownWithItsDaysFromItsArrivalAndIsBought()
 	{
 		GAME_DATA.eventPackageLeftDate = System.DateTime.Now.AddHours(-2);
-		using (Chain chain = Ui.SignIn(r => r["events"]["EVT_EVENT_PACKAGE"] = JObject.Parse(
-			"{ 'CODE': 'BIRTHDAY', 'GOLD': '5', 'REMAINTIME': '90030', 'IMG_URL': 'http://127.0.0.1:1/package.png' }")))
+		using (Chain chain = Ui.SignIn(r => r["events"]["EVT_EVENT_PACKAGE"] = JObject.Parse(BirthdayPackage)))
 		{
 			UIShopPanel shop = Ui.OpenShop();
 			Assert.Equal("1d 1h left", shop.lblEventPackageLeftTime.text);
@@ -144,7 +146,7 @@ public class ShopTests
 		using (Chain chain = Ui.SignIn(r =>
 		{
 			r["wallet"]["GOLD"] = 3;
-			r["events"]["EVT_EVENT_PACKAGE"] = JObject.Parse("{ 'CODE': 'BIRTHDAY', 'GOLD': '5', 'REMAINTIME': '90030', 'IMG_URL': 'http://127.0.0.1:1/package.png' }");
+			r["events"]["EVT_EVENT_PACKAGE"] = JObject.Parse(BirthdayPackage);
 		}))
 		{
 			Ui.Click(Ui.OpenShop().btnOpenEventPackage);
