@@ -77,19 +77,25 @@ public class PetVehicleTests
 			Ui.Click(OpenDetail("2").btnPowerUp);
 			UIPopupChangePet popup = ui.popupChangePet;
 			Assert.Equal("Pet 2", popup.panelCombineInfo.mainPetSlot.lblName.text);
-			foreach (int slot in new[] { 0, 2, 3, 0 })	// pets 3 and 4; pet 1 pressed again is unmarked
+			foreach (int slot in new[] { 0, 2, 3, 2 })	// pets 1 (running) and 4; pet 3 pressed again is unmarked
 				Ui.Click(popup.petSlots[slot]);
-			Assert.True(popup.petSlots[3].spMaterial.gameObject.activeSelf);
-			Assert.False(popup.petSlots[0].spMaterial.gameObject.activeSelf);
+			Assert.True(popup.petSlots[0].spMaterial.gameObject.activeSelf);
+			Assert.False(popup.petSlots[2].spMaterial.gameObject.activeSelf);
 
 			Ui.Click(popup.panelCombineInfo.btnCombine);
 			chain.Await("PETLEVELUP");
-			Assert.Equal("3,4", (string)JObject.Parse(chain.server.Requests("PETLEVELUP").Single())["materialPetIdxList"]);
+			Assert.Equal("1,4", (string)JObject.Parse(chain.server.Requests("PETLEVELUP").Single())["materialPetIdxList"]);
 			UIPetPopup_Detail detail = ui.PopupPet().popupPetDetailAbility.petDetail;
 			Assert.Equal("Lv.2", detail.nowPetSlot.lblLevel.text);
 			Assert.True(detail.particleLevelUp.isPlaying);
 			Assert.False(detail.btnPowerUp.isEnabled);	// the combine panel is still open
 			Assert.False(popup.petSlots[2].gameObject.activeSelf);
+
+			// Pet 1, combined away, no longer runs: the main menu redraws when pet 2 is deselected.
+			Ui.Click(OpenDetail("2").btnPopupSelect);
+			Assert.True(ui.petSelectPanel.pnlUnselectedSub1.gameObject.activeSelf);
+			Ui.Click(OpenDetail("3").btnPopupSelect);
+			Assert.Equal("P4", ui.petSelectPanel.spritePetSub1.anim.name);
 		}
 	}
 

@@ -93,11 +93,14 @@ public class UIPopupChangePet : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The combine's reply (PETLEVELUP): the materials are gone, and the powered-up pet's detail shows
-	/// its new level, with the level-up effect when it rose.
+	/// The combine's reply (PETLEVELUP): the materials are gone, and no longer chosen for runs, and the
+	/// powered-up pet's detail shows its new level, with the level-up effect when it rose.
 	/// </summary>
 	public void ShowCombineLevelUp()
 	{
+		foreach (string index in panelCombineInfo.materialPets)
+			if (PlayerInfo.GetInstance().IsSelectedPet(index))
+				PlayerInfo.GetInstance().DeSelectPet(index);
 		panelCombineInfo.materialPets.Clear();
 		RefreshMyPets();
 		PetCard petCard = myPets.Find(card => card.index == panelCombineInfo.mainPetIndex);
