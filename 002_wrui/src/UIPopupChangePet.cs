@@ -99,8 +99,7 @@ public class UIPopupChangePet : MonoBehaviour
 	public void ShowCombineLevelUp()
 	{
 		foreach (string index in panelCombineInfo.materialPets)
-			if (PlayerInfo.GetInstance().IsSelectedPet(index))
-				PlayerInfo.GetInstance().DeSelectPet(index);
+			PlayerInfo.GetInstance().DeSelectPet(index);
 		panelCombineInfo.materialPets.Clear();
 		RefreshMyPets();
 		PetCard petCard = myPets.Find(card => card.index == panelCombineInfo.mainPetIndex);
