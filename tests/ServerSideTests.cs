@@ -59,6 +59,13 @@ public class ServerSideTests
 	}
 
 	[Fact]
+	public void TextEncryptedWithAKeyAndIvDecryptsWithTheSameKeyAndIv()
+	{
+		string encrypted = SecurityData.EncryptData("hello world", "0123456789abcdefghijklmn", "initvect");
+		Assert.Equal("hello world", SecurityData.DecryptData(encrypted, "0123456789abcdefghijklmn", "initvect"));
+	}
+
+	[Fact]
 	public void APurchaseSignatureIsAcceptedAndAnAlteredOneRefused()
 	{
 		using (RSA rsa = RSA.Create(2048))

@@ -16,6 +16,32 @@ public class StartTests
 	}
 
 	[Fact]
+	public void WithTheAddressFromLineOffTheAddressLookupCompletesOnceAndKeepsTheGameServerUrl()
+	{
+		using (Chain chain = new Chain())
+		{
+			LineManager line = LineManager.instance;
+			int completions = 0;
+			line.onCompleteGetGameServerAddress = () => completions++;
+			line.useServerAddressFromHSP = false;
+			string url = chain.game.gameServerURL;
+			try
+			{
+				line.getGameServerUrl();
+				UnityEngine.Host.RunUntil(() => false, 0.5f);
+			}
+			finally
+			{
+				line.useServerAddressFromHSP = true;
+				line.onCompleteGetGameServerAddress = null;
+			}
+
+			Assert.Equal(1, completions);
+			Assert.Equal(url, chain.game.gameServerURL);
+		}
+	}
+
+	[Fact]
 	public void AServerCheckInMaintenanceReachesOnServerCheckAndSendsNoAuth()
 	{
 		using (Chain chain = new Chain(record => { record["noticeMode"] = "1"; record["noticeMsg"] = "Back at noon."; }, false))

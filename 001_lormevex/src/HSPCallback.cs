@@ -394,7 +394,8 @@ public class HSPCallback {
 			LineManager.instance.isUsingHSP = false;
 
 			if (result.IsSuccess ()) {
-				LineManager.instance.onLineReqComplete( LineManager.LineRequest.SUCCESS_POST_TIMELINE );
+				if( LineManager.instance.onLineReqComplete != null )
+					LineManager.instance.onLineReqComplete( LineManager.LineRequest.SUCCESS_POST_TIMELINE );
 			} else {	
 				int errorCode = result.GetCode();
 				string errorMsg = result.GetDetail();

@@ -227,6 +227,8 @@ public class LineManager : MonoBehaviour
         {
             str.Append(data[i].ToString() + ((i + 1) < i1 ? "," : string.Empty));
         }
+
+        Debug.LogError("# LineManager Log: " + str.ToString());
     }
 
     public string debugOfficeUrl
@@ -700,6 +702,7 @@ public class LineManager : MonoBehaviour
         {
             log("hsp 서버 주소 사용 안함! ");
             onCompleteVeryFirstLogin();
+            return;
         }
 
         // Also clears LormevexServer.gameServerURL through the setter, so the address stays null until

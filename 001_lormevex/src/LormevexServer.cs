@@ -4891,6 +4891,7 @@ public class LormevexServer : MonoBehaviour
 	{
 		Shop.artifactEnchantPriceDic.Clear();
 		Shop.artifactEnchantByRubyPriceDic.Clear();
+		Shop.artifactEnchantByRideStonePriceDic.Clear();
 		
 		if(datas == null || datas.Count == 0)
 			return;
@@ -4934,8 +4935,7 @@ public class LormevexServer : MonoBehaviour
 					idx++;
 				}
 				
-				// Keys are "code:CURRENCY". The ride-stone map is not cleared above, so old codes
-				// stay in it.
+				// Keys are "code:CURRENCY".
 				if(parseKey[1].Equals("MONEY"))
 				{
 					Shop.artifactEnchantPriceDic[code] = priceDic;

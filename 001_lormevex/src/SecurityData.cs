@@ -232,9 +232,8 @@ public class SecurityData
             ms = new MemoryStream(strByte, 0, strByte.Length);
 
             tdsp = new TripleDESCryptoServiceProvider();
-            // Here key and IV are read as UTF-16, two bytes per char: a 12-char key gives 24 bytes
-            // and a 4-char IV gives 8.
-            transform = tdsp.CreateDecryptor(ConvertStringToByteArray (key), ConvertStringToByteArray (iv));
+            // Key and IV are read as ASCII bytes, as EncryptData takes them.
+            transform = tdsp.CreateDecryptor(Encoding.ASCII.GetBytes(key), Encoding.ASCII.GetBytes(iv));
 
             cs = new CryptoStream(ms, transform, CryptoStreamMode.Read);
 
