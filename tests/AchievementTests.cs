@@ -102,6 +102,14 @@ public class AchievementTests
 			Assert.Equal("Accessories 1/2, accessory sockets 1", list.lblListDesc.text);
 			Assert.Equal("ACC_2", list.artifactPanelList[1].spIcon.spriteName);
 			Assert.Equal(string.Empty, list.artifactPanelList[1].lblLevel.text);
+
+			// The record knows no magic relic: the tab's list is empty.
+			Ui.Click(list.cbxTabRune);
+			Ui.Click(list.cbxTabMagic);
+			Assert.True(list.cbxTabMagic.isChecked);
+			Assert.Equal("Magic relics", list.lblListDesc.text);
+			Assert.False(list.artifactPanelList[0].gameObject.activeSelf);
+			Assert.False(list.btnNextPage.gameObject.activeSelf);
 		}
 	}
 

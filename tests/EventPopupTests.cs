@@ -18,9 +18,15 @@ public class EventPopupTests
 		return made;
 	}
 
-	static UIPopupSaleMarket SaleMarket(string icon, string productId, Dictionary<string, string> options)
+	static UIPopupSaleMarket SaleMarket(string icon, string productId, Dictionary<string, string> options, bool startInactive = false)
 	{
 		UIPopupSaleMarket sale = Create<UIPopupSaleMarket>("popup_saleMarket");
+		if (startInactive)
+		{
+			// A copy of an inactive popup: its Awake runs when Open shows it.
+			sale.gameObject.SetActive(false);
+			sale = (UIPopupSaleMarket)Object.Instantiate(sale);
+		}
 		sale.promotionPopupData = new P_PromotionPopup { icon = icon, productId = productId, title = "Sale", options = options };
 		sale.Open();
 		return sale;
@@ -57,11 +63,31 @@ public class EventPopupTests
 	}
 
 	[Fact]
+	public void TheRunEventOpensTheRunPanel_AndAnImageEventsBuyButtonGoesToLinesPayment()
+	{
+		GAME_DATA.c_EventDatas.Clear();	// the events of earlier tests' sign-ins
+		using (Chain chain = Ui.SignIn(r => r["events"] = JObject.Parse(
+			"{ 'EVT_RUN_1': { 'IMG': '' }, 'EVT_SALE': { 'IMG': '', 'BTN': '1:GOLD_10' } }")))
+		{
+			Ui.Scene();
+			Main.GetInstance().SetActionPopup("eventinfo", null, null, null);
+			UIPopupEventInfo events = ui.popupEventInfo;
+			Assert.Equal("btn_event_run", events.spCheckButtonText[0].spriteName);
+			Assert.True(events.uiEventRun.gameObject.activeSelf);
+			Assert.False(events.uiEventImageURL.gameObject.activeSelf);
+
+			Ui.Click(events.cbxCate[1]);
+			Assert.True(events.btnCornerBuy.gameObject.activeSelf);
+			Assert.False(chain.PurchaseAnswer(() => Ui.Click(events.btnCornerBuy)));
+		}
+	}
+
+	[Fact]
 	public void BuyingGoldFromTheSaleMarketSendsItAndTheCountersChangeAfterTheReply()
 	{
 		using (Chain chain = Ui.SignIn(null))
 		{
-			UIPopupSaleMarket sale = SaleMarket("GOLD", "0", new Dictionary<string, string> { { "DUETIME", "2 days left" } });
+			UIPopupSaleMarket sale = SaleMarket("GOLD", "0", new Dictionary<string, string> { { "DUETIME", "2 days left" } }, true);
 			Assert.Equal("gold", sale.pnlIcon.spriteName);
 			Assert.Equal("2 days left", sale.lblDueTime.text);
 
@@ -163,6 +189,7 @@ public class EventPopupTests
 	[Fact]
 	public void WhatInitBringsIsShownInTurnAndTheActionPopupOpensTheEventPopup()
 	{
+		GAME_DATA.c_EventDatas.Clear();	// the events of earlier tests' sign-ins
 		using (Chain chain = Ui.SignIn(r =>
 		{
 			r["wrClassUpPopup"] = "CLASS:S1|INFO:Silver class reached";

@@ -26,9 +26,10 @@ public class TutorialTests
 				tutorial.Init();
 
 				// The run moves the runner on at its speed; the player taps when the finger shows.
-				int taps = 0;
+				int taps = 0, frozenNotStopped = 0;
 				for (int frame = 0; frame < 10000 && tutorial.gameObject.activeSelf; frame++)
 				{
+					if (Time.timeScale == 0f && !TutorialManager.isTutoStop) frozenNotStopped++;
 					if (tutorial.finger.gameObject.activeSelf)
 					{
 						tutorial.OnTouch(true);
@@ -42,6 +43,8 @@ public class TutorialTests
 				chain.Await("START");
 				Assert.Empty(chain.errors);
 				Assert.Equal(21, taps);
+				Assert.Equal(0, frozenNotStopped);
+				Assert.False(TutorialManager.isTutoStop);
 				Assert.True(main.player.isAir);
 				Assert.Equal(TextDatas.TUTORIAL_TALK_34, tutorial.talkLabel.text);
 				Assert.Equal(1, PlayerInfo.GetInstance().tutorialStep);

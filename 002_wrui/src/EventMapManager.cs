@@ -266,7 +266,7 @@ public class EventMapManager : MonoBehaviour
         {
             return GetSoulShootObjType(exceptFireball);
         }
-        else if (SoulEventMapManager.GetInstance().isBlockHeart && shootType == 9)
+        else if (SoulEventMapManager.GetInstance().isBlockHeart && (shootType == 9 || shootType == 10))
         {
             return GetSoulShootObjType(exceptFireball);
         }

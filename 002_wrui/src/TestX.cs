@@ -217,6 +217,27 @@ public class LineAdsManager : MonoBehaviour {
         // an access after this would create a new manager.
         _instance = null;
     }
+
+    // Callbacks from the native SDK come on a Java thread; they wait here and run in Update, on
+    // the main thread.
+    private static readonly Queue<Action> pendingCallbacks = new Queue<Action>();
+
+    public static void RunOnMainThread(Action callback) {
+        lock (pendingCallbacks) {
+            pendingCallbacks.Enqueue(callback);
+        }
+    }
+
+    void Update () {
+        while (true) {
+            Action callback;
+            lock (pendingCallbacks) {
+                if (pendingCallbacks.Count == 0) return;
+                callback = pendingCallbacks.Dequeue();
+            }
+            callback();
+        }
+    }
 }
 public class LineAdsSdk {
     /**
@@ -424,9 +445,10 @@ public class LineAdsSdkAndroid {
             return;
 
         Setup();
-        // The handler is wrapped as a Java Runnable and is run whenever the native SDK calls it,
-        // possibly not on Unity's main thread.
-        _sdk.Call("requestConnect", _unityCurrentActivity, securityKey, appId, userId, new AndroidJavaRunnable(handler));
+        // The handler is wrapped as a Java Runnable; the native SDK may run it off Unity's main
+        // thread, so it is handed to the manager, made here, to run on the main thread.
+        LineAdsManager manager = LineAdsManager.instance;
+        _sdk.Call("requestConnect", _unityCurrentActivity, securityKey, appId, userId, new AndroidJavaRunnable(() => LineAdsManager.RunOnMainThread(handler)));
     }
 
     public static bool ValidOfferwall(string publisherId) {
@@ -478,40 +500,47 @@ public class LineAdsSdkAndroid {
 
         /// <summary>
         /// Called from Java and may run off the main thread, where GameObject.Find and the
-        /// callbacks it triggers are not allowed.
+        /// callbacks it triggers are not allowed; so the rest runs on the main thread, through
+        /// LineAdsManager, which also keeps crossPromotionDic to the main thread.
         /// </summary>
         void onLoadFinish(AndroidJavaObject crossPromotion) {
             Debug.Log("Unity CrossPromotion Load Finish.");
             // Save this cross promotion object.
             var identifier = crossPromotion.Call<string>("getIdentifier");
-            // The native object is stored only once loading finishes; PresentCrossPromotion and
-            // GetCrossPromotionIsReady look it up by this identifier, so a load that never
-            // finishes leaves nothing to present or query.
-            crossPromotionDic[identifier] = crossPromotion;
+            LineAdsManager.RunOnMainThread(() => {
+                // The native object is stored only once loading finishes; PresentCrossPromotion and
+                // GetCrossPromotionIsReady look it up by this identifier, so a load that never
+                // finishes leaves nothing to present or query.
+                crossPromotionDic[identifier] = crossPromotion;
 
-            // Got callback to Cross Promotion manager.
-            LASCrossPromotionEventListener listener = FindListener(identifier);
-            if (listener != null) {
-                listener.OnCrossPromotionLoad(string.Empty);
-            }
+                // Got callback to Cross Promotion manager.
+                LASCrossPromotionEventListener listener = FindListener(identifier);
+                if (listener != null) {
+                    listener.OnCrossPromotionLoad(string.Empty);
+                }
+            });
         }
 
         void onLoadFail(AndroidJavaObject crossPromotion, string message) {
             Debug.Log("Unity CrossPromotion Load Failed."+message);
             var identifier = crossPromotion.Call<string>("getIdentifier");
-            LASCrossPromotionEventListener listener = FindListener(identifier);
-            if (listener != null) {
-                listener.OnCrossPromotionLoad(message);
-            }
+            LineAdsManager.RunOnMainThread(() => {
+                LASCrossPromotionEventListener listener = FindListener(identifier);
+                if (listener != null) {
+                    listener.OnCrossPromotionLoad(message);
+                }
+            });
         }
 
         void onDismiss(AndroidJavaObject crossPromotion) {
             Debug.Log("Unity CrossPromotion Dismiss");
             var identifier = crossPromotion.Call<string>("getIdentifier");
-            LASCrossPromotionEventListener listener = FindListener(identifier);
-            if (listener != null) {
-                listener.OnCrossPromotionDismiss(string.Empty);
-            }
+            LineAdsManager.RunOnMainThread(() => {
+                LASCrossPromotionEventListener listener = FindListener(identifier);
+                if (listener != null) {
+                    listener.OnCrossPromotionDismiss(string.Empty);
+                }
+            });
         }
 
         /// <summary>

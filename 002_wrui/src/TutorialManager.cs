@@ -293,7 +293,8 @@ public class TutorialManager : MonoBehaviour
 		}
 		else
 		{
-			TutorialManager.isTutoStop = false;
+			// A pausing step stays stopped while its text types and until its tap.
+			TutorialManager.isTutoStop = _status > TYPE_TALK_AND_NOSTOP;
 			finger.gameObject.SetActive(false);
 		}
 	}

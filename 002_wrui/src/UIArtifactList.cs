@@ -79,10 +79,8 @@ public class UIArtifactList : MonoBehaviour
 		
 		_keepedArtifactList = ArtifactAbilityData.GetInstance().GetArtifactList(_curType, 0);
 		
-		if (_keepedArtifactList == null || _keepedArtifactList.Count == 0)
+		if (_keepedArtifactList == null)
 		{
-			// An empty category returns before the tabs, page index and slots are refreshed, so
-			// they keep showing the previous state.
 			return;
 		}
 
@@ -90,8 +88,9 @@ public class UIArtifactList : MonoBehaviour
 
 		_curPage = 0;
 		// _pageMax is the zero-based index of the last page, not a page count. For example, 13
-		// items over 6 panels gives Ceil(2.17) = 3, minus 1 = 2, so the pages are 0 to 2.
-		_pageMax = (int)Mathf.Ceil((float)_keepedArtifactList.Count / (float)artifactPanelList.Count) - 1;
+		// items over 6 panels gives Ceil(2.17) = 3, minus 1 = 2, so the pages are 0 to 2. An empty
+		// category has the one page 0, with every slot disabled.
+		_pageMax = Mathf.Max(0, (int)Mathf.Ceil((float)_keepedArtifactList.Count / (float)artifactPanelList.Count) - 1);
 
 		RefreshArtifactList();
 	}
@@ -116,7 +115,7 @@ public class UIArtifactList : MonoBehaviour
 
 	public void RefreshArtifactList()
 	{
-		if (_keepedArtifactList == null || _keepedArtifactList.Count == 0)
+		if (_keepedArtifactList == null)
 		{
 			return;
 		}

@@ -582,6 +582,11 @@ public class UIPetPopup_Detail : MonoBehaviour
 					// disabled together.
 					btnPopupSelect.isEnabled = btnPowerUp.isEnabled = btnEvolve.isEnabled = !UIManager.GetInstance().popupChangePet.panelCombineInfo.gameObject.activeSelf;
 				}
+				else
+				{
+					// Enabled again, after a book or set-mode opening disabled them.
+					btnPopupSelect.isEnabled = btnPowerUp.isEnabled = btnEvolve.isEnabled = true;
+				}
 			}
         }
 

@@ -131,11 +131,12 @@ public class UIPetSelectPanelInMain : MonoBehaviour {
 				if (playerInfo.pet == string.Empty)
 				{
 					pnlUnselectedSub1.gameObject.SetActiveRecursively(true);
-					lblPetNameSub1.gameObject.SetActiveRecursively(true);
 				}
 				else
 				{
 					spritePetSub1.gameObject.SetActiveRecursively(true);
+					lblPetNameSub1.gameObject.SetActiveRecursively(true);
+					lblPetNameSub1.text = playerInfo.petData.name;
 					
 					if ( playerInfo.pet != string.Empty )
 					{
@@ -169,11 +170,12 @@ public class UIPetSelectPanelInMain : MonoBehaviour {
 			{
 				
 				pnlUnselectedSub2.gameObject.SetActiveRecursively(true);
-				lblPetNameSub2.gameObject.SetActiveRecursively(true);
 			}
 			else
 			{
 				spritePetSub2.gameObject.SetActiveRecursively(true);
+				lblPetNameSub2.gameObject.SetActiveRecursively(true);
+				lblPetNameSub2.text = playerInfo.petData2.name;
 
 				switch (playerInfo.petData2.type )
 				{

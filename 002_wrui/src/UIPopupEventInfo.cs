@@ -294,6 +294,7 @@ public class UIPopupEventInfo : UIPopupBase
 			
 			break ;
 			
+		case "EVT_RUN_1" :
 		case "EVT_RUN_DISTANCE" :
 		
 			uiEventRun.OpenEvent(eventCode, eventData );
@@ -437,9 +438,10 @@ public class UIPopupEventInfo : UIPopupBase
 	
 	void OnClickBuy(GameObject go)
 	{
-		// The buy request is sent only when actionCode is anything other than "1". The second BTN
-		// field is passed as the purchase identifier.
+		// Every action that shows the buy button sends the buy request. The second BTN field is
+		// passed as the purchase identifier.
 		if (actionCode.Equals("1")) {
+			NetworkManager.GetInstance().SendBuyGoldNow( moveAction );
 		} else {
 			NetworkManager.GetInstance().SendBuyGoldNow( moveAction );
 		}

@@ -103,8 +103,10 @@ public class UIPopupSaleMarket : MonoBehaviour
         }
 
         // The popup is activated before the icon switch so the vehicle slot toggles below apply to
-        // a live hierarchy.
+        // a live hierarchy. A first activation runs Awake, so the data is kept across it.
+        P_PromotionPopup data = promotionPopupData;
         this.gameObject.SetActive(true);
+        promotionPopupData = data;
         pnlIcon.gameObject.SetActive(true);
         switch (promotionPopupData.icon)
         {

@@ -312,9 +312,11 @@ public class UIShopCharInfo : MonoBehaviour
 			_effectPreViewTime = Time.time + 3;
 			break;
 		case "ITM2":
-			// The shield preview doesn't bob, so the player drops straight back to rest height.
+			// The shield preview doesn't bob, so the player and ride drop straight back to rest height.
 			displayPlayer.y = _basePlayerY;
 			displayPlayer.RenderPosition();
+			displayVehicle.y = _basePlayerY;
+			displayVehicle.RenderPosition();
 			particleShield.particle.Play();
 			_isDash = false;
 			charPreview.SetDisplayCharacterMotion("run", 20);

@@ -394,13 +394,14 @@ public class UIShopPanel : MonoBehaviour {
     /// <summary>
     /// Moves the money target and restarts the animation from the value on screen. The counter
     /// covers the gap in tenths: from 1000 to 1500 the step is 50 per frame. A gap smaller than 10
-    /// gives a step of 0.
+    /// is covered in one step.
     /// </summary>
     public void UpdateMoney(int amount)
     {
         newMoney += amount;
         oldMoney = curMoney;
         moneyIncreaseStep = (newMoney - oldMoney) / 10;
+        if (moneyIncreaseStep == 0) moneyIncreaseStep = newMoney - oldMoney;
     }
 
     /// <summary>

@@ -13,8 +13,12 @@ public class UpPanel : MonoBehaviour {
 		sprite2.transform.localPosition = Vector3.zero;
 		sprite2.alpha = 1;
 
-		// Loops(-1) repeats without end; the sprites are reset above so each start begins from the
-		// origin.
+		// Loops(-1) repeats without end, so the tweens of an earlier start are killed first; the
+		// sprites are reset above so each start begins from the origin.
+		HOTween.Kill(sprite.transform);
+		HOTween.Kill(sprite);
+		HOTween.Kill(sprite2.transform);
+		HOTween.Kill(sprite2);
 		HOTween.To(sprite.transform, 1.0f, new TweenParms().Prop("localPosition", Vector3.up * 10).Loops(-1));
 		HOTween.To(sprite, 1.0f, new TweenParms().Prop("alpha", 0f).Loops(-1));
 		// The half-second delay staggers the second sprite so rises alternate.

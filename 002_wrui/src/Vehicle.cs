@@ -347,10 +347,14 @@ public class Vehicle : FieldObject
         decos[1].ani.Play();
         decos[2].ani.Play();
 
-        // The wing decoration is not played here.
         if ( wing != null && wing.ani != null )
         {
             wing.ani.Play();
+        }
+
+        if ( decowing != null && decowing.ani != null )
+        {
+            decowing.ani.Play();
         }
 
         ani.Play();

@@ -36,6 +36,7 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public static float Min(float a, float b) { return a < b ? a : b; }
+		public static int Max(int a, int b) { return a > b ? a : b; }
 		public static int Abs(int value) { return Math.Abs(value); }
 		public static float Ceil(float f) { return (float)Math.Ceiling(f); }
 		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
