@@ -145,6 +145,10 @@ public class BuyingTests
 
 			Send(chain, "RESETMYSTERYBOX", () => game.sendResetMysteryBox());
 			Assert.Equal(2, GAME_DATA.mysteryBoxPackDic[2].leftcount);
+
+			// A one-item open lists only what it won.
+			Send(chain, "OPENMYSTERYBOX", () => game.sendOpenMysteryBox("MONEY:500"));
+			Assert.Single(GAME_DATA.boughtMysteryBoxPackDic);
 		}
 	}
 

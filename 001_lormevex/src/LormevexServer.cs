@@ -5338,6 +5338,9 @@ public class LormevexServer : MonoBehaviour
 		string btnInfo = string.Empty;
 		string btnTrimInfo = string.Empty;
 
+        // Only this open's results are kept, as the button list is rebuilt for each reply.
+        GAME_DATA.boughtMysteryBoxPackDic.Clear();
+
         if(string.IsNullOrEmpty(resultList))
         {
             return;
