@@ -975,11 +975,9 @@ public class LineManager : MonoBehaviour
 
     IEnumerator waitAndStartLogin()
     {
-        // Unlike the other uses, showProgress and hideProgress are called here without a null
-        // check, so both must be assigned before mapping completes.
-        showProgress();
+        if (showProgress != null) showProgress();
         yield return new WaitForSeconds(3.0f);
-        hideProgress();
+        if (hideProgress != null) hideProgress();
         if (instance.onLineReqComplete != null)
         {
             instance.onLineReqComplete(LineRequest.REMAPPING);
