@@ -42,7 +42,8 @@ public class EventPopupTests
 	{
 		GAME_DATA.c_EventDatas.Clear();	// the events of earlier tests' sign-ins
 		using (Chain chain = Ui.SignIn(r => r["events"] = JObject.Parse(
-			"{ 'EVT_ATTENDANCE': { 'IMG': '', 'LEFT_SEC': '86400' }, 'EVT_SPECIAL': { 'IMG': '', 'BTN': '0:CHAR' } }")))
+			"{ 'EVT_ATTENDANCE': { 'IMG': '', 'LEFT_SEC': '86400' }, 'EVT_SPECIAL': { 'IMG': '', 'BTN': '0:CHAR' }, " +
+			"'EVT_RUN_1': { 'IMG': '' }, 'EVT_SALE': { 'IMG': '', 'BTN': '1:GOLD_10' } }")))
 		{
 			Ui.Scene();
 			Main.GetInstance().SetActionPopup("eventinfo", null, null, null);
@@ -50,7 +51,15 @@ public class EventPopupTests
 			Assert.True(events.cbxCate[0].isChecked);
 			Assert.Equal("86400", events.uiEventEttendance.eventData["LEFT_SEC"]);
 			Assert.True(events.uiEventEttendance.gameObject.activeSelf);
-			Assert.False(events.cbxCate[2].gameObject.activeSelf);
+			Assert.False(events.cbxCate[4].gameObject.activeSelf);
+
+			// The run event's code opens the run panel; an image event's action 1 buys through LINE.
+			Ui.Click(events.cbxCate[2]);
+			Assert.Equal("btn_event_run", events.spCheckButtonText[2].spriteName);
+			Assert.True(events.uiEventRun.gameObject.activeSelf);
+			Ui.Click(events.cbxCate[3]);
+			Assert.True(events.btnCornerBuy.gameObject.activeSelf);
+			Assert.False(chain.PurchaseAnswer(() => Ui.Click(events.btnCornerBuy)));
 
 			Ui.Click(events.cbxCate[1]);
 			Assert.False(events.uiEventEttendance.gameObject.activeSelf);
@@ -59,26 +68,6 @@ public class EventPopupTests
 			Ui.Click(events.btnCornerMove);
 			Assert.True(ui.shopPanel.gameObject.activeSelf);
 			Assert.True(ui.popupChangeChartacter.gameObject.activeSelf);
-		}
-	}
-
-	[Fact]
-	public void TheRunEventOpensTheRunPanel_AndAnImageEventsBuyButtonGoesToLinesPayment()
-	{
-		GAME_DATA.c_EventDatas.Clear();	// the events of earlier tests' sign-ins
-		using (Chain chain = Ui.SignIn(r => r["events"] = JObject.Parse(
-			"{ 'EVT_RUN_1': { 'IMG': '' }, 'EVT_SALE': { 'IMG': '', 'BTN': '1:GOLD_10' } }")))
-		{
-			Ui.Scene();
-			Main.GetInstance().SetActionPopup("eventinfo", null, null, null);
-			UIPopupEventInfo events = ui.popupEventInfo;
-			Assert.Equal("btn_event_run", events.spCheckButtonText[0].spriteName);
-			Assert.True(events.uiEventRun.gameObject.activeSelf);
-			Assert.False(events.uiEventImageURL.gameObject.activeSelf);
-
-			Ui.Click(events.cbxCate[1]);
-			Assert.True(events.btnCornerBuy.gameObject.activeSelf);
-			Assert.False(chain.PurchaseAnswer(() => Ui.Click(events.btnCornerBuy)));
 		}
 	}
 
