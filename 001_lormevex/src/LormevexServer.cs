@@ -199,9 +199,7 @@ public class LormevexServer : MonoBehaviour
 	{
 		LineManager.log("LormevexServer.serverCheck");
 		
-		string version = string.Empty;
-		version = "A";
-		version+=LineManager.gameVersion;
+		string version = "A" + LineManager.gameVersion;
 		
 		ToS_START data = new ToS_START();
 		data.clientVersion = version;
@@ -243,9 +241,7 @@ public class LormevexServer : MonoBehaviour
 	/// </summary>
 	private string getScData(string str, char c)
 	{
-		string str2 = str.Substring(str.IndexOf(c)+1);
-		
-		return str2;
+		return str.Substring(str.IndexOf(c)+1);
 		
 	}
 	
@@ -292,9 +288,6 @@ public class LormevexServer : MonoBehaviour
 		}
 		
 		
-		string clientVers = string.Empty;
-		clientVers = "A";
-		clientVers+=clientVer;
 		userID = _userID;
 		
 		string prevUserId = null;
@@ -328,8 +321,7 @@ public class LormevexServer : MonoBehaviour
 		data.userId = userID;		//#스크립트 에서 전송하는 데이타들은 여기서 셋팅을 해주어야 한다.		
 		data.lang = this.localLang;		//#스크립트 에서 전송하는 데이타들은 여기서 셋팅을 해주어야 한다.		
 		data.kakaoToken = kakaoToken;
-		// The version sent is "A" plus LineManager.gameVersion. The clientVers built above from
-		// clientVer is not used in the request.
+		// The version sent is "A" plus LineManager.gameVersion; clientVer is not used in the request.
 		data.clientVersion = "A"+LineManager.gameVersion;
 		// The friend IDs are copied into a fresh array, so later changes to the caller's array do
 		// not reach the request.
@@ -711,13 +703,13 @@ public class LormevexServer : MonoBehaviour
 		
 		// Nickname, photo and ID come from the messaging platform profile, not from the server
 		// reply.
-		LineUserData kuser = LineManager.instance.myInfo;
+		LineUserData myInfo = LineManager.instance.myInfo;
 		
 		GAME_DATA.localUser.wrClass = retData.wrClass;
-		GAME_DATA.localUser.image_url = kuser.photo;
-		GAME_DATA.localUser.nickname = kuser.nickName;
-		GAME_DATA.localUser.f_Nick = kuser.nickName;
-		GAME_DATA.localUser.userID = kuser.memberNo.ToString();
+		GAME_DATA.localUser.image_url = myInfo.photo;
+		GAME_DATA.localUser.nickname = myInfo.nickName;
+		GAME_DATA.localUser.f_Nick = myInfo.nickName;
+		GAME_DATA.localUser.userID = myInfo.memberNo.ToString();
 		GAME_DATA.localUser.isBlockMessage = (retData.messageAllow == "N") ? true : false;
 		
 		GAME_DATA.localUserWr.wrClass = retData.wrClass;
@@ -728,10 +720,10 @@ public class LormevexServer : MonoBehaviour
 		GAME_DATA.localUserWr.weekOptions = retData.wrWeekOpts;
 		GAME_DATA.localUserWr.myLastWeekOpts = retData.wrMyLastWeekOpts;
 		
-		GAME_DATA.localUserWr.image_url = kuser.photo;
-		GAME_DATA.localUserWr.nickname = kuser.nickName;
-		GAME_DATA.localUserWr.f_Nick = kuser.nickName;
-		GAME_DATA.localUserWr.userID = kuser.memberNo.ToString();
+		GAME_DATA.localUserWr.image_url = myInfo.photo;
+		GAME_DATA.localUserWr.nickname = myInfo.nickName;
+		GAME_DATA.localUserWr.f_Nick = myInfo.nickName;
+		GAME_DATA.localUserWr.userID = myInfo.memberNo.ToString();
 		
 		GAME_DATA.resetLeftTime = retData.resetRecordTime;
 		GAME_DATA.wrResetLeftime = retData.wrResetRecordTime;
@@ -750,16 +742,13 @@ public class LormevexServer : MonoBehaviour
 		// Friend and group maps are cleared before refill, so INIT always replaces them rather
 		// than merging.
 		GAME_DATA.appFriendDic.Clear();
-		Dictionary<string,P_FriendData> fData = retData.friendDatas;
-		updateFriendList(fData);
+		updateFriendList(retData.friendDatas);
 
 		GAME_DATA.groupDic.Clear();
-		Dictionary<string, P_WRGroupData> worldGroupDataDic = retData.wrGroupDatas;
-		updateGroupList(worldGroupDataDic);
+		updateGroupList(retData.wrGroupDatas);
 		
 		GAME_DATA.groupLastWeekDic.Clear();
-		Dictionary<string, P_WRGroupData> worldGroupLastDataDic = retData.wrLastWeekGroupDatas;
-		updateGroupLastWeekList(worldGroupLastDataDic);
+		updateGroupLastWeekList(retData.wrLastWeekGroupDatas);
 		
 		// Must run after the fields above. checkChangedData resets changed data and re-applies
 		// shared blocks such as currency, items and events.
@@ -1455,8 +1444,7 @@ public class LormevexServer : MonoBehaviour
 
 		this.checkChangedData(cmd, retData);
 
-		string[] parseArr = retData.invitedList;
-		updateInvitedFriendList(parseArr);
+		updateInvitedFriendList(retData.invitedList);
 		
 		GAME_DATA.invitedProgess = retData.rewardProgress;
 		GAME_DATA.invitedCount = retData.invitedCount;
@@ -1519,16 +1507,16 @@ public class LormevexServer : MonoBehaviour
 		{
 			foreach(string p in retData.playOptions)
 			{
-				string[] key = p.Split(':');
-				switch(key[0])
+				string[] option = p.Split(':');
+				switch(option[0])
 				{
 				case "PLAYMONEYMAX":
 					// Entries are "KEY:value". TryParse leaves 0 on bad input, while the trial
 					// count uses int.Parse and throws.
-					int.TryParse(key[1], out GAME_DATA.playMoneyMax);
+					int.TryParse(option[1], out GAME_DATA.playMoneyMax);
 					break;
 				case "LEFT_RIDE_TRIAL_COUNT":
-					GAME_DATA.petTrialCount = int.Parse(key[1]);
+					GAME_DATA.petTrialCount = int.Parse(option[1]);
 					break;
 				}
 			}
@@ -2662,14 +2650,14 @@ public class LormevexServer : MonoBehaviour
 		{
 			foreach(string p in retData.playOptions)
 			{
-				string[] key = p.Split(':');
-				switch(key[0])
+				string[] option = p.Split(':');
+				switch(option[0])
 				{
 				case "PLAYMONEYMAX":
-					int.TryParse(key[1], out GAME_DATA.playMoneyMax);
+					int.TryParse(option[1], out GAME_DATA.playMoneyMax);
 					break;
 				case "LEFT_RIDE_TRIAL_COUNT":
-					GAME_DATA.petTrialCount = int.Parse(key[1]);
+					GAME_DATA.petTrialCount = int.Parse(option[1]);
 					break;
 				}
 			}
@@ -3083,7 +3071,7 @@ public class LormevexServer : MonoBehaviour
 				tmTotalData.season = tmMonthDatas_p[key];
 				break;
 			case "LEFT_SEC":
-				tmTotalData.dueDate = System.DateTime.Now.AddSeconds((int)int.Parse(tmMonthDatas_p[key]));
+				tmTotalData.dueDate = System.DateTime.Now.AddSeconds(int.Parse(tmMonthDatas_p[key]));
 				break;
 			case "MEDAL_POINT":
 				tmTotalData.medalPoints = ParseTournamentMedalData(tmMonthDatas_p[key]);
@@ -3837,7 +3825,7 @@ public class LormevexServer : MonoBehaviour
 				}
 				break;
 			case "LEFT_SEC":
-				mikuMicCollectioninfo.EvtDueDate = System.DateTime.Now.AddSeconds((int)int.Parse(eventData_p[key]));
+				mikuMicCollectioninfo.EvtDueDate = System.DateTime.Now.AddSeconds(int.Parse(eventData_p[key]));
 				break;
 			case "IMG":
 				mikuMicCollectioninfo.imgUrl = eventData_p[key];
@@ -3865,10 +3853,10 @@ public class LormevexServer : MonoBehaviour
 				mikuModInfo.life = int.Parse(eventData_p[key]);
 				break;
 			case "LIFE_LEFT_SEC":
-				mikuModInfo.lifeDueDate = System.DateTime.Now.AddSeconds((int)int.Parse(eventData_p[key]));
+				mikuModInfo.lifeDueDate = System.DateTime.Now.AddSeconds(int.Parse(eventData_p[key]));
 				break;
 			case "LEFT_SEC":
-				mikuModInfo.EvtDueDate = System.DateTime.Now.AddSeconds((int)int.Parse(eventData_p[key]));
+				mikuModInfo.EvtDueDate = System.DateTime.Now.AddSeconds(int.Parse(eventData_p[key]));
 				break;
 			case "COL_OBJ":
 				mikuModInfo.snowflake = int.Parse(eventData_p[key]);
@@ -3907,7 +3895,7 @@ public class LormevexServer : MonoBehaviour
 				christmasModInfo.leftSendShoe = int.Parse(eventData[key]);
 				break;
 			case "LEFT_SEC":
-				christmasModInfo.dueDate = System.DateTime.Now.AddSeconds((int)int.Parse(eventData[key]));
+				christmasModInfo.dueDate = System.DateTime.Now.AddSeconds(int.Parse(eventData[key]));
 				break;
 			case "LAST_RWD":
 				christmasModInfo.lastReward = int.Parse(eventData[key]);
@@ -3936,10 +3924,10 @@ public class LormevexServer : MonoBehaviour
                 soulModInfo.monsterScore = int.Parse(eventData[key]);
                 break;
 			case "LIFE_LEFT_SEC":
-				soulModInfo.lifeDueDate = System.DateTime.Now.AddSeconds((int)int.Parse(eventData[key]));
+				soulModInfo.lifeDueDate = System.DateTime.Now.AddSeconds(int.Parse(eventData[key]));
 				break;
 			case "LEFT_SEC":
-				soulModInfo.EvtDueDate = System.DateTime.Now.AddSeconds((int)int.Parse(eventData[key]));
+				soulModInfo.EvtDueDate = System.DateTime.Now.AddSeconds(int.Parse(eventData[key]));
 				break;
 			case "IMG":
 				soulModInfo.imgUrl = eventData[key];
@@ -3981,10 +3969,10 @@ public class LormevexServer : MonoBehaviour
 				SetBossData(ref bossModInfo.bossData, eventData[key]);
 				break;
 			case "LIFE_LEFT_SEC":
-				bossModInfo.lifeDueDate = System.DateTime.Now.AddSeconds((int)int.Parse(eventData[key]));
+				bossModInfo.lifeDueDate = System.DateTime.Now.AddSeconds(int.Parse(eventData[key]));
 				break;
 			case "LEFT_SEC":
-				bossModInfo.EvtDueDate = System.DateTime.Now.AddSeconds((int)int.Parse(eventData[key]));
+				bossModInfo.EvtDueDate = System.DateTime.Now.AddSeconds(int.Parse(eventData[key]));
 				break;
 			case "IMG":
 				bossModInfo.imgUrl = eventData[key];
@@ -4079,7 +4067,7 @@ public class LormevexServer : MonoBehaviour
 				break;
 			case "NEXT_END_LEFT_SEC":
 				goldBonusInfo.leftSec = int.Parse(goldBonusData[key]);
-				goldBonusInfo.dueDate = System.DateTime.Now.AddSeconds((int)int.Parse(goldBonusData[key]));
+				goldBonusInfo.dueDate = System.DateTime.Now.AddSeconds(int.Parse(goldBonusData[key]));
 				break;
 			case "IS_GOLD_BONUS_TIME":
 				// Any positive value turns the bonus on.
@@ -4118,28 +4106,28 @@ public class LormevexServer : MonoBehaviour
 				pongkuModInfo.life = int.Parse(eventData[key]);
 				break;
 			case "LIFE_LEFT_SEC":
-				pongkuModInfo.lifeDueDate = System.DateTime.Now.AddSeconds((int)int.Parse(eventData[key]));
+				pongkuModInfo.lifeDueDate = System.DateTime.Now.AddSeconds(int.Parse(eventData[key]));
 				break;
 			case "LEFT_SEC":
-				pongkuModInfo.EvtDueDate = System.DateTime.Now.AddSeconds((int)int.Parse(eventData[key]));
+				pongkuModInfo.EvtDueDate = System.DateTime.Now.AddSeconds(int.Parse(eventData[key]));
 				break;
 			case "COL_OBJ":
 				var colObjs = eventData[key].Split(';');
 				foreach(var colObj in colObjs)
 				{
-					var obj = colObj.Split(':');
-					switch(obj[0])
+					var starInfo = colObj.Split(':');
+					switch(starInfo[0])
 					{
 					case "BRONZE_OBJ":
 						// Stars map bronze, silver and gold to indexes 0, 1 and 2. Entries are
 						// "NAME:count" joined by ';'.
-						pongkuModInfo.mod_stars[0] = int.Parse(obj[1]);
+						pongkuModInfo.mod_stars[0] = int.Parse(starInfo[1]);
 						break;
 					case "SILVER_OBJ":
-						pongkuModInfo.mod_stars[1] = int.Parse(obj[1]);
+						pongkuModInfo.mod_stars[1] = int.Parse(starInfo[1]);
 						break;
 					case "GOLD_OBJ":
-						pongkuModInfo.mod_stars[2] = int.Parse(obj[1]);
+						pongkuModInfo.mod_stars[2] = int.Parse(starInfo[1]);
 						break;
 					}
 				}
@@ -4148,17 +4136,17 @@ public class LormevexServer : MonoBehaviour
 				var parseArr = eventData[key].Split(';');
 				foreach(var parse in parseArr)
 				{
-					var pa = parse.Split(':');
-					switch(pa[0])
+					var rewardInfo = parse.Split(':');
+					switch(rewardInfo[0])
 					{
 					case "BRONZE_OBJ":
-						pongkuModInfo.mod_firstRwd[0] = int.Parse(pa[1]) > 0 ? true : false;
+						pongkuModInfo.mod_firstRwd[0] = int.Parse(rewardInfo[1]) > 0 ? true : false;
 						break;
 					case "SILVER_OBJ":
-						pongkuModInfo.mod_firstRwd[1] = int.Parse(pa[1]) > 0 ? true : false;
+						pongkuModInfo.mod_firstRwd[1] = int.Parse(rewardInfo[1]) > 0 ? true : false;
 						break;
 					case "GOLD_OBJ":
-						pongkuModInfo.mod_firstRwd[2] = int.Parse(pa[1]) > 0 ? true : false;
+						pongkuModInfo.mod_firstRwd[2] = int.Parse(rewardInfo[1]) > 0 ? true : false;
 						break;
 					}
 				}
@@ -4431,7 +4419,7 @@ public class LormevexServer : MonoBehaviour
 				break;
 			case "LEFT_SEC":
 				bannerInfo.leftSec = bannerData[key];
-				bannerInfo.dueDate = System.DateTime.Now.AddSeconds((int)int.Parse(bannerData[key]));
+				bannerInfo.dueDate = System.DateTime.Now.AddSeconds(int.Parse(bannerData[key]));
 				break;
 			case "OPTIONS":
 				bannerInfo.option = bannerData[key];
@@ -4473,8 +4461,8 @@ public class LormevexServer : MonoBehaviour
 				info.iapCode = data[key];
 				break;
 			case "ICON":
-				// An empty icon gives enum value 0. An unknown name throws.
-				info.icon = (ICON_TYPE)(string.IsNullOrEmpty(data[key]) ? 0 : (int)System.Enum.Parse(typeof(ICON_TYPE), data[key]));
+				// An empty icon gives NONE. An unknown name throws.
+				info.icon = string.IsNullOrEmpty(data[key]) ? ICON_TYPE.NONE : (ICON_TYPE)System.Enum.Parse(typeof(ICON_TYPE), data[key]);
 				break;
 			case "GUIDE":
 				info.guide = data[key];
@@ -4600,7 +4588,7 @@ public class LormevexServer : MonoBehaviour
 			return;
 
 		SelectProductPackage info = new SelectProductPackage();
-		Dictionary<string, SelectProductData> spArr = new Dictionary<string, SelectProductData>();
+		Dictionary<string, SelectProductData> selectProductDataDic = new Dictionary<string, SelectProductData>();
 		info.key = spKey;
 		
 		foreach(string key in dataDic.Keys)
@@ -4611,7 +4599,7 @@ public class LormevexServer : MonoBehaviour
 				info.img = dataDic[key];
 				break;
 			case "LEFT_SEC":
-				info.dueDate = System.DateTime.Now.AddSeconds((int)int.Parse(dataDic[key]));
+				info.dueDate = System.DateTime.Now.AddSeconds(int.Parse(dataDic[key]));
 				break;
 			case "TITLE":
 				info.title = dataDic[key];
@@ -4627,11 +4615,11 @@ public class LormevexServer : MonoBehaviour
 					var parseArr = product.Split('=');
 					// Each part is "id=data". The PRODUCT, STATE and PRICE lists are merged by id
 					// into one record.
-					if(!spArr.ContainsKey(parseArr[0]))
+					if(!selectProductDataDic.ContainsKey(parseArr[0]))
 					{
-						spArr.Add(parseArr[0], new SelectProductData());
+						selectProductDataDic.Add(parseArr[0], new SelectProductData());
 					}
-					spArr[parseArr[0]].product = product;
+					selectProductDataDic[parseArr[0]].product = product;
 				}
 				break;
 			case "STATE":
@@ -4639,12 +4627,12 @@ public class LormevexServer : MonoBehaviour
 				foreach(var product in productArr)
 				{
 					var parseArr = product.Split('=');
-					if(!spArr.ContainsKey(parseArr[0]))
+					if(!selectProductDataDic.ContainsKey(parseArr[0]))
 					{
-						spArr.Add(parseArr[0], new SelectProductData());
+						selectProductDataDic.Add(parseArr[0], new SelectProductData());
 					}
-					spArr[parseArr[0]].state = int.Parse(parseArr[1]);
-					spArr[parseArr[0]].stateData = product;
+					selectProductDataDic[parseArr[0]].state = int.Parse(parseArr[1]);
+					selectProductDataDic[parseArr[0]].stateData = product;
 				}
 				break;
 			case "PRICE":
@@ -4652,18 +4640,18 @@ public class LormevexServer : MonoBehaviour
 				foreach(var product in productArr)
 				{
 					var parseArr = product.Split('=');
-					if(!spArr.ContainsKey(parseArr[0]))
+					if(!selectProductDataDic.ContainsKey(parseArr[0]))
 					{
-						spArr.Add(parseArr[0], new SelectProductData());
+						selectProductDataDic.Add(parseArr[0], new SelectProductData());
 					}
-					spArr[parseArr[0]].price = parseArr[1];
-					spArr[parseArr[0]].priceData = product;
+					selectProductDataDic[parseArr[0]].price = parseArr[1];
+					selectProductDataDic[parseArr[0]].priceData = product;
 				}
 				break;
 			}
 		}
 		
-		info.selectProductDataDic = spArr;
+		info.selectProductDataDic = selectProductDataDic;
 		
 		GAME_DATA.selectProductPackage = info;
 	}
@@ -4716,7 +4704,7 @@ public class LormevexServer : MonoBehaviour
 					break;
 					
 				case "ICON":
-					info.icon = (ICON_TYPE)(string.IsNullOrEmpty(parseArr[1]) ? 0 : (int)System.Enum.Parse(typeof(ICON_TYPE), parseArr[1]));
+					info.icon = string.IsNullOrEmpty(parseArr[1]) ? ICON_TYPE.NONE : (ICON_TYPE)System.Enum.Parse(typeof(ICON_TYPE), parseArr[1]);
 					break;
 				case "CHANCE":
 					info.isLimited = true;
@@ -4870,8 +4858,7 @@ public class LormevexServer : MonoBehaviour
 			}
 			else
 			{
-				string type = key;
-				Shop.charEnchantPriceDic[type] = int.Parse(datas[key]);
+				Shop.charEnchantPriceDic[key] = int.Parse(datas[key]);
 			}
 		}
 	}
@@ -4882,8 +4869,7 @@ public class LormevexServer : MonoBehaviour
 		
 		foreach(string key in datas.Keys)
 		{
-			string type = key;
-			Shop.charSellPriceDic[type] = int.Parse(datas[key]);
+			Shop.charSellPriceDic[key] = int.Parse(datas[key]);
 		}
 	}
 
@@ -4969,11 +4955,10 @@ public class LormevexServer : MonoBehaviour
 		LineManager.log("Lormevex ServerError : " + cmd + " " + errCode + "  msg: " + _msg);
 		
 		string msg = _msg;
-		int errlevel = 0;
 		
 		// The error level always comes from the local table. The server message is used when
 		// present, otherwise the table message.
-		errlevel = ErrorMsgString.getErrStr(errCode).errlevel;
+		int errlevel = ErrorMsgString.getErrStr(errCode).errlevel;
 		
 		if(msg == null || msg == string.Empty)
 			msg = ErrorMsgString.getErrStr(errCode).msg;
@@ -4983,11 +4968,8 @@ public class LormevexServer : MonoBehaviour
 	
 	private void ServerError(string cmd, int errCode)
 	{
-		string msg = string.Empty;
-		int errlevel = 0;
-		
-		msg = ErrorMsgString.getErrStr(errCode).msg;
-		errlevel = ErrorMsgString.getErrStr(errCode).errlevel;
+		string msg = ErrorMsgString.getErrStr(errCode).msg;
+		int errlevel = ErrorMsgString.getErrStr(errCode).errlevel;
 		
 		ServerError(cmd, msg, errCode , errlevel);
 	}
@@ -5138,7 +5120,7 @@ public class LormevexServer : MonoBehaviour
 		int slotIndex = 0;
 		string key = string.Empty;
 		string priceList = string.Empty;
-		string parsedPriceInfo = string.Empty;
+		string slotDetail = string.Empty;
 		string priceInfo = string.Empty;
 		string slotInfo = string.Empty;
 		string valueInfo = string.Empty;
@@ -5217,8 +5199,8 @@ public class LormevexServer : MonoBehaviour
                         if(slotInfoArr[1].Contains("#"))
                         {
                             mysteryBoxInfo.isRandom = false;
-                            parsedPriceInfo = slotInfoArr[1];
-                            var parsedCharInfoArr = parsedPriceInfo.Split('#');
+                            slotDetail = slotInfoArr[1];
+                            var parsedCharInfoArr = slotDetail.Split('#');
 
                             mysteryBoxInfo.itemCharType = parsedCharInfoArr[0];
 							// Fixed character detail is "type#Gn": the first letter is the grade
@@ -5236,24 +5218,24 @@ public class LormevexServer : MonoBehaviour
                         }
                         break;
                     case "PET":
-                        parsedPriceInfo = slotInfoArr[1];
-                        var parsedPriceInfo1Arr = parsedPriceInfo.Split('#');
+                        slotDetail = slotInfoArr[1];
+                        var petInfoArr = slotDetail.Split('#');
 
                         // A '?' marks a random pet, and the grade follows it.
-                        if(parsedPriceInfo1Arr[0].Contains("?"))
+                        if(petInfoArr[0].Contains("?"))
                         {
                             mysteryBoxInfo.isRandom = true;
-                            mysteryBoxInfo.itemGrade = parsedPriceInfo1Arr[0].Substring(1);
+                            mysteryBoxInfo.itemGrade = petInfoArr[0].Substring(1);
                         }
                         else
                         {
                             mysteryBoxInfo.isRandom = false;
-                            mysteryBoxInfo.petType = parsedPriceInfo1Arr[0].Substring(0);
+                            mysteryBoxInfo.petType = petInfoArr[0].Substring(0);
                         }
 
-                        if(1 < parsedPriceInfo1Arr.Length)
+                        if(1 < petInfoArr.Length)
                         {
-                            int.TryParse(parsedPriceInfo1Arr[1], out mysteryBoxInfo.itemLevel);
+                            int.TryParse(petInfoArr[1], out mysteryBoxInfo.itemLevel);
                         }
                         else
                         {
@@ -5275,7 +5257,7 @@ public class LormevexServer : MonoBehaviour
                 }
 
                 valueInfo = pair.Value;
-                var parsedPriceInfoArr = valueInfo.Split(',');
+                var boxGradeTypeArr = valueInfo.Split(',');
 
                 // The value must hold GRADE and at least three comma fields, or the slot is left
                 // out of the map.
@@ -5285,35 +5267,34 @@ public class LormevexServer : MonoBehaviour
                     continue;
                 }
 
-                if(parsedPriceInfoArr.Length < 3)
+                if(boxGradeTypeArr.Length < 3)
                 {
                     GUIDebug.Log("Failed updateMysteryBoxParsing. boxGradeTypeArr.Length < 3. slotIndex = " + slotIndex + " boxType = " + mysteryBoxInfo.itemType);
                     continue;
                 }
 
-                for(parseIndex = 0; parseIndex < parsedPriceInfoArr.Length; parseIndex++)
+                for(parseIndex = 0; parseIndex < boxGradeTypeArr.Length; parseIndex++)
                 {
-                    priceInfo = parsedPriceInfoArr[parseIndex];
-                    var priceInfoArr = priceInfo.Split(':');
+                    var gradeFieldArr = boxGradeTypeArr[parseIndex].Split(':');
 
-                    switch(priceInfoArr[0])
+                    switch(gradeFieldArr[0])
                     {
                         case "GRADE":
-                            if(2 <= priceInfoArr.Length)
+                            if(2 <= gradeFieldArr.Length)
 							{
-                                mysteryBoxInfo.boxGrade = priceInfoArr[1];
+                                mysteryBoxInfo.boxGrade = gradeFieldArr[1];
 							}
                             break;
                         case "LEFT":
-                            if(2 <= priceInfoArr.Length)
+                            if(2 <= gradeFieldArr.Length)
 							{
-                                int.TryParse(priceInfoArr[1], out mysteryBoxInfo.leftcount);
+                                int.TryParse(gradeFieldArr[1], out mysteryBoxInfo.leftcount);
 							}
                             break;
                         case "TOTAL":
-                            if(2 <= priceInfoArr.Length)
+                            if(2 <= gradeFieldArr.Length)
 							{
-                                int.TryParse(priceInfoArr[1], out mysteryBoxInfo.totalCount);
+                                int.TryParse(gradeFieldArr[1], out mysteryBoxInfo.totalCount);
 							}
                             break;
                         default:
@@ -5335,8 +5316,6 @@ public class LormevexServer : MonoBehaviour
     {
         string[] boxTypeArr;
         string[] itemArr;
-		string btnInfo = string.Empty;
-		string btnTrimInfo = string.Empty;
 
         // Only this open's results are kept, as the button list is rebuilt for each reply.
         GAME_DATA.boughtMysteryBoxPackDic.Clear();
@@ -5360,10 +5339,7 @@ public class LormevexServer : MonoBehaviour
 
 			// The key joins item type and position so repeated types stay separate, for example
 			// "PET:0" and "PET:1".
-			btnInfo = itemArr[0]+":"+i;
-			btnTrimInfo = itemArr[1];
-
-            GAME_DATA.boughtMysteryBoxPackDic[btnInfo] = btnTrimInfo;
+            GAME_DATA.boughtMysteryBoxPackDic[itemArr[0]+":"+i] = itemArr[1];
         }
     }
 
