@@ -489,7 +489,7 @@ public class HSPCallback {
 				}
 
 
-				LineManager.instance.getFriendStartIndex = LineManager.instance.getFriendStartIndex + 200;
+				LineManager.instance.getFriendStartIndex += LineManager.FRIENDS_INFO_COUNT_LIMIT_AT_ONCE;
 				LineManager.log("== totalLineFriendCount : " + totalLineFriendCount + "   LineManager.instance.getFriendStartIndex : " + LineManager.instance.getFriendStartIndex);
 				if( LineManager.instance.getFriendStartIndex < totalLineFriendCount)
 				{
@@ -524,10 +524,9 @@ public class HSPCallback {
 		public void OnMissionStickerRequest(HSPResult result)
 		{
 			LineManager.instance.isUsingHSP = false;
-			bool isSucc = result.IsSuccess();
 			// The sticker counts as complete only when the request succeeds and a package id is
 			// set; a null or empty id is reported as error 1000015.
-			if(isSucc && GAME_DATA.missionStickerPackageId != null && GAME_DATA.missionStickerPackageId != string.Empty) {
+			if(result.IsSuccess() && GAME_DATA.missionStickerPackageId != null && GAME_DATA.missionStickerPackageId != string.Empty) {
                 if (LineManager.instance.onLineReqComplete != null)
                 {
                     LineManager.instance.onLineReqComplete(LineManager.LineRequest.MISSIONSTICKER_COMPLETE);

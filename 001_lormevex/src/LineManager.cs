@@ -206,29 +206,27 @@ public class LineManager : MonoBehaviour
     public static void log(params object[] data)
     {
         if (instance == null || instance.isReal == true) return;
-        int i1 = str.Length;
-        str.Remove(0, i1);
-        i1 = data.Length;
-        for (int i = 0; i < i1; i++)
+        logText.Remove(0, logText.Length);
+        int count = data.Length;
+        for (int i = 0; i < count; i++)
         {
-            str.Append(data[i].ToString() + ((i + 1) < i1 ? "," : string.Empty));
+            logText.Append(data[i].ToString() + ((i + 1) < count ? "," : string.Empty));
         }
 
-        Debug.Log("# LineManager Log: " + str.ToString());
+        Debug.Log("# LineManager Log: " + logText.ToString());
     }
 
     public static void logError(params object[] data)
     {
         if (instance == null || instance.isReal == true) return;
-        int i1 = str.Length;
-        str.Remove(0, i1);
-        i1 = data.Length;
-        for (int i = 0; i < i1; i++)
+        logText.Remove(0, logText.Length);
+        int count = data.Length;
+        for (int i = 0; i < count; i++)
         {
-            str.Append(data[i].ToString() + ((i + 1) < i1 ? "," : string.Empty));
+            logText.Append(data[i].ToString() + ((i + 1) < count ? "," : string.Empty));
         }
 
-        Debug.LogError("# LineManager Log: " + str.ToString());
+        Debug.LogError("# LineManager Log: " + logText.ToString());
     }
 
     public string debugOfficeUrl
@@ -253,7 +251,7 @@ public class LineManager : MonoBehaviour
 
     }
 
-    static StringBuilder str = new StringBuilder();
+    static StringBuilder logText = new StringBuilder();
 
     void Awake()
     {
@@ -793,11 +791,11 @@ public class LineManager : MonoBehaviour
                 _sendTextList.Add(System.Convert.ToInt64(userId));
                 // The alt text is the message and the URL joined by a newline, for example "Hi"
                 // and "u" give "Hi\nu".
-                string url1 = msg + "\n" + url;
+                string altText = msg + "\n" + url;
                 Debug.Log("alttext : " + msg + "\n" + url);
 
                 isUsingHSP = true;
-                HSPLine.SendAppLinkMessageWithMemberNo(_sendTextList, msg, string.Empty, string.Empty, url1, string.Empty, string.Empty, string.Empty, new HSPCallback.HSPSendAppLink());
+                HSPLine.SendAppLinkMessageWithMemberNo(_sendTextList, msg, string.Empty, string.Empty, altText, string.Empty, string.Empty, string.Empty, new HSPCallback.HSPSendAppLink());
             }
             else
             {
@@ -874,10 +872,10 @@ public class LineManager : MonoBehaviour
 
                 _inviteList.Clear();
                 _inviteList.Add(userMID);
-                string url1 = msg + "\n" + url;
+                string altText = msg + "\n" + url;
                 Debug.Log("alttext : " + msg + "\n" + url);
                 isUsingHSP = true;
-                HSPLine.SendAppLinkMessageWithMid(_inviteList, msg, string.Empty, string.Empty, url1, string.Empty, string.Empty, string.Empty, new HSPCallback.HSPSendAppLink());
+                HSPLine.SendAppLinkMessageWithMid(_inviteList, msg, string.Empty, string.Empty, altText, string.Empty, string.Empty, string.Empty, new HSPCallback.HSPSendAppLink());
             }
             else
             {

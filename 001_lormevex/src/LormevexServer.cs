@@ -3960,10 +3960,10 @@ public class LormevexServer : MonoBehaviour
 				bossModInfo.life = int.Parse(eventData[key]);
 				break;
 			case "PERSNAL_MISSION":
-				SetBossMissionData(ref bossModInfo.pMissionData, eventData[key]);
+				SetBossMissionData(ref bossModInfo.personalMissionData, eventData[key]);
 				break;
 			case "SERVER_MISSION":
-				SetBossMissionData(ref bossModInfo.sMissionData, eventData[key]);
+				SetBossMissionData(ref bossModInfo.serverMissionData, eventData[key]);
 				break;
 			case "BOSS_INFO":
 				SetBossData(ref bossModInfo.bossData, eventData[key]);

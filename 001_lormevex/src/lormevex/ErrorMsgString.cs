@@ -80,12 +80,12 @@ using UnityEngine;
 			{ 112,			new ErrMsg("This account is restricted.\nPlease contact the customer service.", ErrMsg.TYPE_CS) },
 
 			// errLevel は 整数値 1~6 にのみ対応。
-			{ 6001,			new ErrMsg("Network status is unstable.\nPlease check the connection status.(SS010)", 1) },
-			{ 6002,			new ErrMsg("Network status is unstable.\nPlease check the connection status.(SS011)", 2) },
-			{ 6003,			new ErrMsg("Network status is unstable.\nPlease check the connection status.(SS012)", 3) }, 
-			{ 6004,			new ErrMsg("Network status is unstable.\nPlease check the connection status.(SS013)", 4) }, 
-			{ 6005,			new ErrMsg("Network status is unstable.\nPlease check the connection status.(SS014)", 5) }, 
-			{ 6006,			new ErrMsg("Network status is unstable.\nPlease check the connection status.(SS015)", 6) }, 
+			{ 6001,			new ErrMsg("Network status is unstable.\nPlease check the connection status.(SS010)", ErrMsg.TYPE_NONE) },
+			{ 6002,			new ErrMsg("Network status is unstable.\nPlease check the connection status.(SS011)", ErrMsg.TYPE_RETRY) },
+			{ 6003,			new ErrMsg("Network status is unstable.\nPlease check the connection status.(SS012)", ErrMsg.TYPE_RETRYBH) }, 
+			{ 6004,			new ErrMsg("Network status is unstable.\nPlease check the connection status.(SS013)", ErrMsg.TYPE_CS) }, 
+			{ 6005,			new ErrMsg("Network status is unstable.\nPlease check the connection status.(SS014)", ErrMsg.TYPE_RETRYAFTER5SEC) }, 
+			{ 6006,			new ErrMsg("Network status is unstable.\nPlease check the connection status.(SS015)", ErrMsg.TYPE_UPDATEWEB) }, 
 			
 			{ 10001,		new ErrMsg("Network status is unstable.\nPlease check the connection status.(SS016)", ErrMsg.TYPE_RETRY) },
 			{ 10000,		new ErrMsg("Communication error. Data not received.\nReconnecting.", ErrMsg.TYPE_RETRY) },
@@ -354,12 +354,12 @@ using UnityEngine;
 			{ 760,			new ErrMsg("잘못된 선물입니다.", ErrMsg.TYPE_RETRYBH) },
 			{ 112,			new ErrMsg("사용이 제한된 계정입니다.\n고객센터로 문의바랍니다.", ErrMsg.TYPE_CS) },
 
-			{ 6001,			new ErrMsg("ERRLEVEL_1", 1) },
-			{ 6002,			new ErrMsg("ERRLEVEL_2", 2) },
-			{ 6003,			new ErrMsg("ERRLEVEL_3", 3) }, 
-			{ 6004,			new ErrMsg("ERRLEVEL_4", 4) }, 
-			{ 6005,			new ErrMsg("ERRLEVEL_5", 5) }, 
-			{ 6006,			new ErrMsg("ERRLEVEL_6", 6) }, 
+			{ 6001,			new ErrMsg("ERRLEVEL_1", ErrMsg.TYPE_NONE) },
+			{ 6002,			new ErrMsg("ERRLEVEL_2", ErrMsg.TYPE_RETRY) },
+			{ 6003,			new ErrMsg("ERRLEVEL_3", ErrMsg.TYPE_RETRYBH) }, 
+			{ 6004,			new ErrMsg("ERRLEVEL_4", ErrMsg.TYPE_CS) }, 
+			{ 6005,			new ErrMsg("ERRLEVEL_5", ErrMsg.TYPE_RETRYAFTER5SEC) }, 
+			{ 6006,			new ErrMsg("ERRLEVEL_6", ErrMsg.TYPE_UPDATEWEB) }, 
 			
 			{ 10001,		new ErrMsg("인터넷환경이 불안정합니다\n접속을 다시 시도합니다.", ErrMsg.TYPE_RETRY) },
 			{ 10000,		new ErrMsg("통신 문제로 데이터가 오지 않아\n접속을 다시 시도합니다.", ErrMsg.TYPE_RETRY) },

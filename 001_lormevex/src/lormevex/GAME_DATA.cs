@@ -320,8 +320,7 @@ namespace lormevex
 		public static int currentStageNum {
 			get {
 				if (!string.IsNullOrEmpty(stageDowKey)) {
-					int keyLen = stageDowKey.Length;
-					return int.Parse(stageDowKey.Substring(keyLen - 1));
+					return int.Parse(stageDowKey.Substring(stageDowKey.Length - 1));
 				} else
 					return 0;
 			}
@@ -724,37 +723,37 @@ namespace lormevex
 			
 			List<GameUser> list = appFriendDic.Values.ToList();
 			
-			List<GameUser> list1 = new List<GameUser>();
+			List<GameUser> otherNickList = new List<GameUser>();
 			
-			List<GameUser> list2 = new List<GameUser>();
+			List<GameUser> latinNickList = new List<GameUser>();
 			
 			foreach(GameUser gu in list) {
 				// f_Nick must not be null, or reading Length throws.
 				if(gu.f_Nick.Length > 0) {
 					// Nicknames whose first character is below U+3030, which covers ASCII letters,
-					// digits and Latin text, go to list2 and are placed after all other names.
-					// Empty nicknames stay in list1. Both groups are sorted with culture-aware
+					// digits and Latin text, go to latinNickList and are placed after all other names.
+					// Empty nicknames stay in otherNickList. Both groups are sorted with culture-aware
 					// string.CompareTo.
 					if (gu.f_Nick[0] < 0x3030) {
-						list2.Add(gu);
+						latinNickList.Add(gu);
 						continue;
 					}
 				}
 				
-				list1.Add(gu);
+				otherNickList.Add(gu);
 			}
 			
-			list1.Sort(delegate(GameUser g0, GameUser g1) {
+			otherNickList.Sort(delegate(GameUser g0, GameUser g1) {
 				return g0.f_Nick.CompareTo(g1.f_Nick);
 			});
 			
-			list2.Sort(delegate(GameUser g0, GameUser g1) {
+			latinNickList.Sort(delegate(GameUser g0, GameUser g1) {
 				return g0.f_Nick.CompareTo(g1.f_Nick);
 			});
 			
 			sortedAppFriendList = new List<GameUser>();
-			sortedAppFriendList.AddRange(list1);
-			sortedAppFriendList.AddRange(list2);
+			sortedAppFriendList.AddRange(otherNickList);
+			sortedAppFriendList.AddRange(latinNickList);
 			
 			return sortedAppFriendList;
 		}
@@ -771,32 +770,32 @@ namespace lormevex
 
 			List<GameUser> list = friendDic.Values.ToList();
 			
-			List<GameUser> list1 = new List<GameUser>();
+			List<GameUser> otherNickList = new List<GameUser>();
 			
-			List<GameUser> list2 = new List<GameUser>();
+			List<GameUser> latinNickList = new List<GameUser>();
 			
 			foreach(GameUser gu in list) {
 				if(gu.f_Nick.Length > 0) {
 					if (gu.f_Nick[0] < 0x3030) {
-						list2.Add(gu);
+						latinNickList.Add(gu);
 						continue;
 					}
 				}
 				
-				list1.Add(gu);
+				otherNickList.Add(gu);
 			}
 			
-			list1.Sort(delegate(GameUser g0, GameUser g1) {
+			otherNickList.Sort(delegate(GameUser g0, GameUser g1) {
 				return g0.f_Nick.CompareTo(g1.f_Nick);
 			});
 			
-			list2.Sort(delegate(GameUser g0, GameUser g1) {
+			latinNickList.Sort(delegate(GameUser g0, GameUser g1) {
 				return g0.f_Nick.CompareTo(g1.f_Nick);
 			});
 			
 			sortedFriendList = new List<GameUser>();
-			sortedFriendList.AddRange(list1);
-			sortedFriendList.AddRange(list2);
+			sortedFriendList.AddRange(otherNickList);
+			sortedFriendList.AddRange(latinNickList);
 			
 			return sortedFriendList;
 		}
@@ -926,9 +925,7 @@ namespace lormevex
 		/// included.
 		/// </summary>
 		public static List<GameUser> getFriendDistanceRankingWithoutMe() {
-			List<GameUser> list = new List<GameUser>();
-			
-			list = appFriendDic.Values.ToList();
+			List<GameUser> list = appFriendDic.Values.ToList();
 			
 			list.Sort(delegate(GameUser g0, GameUser g1) {
 				return g1.weekDistance.CompareTo(g0.weekDistance);

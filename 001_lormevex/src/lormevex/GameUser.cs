@@ -165,8 +165,8 @@ public class BossModInfo
 	public List<string> guidImgUrlList;
 
 	public BossData bossData = new BossData();
-	public BossModMissionData pMissionData = new BossModMissionData();
-	public BossModMissionData sMissionData = new BossModMissionData();
+	public BossModMissionData personalMissionData = new BossModMissionData();
+	public BossModMissionData serverMissionData = new BossModMissionData();
 
 	public bool isRemain
 	{
@@ -549,7 +549,7 @@ public class UserDetailInfo
 			float rate = 0;
 			if(val != 0 && maxVal != 0)
 			{
-				rate = (float)val / (float)maxVal;
+				rate = val / maxVal;
 			}
 			
 			return rate;
