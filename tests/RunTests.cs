@@ -271,7 +271,7 @@ public class RunTests
 		CurvedMapDataBlock block = new CurvedMapDataBlock(MapDataStrChamp.GetInstance().mapDataList[0]);
 		MapDataArray map = new MapDataArray();
 		map.curvedMapDatas.AddRange(block.getGroundArray());
-		map.curvedFootHoldDatas.AddRange(block.getGroundArray2());
+		map.curvedFootHoldDatas.AddRange(block.getFootHoldArray());
 		map.mapMultiHurdleDatas.AddRange(block.gethurdleArray());
 
 		Assert.Equal(new[] { new[] { 4, 2 }, new[] { 5, 0 } }, map.curvedMapDatas);

@@ -33,7 +33,7 @@ public class AssetBundleManager : MonoBehaviour
 	[HideInInspector]
 	public bool isLoadComplete;
 
-	int _loading;
+	int _loadingIndex;
 
 	public int totalBundleNum
 	{
@@ -70,15 +70,15 @@ public class AssetBundleManager : MonoBehaviour
 			isCachedAllAssets &= loader.checkCache();
 		}
 
-		_loading = 0;
+		_loadingIndex = 0;
 		LoadNext();
 	}
 
 	private void LoadNext()
 	{
-		if (_loading < loaders.Length)
+		if (_loadingIndex < loaders.Length)
 		{
-			loaders[_loading].load();
+			loaders[_loadingIndex].load();
 		}
 		else
 		{
@@ -92,12 +92,12 @@ public class AssetBundleManager : MonoBehaviour
 	public void loadComplete(int bundle)
 	{
 		LineManager.log(new object[] { "AssetBundleManager.loadComplete " + bundle });
-		_loading++;
+		_loadingIndex++;
 		LoadNext();
 	}
 
 	public void onFailLoad()
 	{
-		Debug.LogError("AssetBundleManager: the bundle of " + loaders[_loading].fileName + " did not load");
+		Debug.LogError("AssetBundleManager: the bundle of " + loaders[_loadingIndex].fileName + " did not load");
 	}
 }

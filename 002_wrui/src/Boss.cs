@@ -279,10 +279,8 @@ public class Boss : FieldObject {
 		// at the same point.
 		_pos = curCard.trans.localPosition;
 		_pos.z = 410;
-		Transform _t = scaleEff.transform;
-		Vector3 _p = _pos;
-		curCard.trans.localPosition = _p;
-		_t.localPosition = _p;
+		curCard.trans.localPosition = _pos;
+		scaleEff.transform.localPosition = _pos;
 		scaleEff.Play();
 
 	}

@@ -57,21 +57,12 @@ public abstract class BundleLoaderBase : MonoBehaviour
 		{
 			saved_v = PlayerPrefs.GetInt (fileName + "BUNDLE");
 		}
-		bool hasCache = File.Exists (getLocalFilePath ()) && saved_v == AssetBundleManager.instance.assetVersion;
-		return hasCache;
+		return File.Exists (getLocalFilePath ()) && saved_v == AssetBundleManager.instance.assetVersion;
 	}
 
 	private string getLocalFilePath()
 	{
-		string fileNameAddr = string.Empty;
-		string fileNamePathAddr = string.Empty;
-		
-		fileNameAddr = Application.persistentDataPath + "/" + fileName + "_A";
-		fileNamePathAddr = Application.persistentDataPath + "/";
-
-		fileNameAddr = fileNameAddr +"_"+ AssetBundleManager.instance.assetVersion + ".ab";
-		
-		return fileNameAddr;
+		return Application.persistentDataPath + "/" + fileName + "_A" +"_"+ AssetBundleManager.instance.assetVersion + ".ab";
 	}
 
 	// using this

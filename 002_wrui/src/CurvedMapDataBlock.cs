@@ -25,7 +25,7 @@ public class CurvedMapDataBlock: MapDataBlock
 		return dataList;
 	}
 	
-	public List<int []> getGroundArray2(){
+	public List<int []> getFootHoldArray(){
 		List<int []> dataList = new List<int[]>();
 		string[] datas = groundStr.Split (',');
 		for (int i = 0; i < datas.Length; i++) {

@@ -72,10 +72,9 @@ public class EventMapManager : MonoBehaviour
     {
         get
         {
-            float curTime = Time.time;
             // Measured from the last Init call. Before Init runs gameTime is unset, so the check
             // compares against the time since startup.
-            return (curTime - (float)gameTime) > 90;
+            return (Time.time - (float)gameTime) > 90;
         }
     }
 
@@ -176,7 +175,7 @@ public class EventMapManager : MonoBehaviour
 
         // Rerolls by recursion instead of zeroing the weight. If every nonzero weight in the table
         // is excluded here, this never returns.
-        if (exceptFireball && shootType == 4)
+        if (exceptFireball && shootType == (int)SHOOT_TYPE.FIREBALL)
         {
             return GetPongkuObjType(exceptFireball);
         }
@@ -185,7 +184,7 @@ public class EventMapManager : MonoBehaviour
         // weights are time bonuses recurses without end once blocked.
         if (isBlockTime)
         {
-            if (shootType == 5 || shootType == 6)
+            if (shootType == (int)SHOOT_TYPE.TIME5 || shootType == (int)SHOOT_TYPE.TIME10)
             {
                 return GetPongkuObjType(exceptFireball);
             }
@@ -212,7 +211,7 @@ public class EventMapManager : MonoBehaviour
 
         if (isBlockTime)
         {
-            if (shootType == 5 || shootType == 6)
+            if (shootType == (int)SHOOT_TYPE.TIME5 || shootType == (int)SHOOT_TYPE.TIME10)
             {
                 return GetBossGroundObjType();
             }
@@ -225,14 +224,14 @@ public class EventMapManager : MonoBehaviour
     {
         shootType = GetIndexInArray(bossShootObjChanceArr);
 
-        if (exceptFireball && shootType == 4)
+        if (exceptFireball && shootType == (int)SHOOT_TYPE.FIREBALL)
         {
             return GetBossShootObjType(exceptFireball);
         }
 
         if (isBlockTime)
         {
-            if (shootType == 5 || shootType == 6)
+            if (shootType == (int)SHOOT_TYPE.TIME5 || shootType == (int)SHOOT_TYPE.TIME10)
             {
                 return GetBossShootObjType(exceptFireball);
             }
@@ -262,11 +261,11 @@ public class EventMapManager : MonoBehaviour
     {
         shootType = GetIndexInArray(soulShootObjChanceArr);
 
-        if (exceptFireball && shootType == 4)
+        if (exceptFireball && shootType == (int)SHOOT_TYPE.FIREBALL)
         {
             return GetSoulShootObjType(exceptFireball);
         }
-        else if (SoulEventMapManager.GetInstance().isBlockHeart && (shootType == 9 || shootType == 10))
+        else if (SoulEventMapManager.GetInstance().isBlockHeart && (shootType == (int)SHOOT_TYPE.HEART5 || shootType == (int)SHOOT_TYPE.HEART10))
         {
             return GetSoulShootObjType(exceptFireball);
         }

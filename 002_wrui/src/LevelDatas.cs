@@ -63,17 +63,8 @@ public class LevelDatas : MonoBehaviour
 	public LevelInfo	GetNextLevelInfoVehicle(string code_p)
 	{	
 		if(string.IsNullOrEmpty(code_p) == true)	return null;
-		bool isEvolution = false;
-		
 		// Any positive evolution level counts as evolved, which lifts the level cap.
-		if(0 < PlayerInfo.GetInstance().GetEvolutionVehicleLevel(code_p))
-		{
-			isEvolution = true;
-		}
-		else
-		{
-			isEvolution = false;
-		}
+		bool isEvolution = 0 < PlayerInfo.GetInstance().GetEvolutionVehicleLevel(code_p);
 		// Null means the vehicle is already at its cap, so callers must handle a missing next
 		// level.
 		if(CanLevelUpVehicle(code_p, isEvolution) == false)			return null;

@@ -49,7 +49,7 @@ public class LevelInfo
 	}
 	
 	// Add skill and level bonuses
-	public void AdditionSkillInfo(List<int> skills, int lastSkillCount, int level)
+	public void AdditionSkillInfo(List<int> skills, int lastSkillLevel, int level)
 	{
 		// Loop over skills
 		foreach(int skillData in skills)
@@ -130,7 +130,7 @@ public class LevelInfo
 		}
 
 		// Each last-skill level adds 10 score bonus, so 3 adds 30 on top of the skill bonuses.
-		skillScoreBonus	=	skillScoreBonus + (10 * lastSkillCount);
+		skillScoreBonus	=	skillScoreBonus + (10 * lastSkillLevel);
 
 		// The first 25 levels give 1 percent each and later ones give 2, so level 30 yields 25 +
 		// 5*2 = 35 percent.

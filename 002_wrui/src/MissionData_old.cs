@@ -50,27 +50,27 @@ public class MissionData_old {
 
 			int[] targetValues;
 			switch(_todayMission.missionType) {
-			case 0:
+			case MISSION_TYPE_SCORE:
 				targetValues = new int[]{4000, 7000, 13000, 19000, 25000};
 				_todayMission.title = TextDatas.GetInstance().GetString("MISSION_TITLE_TYPE0");
 				_todayMission.content = TextDatas.GetInstance().GetString("MISSION_CONTENT_TYPE0");
 				break;
-			case 1:
+			case MISSION_TYPE_DISTANCE:
 				targetValues = new int[]{300, 500, 1000, 1500, 2000};
 				_todayMission.title = TextDatas.GetInstance().GetString("MISSION_TITLE_TYPE1");
 				_todayMission.content = TextDatas.GetInstance().GetString("MISSION_CONTENT_TYPE1");
 				break;
-			case 2:
+			case MISSION_TYPE_MONSTER:
 				targetValues = new int[]{10, 20, 30, 40, 50};
 				_todayMission.title = TextDatas.GetInstance().GetString("MISSION_TITLE_TYPE2");
 				_todayMission.content = TextDatas.GetInstance().GetString("MISSION_CONTENT_TYPE2");
 				break;
-			case 3:
+			case MISSION_TYPE_BONUS:
 				targetValues = new int[]{15, 30, 45, 60, 80};
 				_todayMission.title = TextDatas.GetInstance().GetString("MISSION_TITLE_TYPE3");
 				_todayMission.content = TextDatas.GetInstance().GetString("MISSION_CONTENT_TYPE3");
 				break;
-			case 4:
+			case MISSION_TYPE_WINGCOIN:
 				targetValues = new int[]{5, 10, 15, 20, 25};
 				_todayMission.title = TextDatas.GetInstance().GetString("MISSION_TITLE_TYPE4");
 				_todayMission.content = TextDatas.GetInstance().GetString("MISSION_CONTENT_TYPE4");

@@ -33,20 +33,20 @@ public class MissionInfo : MonoBehaviour
 		// Types outside 0-4 keep the previous sprite; only type 1 appends the metre unit.
 		switch (md_p.missionType)
 		{
-		case 0:
+		case MissionData_old.MISSION_TYPE_SCORE:
 			this.pnlText.spriteName = "font_mission_01";
 			break;
-		case 1:
+		case MissionData_old.MISSION_TYPE_DISTANCE:
 			this.lblValue.text += "m";
 			this.pnlText.spriteName = "font_mission_02";
 			break;
-		case 2:
+		case MissionData_old.MISSION_TYPE_MONSTER:
 			this.pnlText.spriteName = "font_mission_03";
 			break;
-		case 3:
+		case MissionData_old.MISSION_TYPE_BONUS:
 			this.pnlText.spriteName = "font_mission_04";
 			break;
-		case 4:
+		case MissionData_old.MISSION_TYPE_WINGCOIN:
 			this.pnlText.spriteName = "font_mission_05";
 			break;
 		}

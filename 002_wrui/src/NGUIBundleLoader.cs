@@ -17,29 +17,29 @@ public class NGUIBundleLoader : BundleLoaderBase
 	protected override IEnumerator setData(AssetBundle bundle)
 	{
 		// 원하는 유형의 애셋을 모두 로드
-		Object[] acs = bundle.LoadAll(typeof(GameObject));
+		Object[] assets = bundle.LoadAll(typeof(GameObject));
 
 		if (LineManager.instance.currentLanguage == SystemLanguage.Japanese) 
 		{
-			foreach(Object obj in acs)
+			foreach(Object obj in assets)
 			{
 				GameObject gobj = (GameObject) obj;
 				if (gobj != null) 
 				{
-					UIAtlas ats = gobj.GetComponent<UIAtlas>();
+					UIAtlas atlas = gobj.GetComponent<UIAtlas>();
 
-					if (ats != null) 
+					if (atlas != null) 
 					{
-						switch (ats.name) 
+						switch (atlas.name) 
 						{
 						case "UIs_language_jpn":
-							SceneManager.GetInstance().atlasLangJPN1 = ats;
+							SceneManager.GetInstance().atlasLangJPN1 = atlas;
 							break;
 						case "UIs_language_jpn2":
-							SceneManager.GetInstance().atlasLangJPN2 = ats;
+							SceneManager.GetInstance().atlasLangJPN2 = atlas;
 							break;
 						case "UIs_language_jpn3":
-							SceneManager.GetInstance().atlasLangJPN3 = ats;
+							SceneManager.GetInstance().atlasLangJPN3 = atlas;
 							break;
 						}
 					}

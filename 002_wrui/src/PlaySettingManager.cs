@@ -66,8 +66,7 @@ public class PlaySettingManager : MonoBehaviour {
 	}
 	
 	private void SetPrefsDefault(PS_TYPE psType_p, int val_p) {
-		string key = psType_p.ToString();
-		PlayerPrefs.SetInt(key, val_p);
+		PlayerPrefs.SetInt(psType_p.ToString(), val_p);
 	}
 
 	public void SetPrefs(PS_TYPE psType_p) {
@@ -189,8 +188,7 @@ public class PlaySettingManager : MonoBehaviour {
 		
 		// Compared against the saved setting so an equivalent current choice is kept instead of
 		// being replaced by the recommendation.
-		PlaySetting ps = GetPlaySettingAfterCompare(_suitSetting, pi.GetPlaySetting(psType));
-		_suitSetting = ps;
+		_suitSetting = GetPlaySettingAfterCompare(_suitSetting, pi.GetPlaySetting(psType));
 		// Copies into the stored setting rather than replacing it, so other holders of that object
 		// see the change.
 		pi.GetPlaySetting(psType).SetData(_suitSetting);
@@ -468,12 +466,12 @@ public class PlaySettingManager : MonoBehaviour {
 	private PlaySetting GetSuitPlaySetting(PS_TYPE psType_p) {
 		PlaySetting ps = new PlaySetting();
 		
-		List<CharacterCard> charList = GetSuitCharList(psType_p);
+		List<CharacterCard> suitCharList = GetSuitCharList(psType_p);
 		// Throws when no equipment character exists; at least one is expected.
-		ps.firstChar = charList[0];
+		ps.firstChar = suitCharList[0];
 		
-		if (charList.Count > 1) {
-			ps.relayChar = charList[1];
+		if (suitCharList.Count > 1) {
+			ps.relayChar = suitCharList[1];
 		}
 
 		List<VehicleCard> vcList = GetSuitVehicleList();
@@ -481,8 +479,7 @@ public class PlaySettingManager : MonoBehaviour {
 			ps.vehicle = vcList[0].code;
 		}
 		
-		List<PetCard> petList = new List<PetCard>();
-		petList = GetSuitPetList(psType_p, PET_TYPE.SKY);
+		List<PetCard> petList = GetSuitPetList(psType_p, PET_TYPE.SKY);
 		if (petList.Count > 0) {
 			ps.petSky = petList[0];
 		}
@@ -497,8 +494,7 @@ public class PlaySettingManager : MonoBehaviour {
 			ps.petSupport = petList[0];
 		}
 		
-		List<ArtifactData> aiList = new List<ArtifactData>();
-		aiList = GetSuitArtiList(psType_p, (int)ARTIFACT_TYPE.RUNE);
+		List<ArtifactData> aiList = GetSuitArtiList(psType_p, (int)ARTIFACT_TYPE.RUNE);
 		if (aiList.Count > 0) {
 			ps.rune = aiList[0];
 		}
@@ -573,12 +569,9 @@ public class PlaySettingManager : MonoBehaviour {
 
 	#region GET SuitVehicleList
 	List<VehicleCard> GetSuitVehicleList() {
-		List<VehicleCard> result = new List<VehicleCard>();
 		// Sorts the shared unlocked-mount list rather than a copy, so the order of vehicleList may
 		// change.
-		result = vehicleList;
-		result = Util.SortVehicleByRecommend(result);
-		return result;
+		return Util.SortVehicleByRecommend(vehicleList);
 	}	
 	#endregion
 

@@ -12,8 +12,8 @@ public class TK2DBundleLoader : BundleLoaderBase
 	protected override IEnumerator setData(AssetBundle bundle)
 	{
 		yield return null;
-		Object[] acs = bundle.LoadAll(typeof(GameObject));
-		foreach (Object obj in acs)
+		Object[] assets = bundle.LoadAll(typeof(GameObject));
+		foreach (Object obj in assets)
 		{
 			GameObject gobj = obj as GameObject;
 			if (gobj != null) 
@@ -21,7 +21,7 @@ public class TK2DBundleLoader : BundleLoaderBase
 				tk2dSpriteAnimation ani = gobj.GetComponent<tk2dSpriteAnimation>();
 				if (ani != null && ani.name == "sp_back") 
 				{
-					Main.GetInstance().bgObjects[0].ani.anim = ani as tk2dSpriteAnimation;
+					Main.GetInstance().bgObjects[0].ani.anim = ani;
 				}
 			}
 		}
