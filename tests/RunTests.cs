@@ -136,10 +136,10 @@ public class RunTests
 
 		soul.throughMonster = true;
 		missiles[1].Die();
-		Assert.False(missiles[1].isChecked);
+		Assert.False(missiles[1].isDead);
 		soul.throughMonster = false;
 		missiles[1].Die();
-		Assert.True(missiles[1].isChecked);
+		Assert.True(missiles[1].isDead);
 		Assert.Equal(new[] { missiles[0] }, soul.missileList);
 
 		for (int i = 0; i < 60; i++)

@@ -406,7 +406,7 @@ public class LineAdsSdkAndroid {
         if (!_setup) {
             Debug.Log("Setup...");
             var sdkClass = new AndroidJavaClass("com.linecorp.ads.sdk.android.LineAdsSdk");
-            _sdk = (AndroidJavaObject)sdkClass.CallStatic<AndroidJavaObject>("getInstance");
+            _sdk = sdkClass.CallStatic<AndroidJavaObject>("getInstance");
             Debug.Log("SDK..." + _sdk);
             // Prepare unity activity.
             _unityPlayerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
@@ -553,8 +553,7 @@ public class LineAdsSdkAndroid {
                 return null;
             }
 
-            LASCrossPromotionEventListener listener = obj.GetComponent<LASCrossPromotionEventListener>();
-            return listener;
+            return obj.GetComponent<LASCrossPromotionEventListener>();
         }
     }
 

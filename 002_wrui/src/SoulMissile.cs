@@ -8,7 +8,7 @@ public class SoulMissile : FieldObject{
 	private float _startX;
 	private float _startDistance;
 	private bool isDie;
-    public bool isChecked
+    public bool isDead
     {
         get { return isDie; }
     }

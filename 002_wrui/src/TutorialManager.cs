@@ -129,49 +129,49 @@ public class TutorialManager : MonoBehaviour
 		// Distances must be ascending, because only the current step is checked and each one is
 		// reached in order.
 		_tutorialSteps = new List<TutorialData>();
-		_tutorialSteps.Add(new TutorialData(1001, 2, TextDatas.GetInstance().GetString("TUTORIAL_TALK_0")));
-		_tutorialSteps.Add(new TutorialData(1151, 0, TextDatas.GetInstance().GetString("TUTORIAL_TALK_1")));
-		_tutorialSteps.Add(new TutorialData(2703, 2, TextDatas.GetInstance().GetString("TUTORIAL_TALK_2")));
-		_tutorialSteps.Add(new TutorialData(3153, 2, TextDatas.GetInstance().GetString("TUTORIAL_TALK_3")));		
-		_tutorialSteps.Add(new TutorialData(3653, 1, TextDatas.GetInstance().GetString("TUTORIAL_TALK_4")));
-		_tutorialSteps.Add(new TutorialData(3800, 0, TextDatas.GetInstance().GetString("TUTORIAL_TALK_5")));
+		_tutorialSteps.Add(new TutorialData(1001, TYPE_TALK_AND_CONTINUE, TextDatas.GetInstance().GetString("TUTORIAL_TALK_0")));
+		_tutorialSteps.Add(new TutorialData(1151, TYPE_TALK_AND_NOSTOP, TextDatas.GetInstance().GetString("TUTORIAL_TALK_1")));
+		_tutorialSteps.Add(new TutorialData(2703, TYPE_TALK_AND_CONTINUE, TextDatas.GetInstance().GetString("TUTORIAL_TALK_2")));
+		_tutorialSteps.Add(new TutorialData(3153, TYPE_TALK_AND_CONTINUE, TextDatas.GetInstance().GetString("TUTORIAL_TALK_3")));		
+		_tutorialSteps.Add(new TutorialData(3653, TYPE_TALK_AND_JUMP, TextDatas.GetInstance().GetString("TUTORIAL_TALK_4")));
+		_tutorialSteps.Add(new TutorialData(3800, TYPE_TALK_AND_NOSTOP, TextDatas.GetInstance().GetString("TUTORIAL_TALK_5")));
 
-		_tutorialSteps.Add(new TutorialData(5066, 1, TextDatas.GetInstance().GetString("TUTORIAL_TALK_6")));
-		_tutorialSteps.Add(new TutorialData(5309, 1, TextDatas.GetInstance().GetString("TUTORIAL_TALK_7")));
-		_tutorialSteps.Add(new TutorialData(6215, 1, TextDatas.GetInstance().GetString("TUTORIAL_TALK_8")));
-		_tutorialSteps.Add(new TutorialData(7907, 1, TextDatas.GetInstance().GetString("TUTORIAL_TALK_9")));
-		_tutorialSteps.Add(new TutorialData(8307, 1, TextDatas.GetInstance().GetString("TUTORIAL_TALK_10")));
-		_tutorialSteps.Add(new TutorialData(9455, 1, TextDatas.GetInstance().GetString("TUTORIAL_TALK_11")));	
+		_tutorialSteps.Add(new TutorialData(5066, TYPE_TALK_AND_JUMP, TextDatas.GetInstance().GetString("TUTORIAL_TALK_6")));
+		_tutorialSteps.Add(new TutorialData(5309, TYPE_TALK_AND_JUMP, TextDatas.GetInstance().GetString("TUTORIAL_TALK_7")));
+		_tutorialSteps.Add(new TutorialData(6215, TYPE_TALK_AND_JUMP, TextDatas.GetInstance().GetString("TUTORIAL_TALK_8")));
+		_tutorialSteps.Add(new TutorialData(7907, TYPE_TALK_AND_JUMP, TextDatas.GetInstance().GetString("TUTORIAL_TALK_9")));
+		_tutorialSteps.Add(new TutorialData(8307, TYPE_TALK_AND_JUMP, TextDatas.GetInstance().GetString("TUTORIAL_TALK_10")));
+		_tutorialSteps.Add(new TutorialData(9455, TYPE_TALK_AND_JUMP, TextDatas.GetInstance().GetString("TUTORIAL_TALK_11")));	
 
-		_tutorialSteps.Add(new TutorialData(10902, 1, TextDatas.GetInstance().GetString("TUTORIAL_TALK_12")));
-		_tutorialSteps.Add(new TutorialData(12007, 1, TextDatas.GetInstance().GetString("TUTORIAL_TALK_13")));
-		_tutorialSteps.Add(new TutorialData(12871, 1, TextDatas.GetInstance().GetString("TUTORIAL_TALK_14")));
-		_tutorialSteps.Add(new TutorialData(14762, 1, TextDatas.GetInstance().GetString("TUTORIAL_TALK_15")));
-		_tutorialSteps.Add(new TutorialData(16587, 1, TextDatas.GetInstance().GetString("TUTORIAL_TALK_16")));
-		_tutorialSteps.Add(new TutorialData(17641, 0, TextDatas.GetInstance().GetString("TUTORIAL_TALK_17")));
-		_tutorialSteps.Add(new TutorialData(18541, 0, TextDatas.GetInstance().GetString("TUTORIAL_TALK_18")));
+		_tutorialSteps.Add(new TutorialData(10902, TYPE_TALK_AND_JUMP, TextDatas.GetInstance().GetString("TUTORIAL_TALK_12")));
+		_tutorialSteps.Add(new TutorialData(12007, TYPE_TALK_AND_JUMP, TextDatas.GetInstance().GetString("TUTORIAL_TALK_13")));
+		_tutorialSteps.Add(new TutorialData(12871, TYPE_TALK_AND_JUMP, TextDatas.GetInstance().GetString("TUTORIAL_TALK_14")));
+		_tutorialSteps.Add(new TutorialData(14762, TYPE_TALK_AND_JUMP, TextDatas.GetInstance().GetString("TUTORIAL_TALK_15")));
+		_tutorialSteps.Add(new TutorialData(16587, TYPE_TALK_AND_JUMP, TextDatas.GetInstance().GetString("TUTORIAL_TALK_16")));
+		_tutorialSteps.Add(new TutorialData(17641, TYPE_TALK_AND_NOSTOP, TextDatas.GetInstance().GetString("TUTORIAL_TALK_17")));
+		_tutorialSteps.Add(new TutorialData(18541, TYPE_TALK_AND_NOSTOP, TextDatas.GetInstance().GetString("TUTORIAL_TALK_18")));
 
 
-		_tutorialSteps.Add(new TutorialData(21803, 2, TextDatas.GetInstance().GetString("TUTORIAL_TALK_19")));
-		_tutorialSteps.Add(new TutorialData(21854, 2, TextDatas.GetInstance().GetString("TUTORIAL_TALK_20")));
-		_tutorialSteps.Add(new TutorialData(21905, 2, TextDatas.GetInstance().GetString("TUTORIAL_TALK_21")));
-		_tutorialSteps.Add(new TutorialData(22300, 0, TextDatas.GetInstance().GetString("TUTORIAL_TALK_22")));
+		_tutorialSteps.Add(new TutorialData(21803, TYPE_TALK_AND_CONTINUE, TextDatas.GetInstance().GetString("TUTORIAL_TALK_19")));
+		_tutorialSteps.Add(new TutorialData(21854, TYPE_TALK_AND_CONTINUE, TextDatas.GetInstance().GetString("TUTORIAL_TALK_20")));
+		_tutorialSteps.Add(new TutorialData(21905, TYPE_TALK_AND_CONTINUE, TextDatas.GetInstance().GetString("TUTORIAL_TALK_21")));
+		_tutorialSteps.Add(new TutorialData(22300, TYPE_TALK_AND_NOSTOP, TextDatas.GetInstance().GetString("TUTORIAL_TALK_22")));
 
-		_tutorialSteps.Add(new TutorialData(25054, 2, TextDatas.GetInstance().GetString("TUTORIAL_TALK_23")));
-		_tutorialSteps.Add(new TutorialData(25555, 0, TextDatas.GetInstance().GetString("TUTORIAL_TALK_24")));
-		_tutorialSteps.Add(new TutorialData(26506, 0, TextDatas.GetInstance().GetString("TUTORIAL_TALK_25")));
+		_tutorialSteps.Add(new TutorialData(25054, TYPE_TALK_AND_CONTINUE, TextDatas.GetInstance().GetString("TUTORIAL_TALK_23")));
+		_tutorialSteps.Add(new TutorialData(25555, TYPE_TALK_AND_NOSTOP, TextDatas.GetInstance().GetString("TUTORIAL_TALK_24")));
+		_tutorialSteps.Add(new TutorialData(26506, TYPE_TALK_AND_NOSTOP, TextDatas.GetInstance().GetString("TUTORIAL_TALK_25")));
 		
-		_tutorialSteps.Add(new TutorialData(28103, 2, TextDatas.GetInstance().GetString("TUTORIAL_TALK_26")));
-		_tutorialSteps.Add(new TutorialData(28604, 0, TextDatas.GetInstance().GetString("TUTORIAL_TALK_27")));
-		_tutorialSteps.Add(new TutorialData(29105, 0, TextDatas.GetInstance().GetString("TUTORIAL_TALK_28")));
-		_tutorialSteps.Add(new TutorialData(29606, 0, TextDatas.GetInstance().GetString("TUTORIAL_TALK_29")));
+		_tutorialSteps.Add(new TutorialData(28103, TYPE_TALK_AND_CONTINUE, TextDatas.GetInstance().GetString("TUTORIAL_TALK_26")));
+		_tutorialSteps.Add(new TutorialData(28604, TYPE_TALK_AND_NOSTOP, TextDatas.GetInstance().GetString("TUTORIAL_TALK_27")));
+		_tutorialSteps.Add(new TutorialData(29105, TYPE_TALK_AND_NOSTOP, TextDatas.GetInstance().GetString("TUTORIAL_TALK_28")));
+		_tutorialSteps.Add(new TutorialData(29606, TYPE_TALK_AND_NOSTOP, TextDatas.GetInstance().GetString("TUTORIAL_TALK_29")));
 
 		
-		_tutorialSteps.Add(new TutorialData(31403, 2, TextDatas.GetInstance().GetString("TUTORIAL_TALK_30")));
-		_tutorialSteps.Add(new TutorialData(32403, 0, TextDatas.GetInstance().GetString("TUTORIAL_TALK_31")));
-		_tutorialSteps.Add(new TutorialData(33903, 0, TextDatas.GetInstance().GetString("TUTORIAL_TALK_32")));
-		_tutorialSteps.Add(new TutorialData(35503, 0, TextDatas.GetInstance().GetString("TUTORIAL_TALK_33")));
-		_tutorialSteps.Add(new TutorialData(37003, 0, TextDatas.GetInstance().GetString("TUTORIAL_TALK_34")));
+		_tutorialSteps.Add(new TutorialData(31403, TYPE_TALK_AND_CONTINUE, TextDatas.GetInstance().GetString("TUTORIAL_TALK_30")));
+		_tutorialSteps.Add(new TutorialData(32403, TYPE_TALK_AND_NOSTOP, TextDatas.GetInstance().GetString("TUTORIAL_TALK_31")));
+		_tutorialSteps.Add(new TutorialData(33903, TYPE_TALK_AND_NOSTOP, TextDatas.GetInstance().GetString("TUTORIAL_TALK_32")));
+		_tutorialSteps.Add(new TutorialData(35503, TYPE_TALK_AND_NOSTOP, TextDatas.GetInstance().GetString("TUTORIAL_TALK_33")));
+		_tutorialSteps.Add(new TutorialData(37003, TYPE_TALK_AND_NOSTOP, TextDatas.GetInstance().GetString("TUTORIAL_TALK_34")));
 
 		// The empty text is never shown, because the end type returns before StartTalk.
 		_tutorialSteps.Add(new TutorialData(39501, TYPE_TALK_AND_END, string.Empty));

@@ -154,7 +154,7 @@ public class UIArtifactList : MonoBehaviour
 			case 0:
 				int runeCount = 0;
 				int runeTotalCount = 0;
-				ArtifactAbilityData.GetInstance().GetArtifactListCount(0, out runeCount, out runeTotalCount);
+				ArtifactAbilityData.GetInstance().GetArtifactListCount((int)ARTIFACT_TYPE.RUNE, out runeCount, out runeTotalCount);
 				// The second format argument is the unlocked slot count: 2 once the rune unlock is
 				// set, otherwise 1.
 				lblListDesc.text = string.Format(TextDatas.GetInstance().GetString("LABEL_ARTIFACT_LIST_DESC_RUNE"), runeCount+"/"+runeTotalCount, PlayerInfo.GetInstance().isUnlockArtifactRune == true ? 2 : 1);
@@ -162,7 +162,7 @@ public class UIArtifactList : MonoBehaviour
 			case 1:
 				int accCount = 0;
 				int accTotalCount = 0;
-				ArtifactAbilityData.GetInstance().GetArtifactListCount(1, out accCount, out accTotalCount);
+				ArtifactAbilityData.GetInstance().GetArtifactListCount((int)ARTIFACT_TYPE.ACC, out accCount, out accTotalCount);
 				lblListDesc.text = string.Format(TextDatas.GetInstance().GetString("LABEL_ARTIFACT_LIST_DESC_ACC"), accCount+"/"+accTotalCount, PlayerInfo.GetInstance().isUnlockArtifactAcc == true ? 2 : 1);
 				break;
 			case 2:

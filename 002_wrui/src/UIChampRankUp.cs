@@ -23,22 +23,22 @@ public class UIChampRankUp : UIPopupBase {
 		OnCloseEvent -= OnClose;
 		OnCloseEvent += OnClose;
 
-		string[] splitStr = wrClassUpPopupMsg.Split('|');
+		string[] sections = wrClassUpPopupMsg.Split('|');
 
-		if(splitStr.Length > 0) {
-			string[] splitStr_2 = splitStr[0].Split(':');
+		if(sections.Length > 0) {
+			string[] keyValue = sections[0].Split(':');
 			// A section without ":" leaves that widget unchanged.
-			if (splitStr_2.Length > 1) {
-				spRankIcon.spriteName = UIManager.GetInstance().GetChampRankIconName(splitStr_2[1]);
+			if (keyValue.Length > 1) {
+				spRankIcon.spriteName = UIManager.GetInstance().GetChampRankIconName(keyValue[1]);
 				spRankIcon.width = 120;
 				spRankIcon.height = 120;
 			}
 		}
 
-		if(splitStr.Length > 1) {
-			string[] splitStr_2 = splitStr[1].Split(':');
-			if (splitStr_2.Length > 1) {
-				lblInfo.text = splitStr_2[1];
+		if(sections.Length > 1) {
+			string[] keyValue = sections[1].Split(':');
+			if (keyValue.Length > 1) {
+				lblInfo.text = keyValue[1];
 			}
 		}
 	}
