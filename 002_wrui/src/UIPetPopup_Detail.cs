@@ -155,8 +155,7 @@ public class UIPetPopup_Detail : MonoBehaviour
 		}
 
 		// TITLE
-		string petGrade = petLevelData.grade;
-		SetTitleSprte(petGrade);
+		SetTitleSprte(petLevelData.grade);
 
 		SetPetPositionType();
 	}
@@ -395,8 +394,7 @@ public class UIPetPopup_Detail : MonoBehaviour
 		}
 
 		// TITLE
-		string petGrade = petLevelData_p.grade;
-		SetTitleSprte(petGrade);
+		SetTitleSprte(petLevelData_p.grade);
 
 		SetPetPositionType();
     }
@@ -591,8 +589,7 @@ public class UIPetPopup_Detail : MonoBehaviour
         }
 
 		// TITLE
-		string petGrade = petLevelData_p.grade;
-		SetTitleSprte(petGrade);
+		SetTitleSprte(petLevelData_p.grade);
 
 		SetPetPositionType();
 	}

@@ -151,27 +151,27 @@ public class UIPopupEventInfo : UIPopupBase
 		if ( ! string.IsNullOrEmpty(eventCode_p) && lormevex.GAME_DATA.c_EventDatas != null )
 		{
 
-			foreach( KeyValuePair<string, Dictionary<string,string>> json in lormevex.GAME_DATA.c_EventDatas )
+			foreach( KeyValuePair<string, Dictionary<string,string>> eventEntry in lormevex.GAME_DATA.c_EventDatas )
 			{
 				// Gold bonus events never get a tab of their own.
-				if (json.Key.Equals("EVT_WORLD_GOLD_BONUS") || json.Key.Equals("EVT_STAGE_GOLD_BONUS")) {
+				if (eventEntry.Key.Equals("EVT_WORLD_GOLD_BONUS") || eventEntry.Key.Equals("EVT_STAGE_GOLD_BONUS")) {
 					continue;
 				}
 
 				// Events beyond the number of tab objects get no tab and cannot be selected.
 				// evtIndex counts only the tabs actually filled.
-				if ( ! string.IsNullOrEmpty(json.Key) && cbxCate.Count > evtIndex )
+				if ( ! string.IsNullOrEmpty(eventEntry.Key) && cbxCate.Count > evtIndex )
 				{
-					eventCodes.Add( json.Key );
+					eventCodes.Add( eventEntry.Key );
 					
 					cbxCate[evtIndex].gameObject.SetActive(true);
 					// Only the tab whose code equals the requested one starts checked.
-					cbxCate[evtIndex].isChecked = ( eventCode_p == json.Key );
+					cbxCate[evtIndex].isChecked = ( eventCode_p == eventEntry.Key );
 					
 					string checkButtonActiveName = "tap_BG_setting_S";
 					string checkButtonDeactiveName = "tab_BG_setting";
 					string checkButtonTextName = "btn_specialevent" ;
-					switch(json.Key)
+					switch(eventEntry.Key)
 					{
 					case "EVT_ATTENDANCE" :
 						checkButtonTextName = "btn_event_daily" ;
@@ -231,7 +231,7 @@ public class UIPopupEventInfo : UIPopupBase
 					
 					// If the requested code never matches, _categoryNum stays 0, so the first
 					// tab's event opens without its tab being checked.
-					if ( eventCode_p == json.Key )
+					if ( eventCode_p == eventEntry.Key )
 					{
 						_categoryNum = evtIndex;
 					}

@@ -129,13 +129,13 @@ public class UIPopupExtendSlot : UIPopupBase
     void OnBtnOk(GameObject go)
     {
         // The gold value is cast to int before it is compared with the cost.
-        int ep_gold = (int)PlayerInfo.GetInstance().gold;
+        int playerGold = (int)PlayerInfo.GetInstance().gold;
         int cost = int.Parse(_price);
 
         // A cost of zero or less does nothing, and when gold is short the gold shop is offered.
         if (cost > 0)
         {
-            if (ep_gold >= cost)
+            if (playerGold >= cost)
             {
                 NetworkManager.GetInstance().SendExpansionSlot(_type.ToString(), _price, _step.ToString());
             }

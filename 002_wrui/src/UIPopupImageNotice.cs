@@ -168,9 +168,7 @@ public class UIPopupImageNotice : MonoBehaviour
 			{
 				string[] param = s.Split('^');
 
-				string strValue = param[1];
-
-				string[] values = strValue.Split(';');
+				string[] values = param[1].Split(';');
 
 				ChoiceProduct product = new ChoiceProduct();
 				for(int j = 0; j < values.Length; j++)

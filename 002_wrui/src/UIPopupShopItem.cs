@@ -51,7 +51,7 @@ public class UIPopupShopItem : UIPopupBase
 
         this._curType = shopType;
 
-        int currency = 0;
+        int panelState = 0;
         System.Collections.Generic.List<ShopItemData> items = null;
 
         // A second list is fetched for the gold split so that sorting it by price leaves the
@@ -60,7 +60,7 @@ public class UIPopupShopItem : UIPopupBase
 
         if (shopType == SHOPITEM_CARD)
         {
-            currency = 0;
+            panelState = 0;
             items = ShopDatas.GetInstance().GetCharPackList();
             items4Calc = ShopDatas.GetInstance().GetCharPackList();
             items4Calc.Sort(Util.SortByRubyPrice);
@@ -75,7 +75,7 @@ public class UIPopupShopItem : UIPopupBase
 
         else if (shopType == SHOPITEM_PET)
         {
-            currency = 1;
+            panelState = 1;
             items = ShopDatas.GetInstance().GetPetItemList();
             items4Calc = ShopDatas.GetInstance().GetPetItemList();
             items4Calc.Sort(Util.SortByRubyPrice);
@@ -89,7 +89,7 @@ public class UIPopupShopItem : UIPopupBase
 
         else if (shopType == SHOPITEM_ARTIFACT)
         {
-            currency = 2;
+            panelState = 2;
             items = ShopDatas.GetInstance().GetArtifactPackList();
             items4Calc = ShopDatas.GetInstance().GetArtifactPackList();
             items4Calc.Sort(Util.SortByRubyPrice);
@@ -172,7 +172,7 @@ public class UIPopupShopItem : UIPopupBase
                 // Greedy split of the player's gold, cheapest first after the sort: with 1000 gold
                 // and packs costing 300 and 500, the 300 pack gets 3 and leaves 100, so the 500
                 // pack gets 0 and no entry.
-                cnt = (int)Mathf.FloorToInt(gold / item.cost_gold);
+                cnt = Mathf.FloorToInt(gold / item.cost_gold);
                 gold -= (cnt * item.cost_gold);
                 // Add throws on a duplicate id, so each pack id must appear once in the list.
                 itemMap.Add(item.id, cnt);
@@ -188,11 +188,11 @@ public class UIPopupShopItem : UIPopupBase
             
             if (!string.IsNullOrEmpty(item.id) && itemMap.ContainsKey(item.id))
             {
-                leftShopItemPanels[i].SetData(item,currency,itemMap[item.id]);
+                leftShopItemPanels[i].SetData(item,panelState,itemMap[item.id]);
             }
             else
             {
-                leftShopItemPanels[i].SetData(item,currency,0);
+                leftShopItemPanels[i].SetData(item,panelState,0);
             }
 
             if (items.Count <= 2)
@@ -206,13 +206,13 @@ public class UIPopupShopItem : UIPopupBase
                 panelPos.x = this.ITEM_WIDTH_2[i % 2];
                 // With three or four packs, i / 2 puts panels 0 and 1 on the top row and panels 2
                 // and 3 on the bottom row.
-                panelPos.y = this.ITEM_HEIGHT_2[(int)i/2];
+                panelPos.y = this.ITEM_HEIGHT_2[i/2];
             }
 
             else if (items.Count <= 6)
             {
                 panelPos.x = this.ITEM_WIDTH_3[i % 3];
-                panelPos.y = this.ITEM_HEIGHT_2[(int)i / 3];
+                panelPos.y = this.ITEM_HEIGHT_2[i / 3];
             }
 
             this.leftShopItemPanels[i].gameObject.transform.localPosition = panelPos;

@@ -30,7 +30,7 @@ public class UIPopupShopItemSmall : UIPopupBase
             // Pets beyond the number of panels are skipped rather than indexing past the array.
             if (leftShopItemPanels.Length > i)
             {
-                // Currency 1 matches the pet type in the larger popup, and the buy count is always
+                // State 1 matches the pet type in the larger popup, and the buy count is always
                 // 0 here.
                 leftShopItemPanels[i].SetData(item,1,0);
                 ++i;

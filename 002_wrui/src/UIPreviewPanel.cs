@@ -25,7 +25,7 @@ public class UIPreviewPanel : MonoBehaviour {
 
 	/// <summary>
 	/// options_p is copied into 13 slots so short lists read as empty strings instead of throwing;
-	/// extra entries beyond 13 are ignored. Slot order: 0 character type, 1 level, 2 base pet type,
+	/// extra entries beyond 13 are ignored. Slot order: 0 character type, 1 ride code, 2 base pet type,
 	/// 4 pet level, 5 grade, 6 extra pet id, 7 pet suffix for the sprite, 8 and 10 rune base and
 	/// extra, 9 and 11 accessory base and extra, 12 skin color.
 	/// </summary>
@@ -89,7 +89,7 @@ public class UIPreviewPanel : MonoBehaviour {
 		}
 
 		//캐릭터
-		string level = list[1];
+		string vehicleCode = list[1];
 		string dragonType = list[2];
 		int dragonLevel = Util.GetInt(list[4]);
 
@@ -109,12 +109,12 @@ public class UIPreviewPanel : MonoBehaviour {
 
 		lblBestScore.text = string.Format(TextDatas.GetInstance().GetString("SCORE"), UIManager.GetCommaScore(bestScore_p));
 
-		int deco = PlayerInfo.GetInstance().TransformDecoLevel(level, dragonLevel);
+		int deco = PlayerInfo.GetInstance().TransformDecoLevel(vehicleCode, dragonLevel);
 
 		PetLevelData petLevelData_base = PetAbilityData.GetInstance().GetPetLevelData(dragonType);
 		PetLevelData petLevelData_ex = PetAbilityData.GetInstance().GetPetLevelData(petId);
 
-		charPreview.Init(spriteName, level, deco, characterGrade, petLevelData_base, petLevelData_ex);
+		charPreview.Init(spriteName, vehicleCode, deco, characterGrade, petLevelData_base, petLevelData_ex);
 		charPreview.RefreshDisplay();
 
 		// artifact

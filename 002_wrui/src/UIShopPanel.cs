@@ -475,9 +475,9 @@ public class UIShopPanel : MonoBehaviour {
     public void RefreshItemList()
     {
         var itemList = ShopDatas.GetInstance().GetItemList();
-        int aSize = itemList.Count;
-        int compareArrSize = shopItemPanels.Length;
-        for (int i = 0; i < aSize && i < compareArrSize; i++)
+        int itemCount = itemList.Count;
+        int panelCount = shopItemPanels.Length;
+        for (int i = 0; i < itemCount && i < panelCount; i++)
         {
             shopItemPanels[i].setData(itemList[i]);
         }
@@ -494,7 +494,7 @@ public class UIShopPanel : MonoBehaviour {
 		// current ~ openevetpackage = timspan
 		ts_DisplayLeftTime = DateTime.Now - GAME_DATA.mysteryBoxPackageLeftDate;
 		// lefttime = lefttime - timespan
-		leftTime_DisplayLeftTime = (int)(GAME_DATA.mysteryBoxLeftSec - (int)ts_DisplayLeftTime.TotalSeconds);
+		leftTime_DisplayLeftTime = GAME_DATA.mysteryBoxLeftSec - (int)ts_DisplayLeftTime.TotalSeconds;
 		
 		if (0 < leftTime_DisplayLeftTime)
         {
@@ -517,7 +517,7 @@ public class UIShopPanel : MonoBehaviour {
 		// current ~ openevetpackage = timspan
 		ts_DisplayLeftTime = DateTime.Now - GAME_DATA.mysteryBoxPackageLeftDate;
 		// lefttime = lefttime - timespan
-		leftTime_DisplayLeftTime = (int)(GAME_DATA.mysteryBoxLeftSec - (int)ts_DisplayLeftTime.TotalSeconds);
+		leftTime_DisplayLeftTime = GAME_DATA.mysteryBoxLeftSec - (int)ts_DisplayLeftTime.TotalSeconds;
 
 		if (0 < leftTime_DisplayLeftTime)
 		{
@@ -529,7 +529,7 @@ public class UIShopPanel : MonoBehaviour {
 			_leftHour= leftTime_DisplayLeftTime % 24;
 			leftTime_DisplayLeftTime = (leftTime_DisplayLeftTime - _leftHour) / 24;
 			
-			lblMysteryBoxLeftTime.text = string.Format(TextDatas.LABEL_MYSTERYBOX_PACKAGE_LEFTTIME, (int)leftTime_DisplayLeftTime, _leftHour, _leftMin, _leftSecond);
+			lblMysteryBoxLeftTime.text = string.Format(TextDatas.LABEL_MYSTERYBOX_PACKAGE_LEFTTIME, leftTime_DisplayLeftTime, _leftHour, _leftMin, _leftSecond);
 		}
 		else
 		{
@@ -564,13 +564,13 @@ public class UIShopPanel : MonoBehaviour {
 			if(leftTime > 0)
 			{
 				TimeSpan dtTimeSpanObject = DateTime.Now - GAME_DATA.eventPackageLeftDate;
-				leftTime = (int)(leftTime - (int)dtTimeSpanObject.TotalSeconds);
+				leftTime = leftTime - (int)dtTimeSpanObject.TotalSeconds;
 				
 				if(leftTime > 0)
 				{	
 					leftTime = leftTime / 60;
-					int leftSecond = leftTime % 60;
-					leftTime = (leftTime - leftSecond) / 60;	
+					int leftMinute = leftTime % 60;
+					leftTime = (leftTime - leftMinute) / 60;	
 					int leftHour = leftTime % 24;
 					leftTime = (leftTime - leftHour) / 24;
 
@@ -695,15 +695,15 @@ public class UIShopPanel : MonoBehaviour {
 			petPackList.Sort(Util.SortByRubyPrice);
 
 			int tmpCurrentGold = (int)PlayerInfo.GetInstance().gold;
-			int nextPetNo = 0;
+			int petPossibleCount = 0;
 			int totalPossiblePetCount = 0;
 			foreach (ShopItemData petPack in petPackList)
 			{
 				if (petPack != null && petPack.cost_gold > 0 && tmpCurrentGold >= petPack.cost_gold)
 				{
-					nextPetNo = Mathf.FloorToInt(tmpCurrentGold / petPack.cost_gold);
-					totalPossiblePetCount = totalPossiblePetCount + nextPetNo;
-					tmpCurrentGold = tmpCurrentGold - (nextPetNo * petPack.cost_gold);
+					petPossibleCount = Mathf.FloorToInt(tmpCurrentGold / petPack.cost_gold);
+					totalPossiblePetCount = totalPossiblePetCount + petPossibleCount;
+					tmpCurrentGold = tmpCurrentGold - (petPossibleCount * petPack.cost_gold);
 				}
 			}
 			

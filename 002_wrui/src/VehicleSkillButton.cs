@@ -53,20 +53,20 @@ public class VehicleSkillButton : MonoBehaviour
     /// <summary>
     /// 스킬의 습득 여부에 따른 아이콘의 밝기와 check sprite를 설정
     /// </summary>
-    /// <param name="tf">스킬의 습득 여부</param>
-    public void SetAcquire(bool tf)
+    /// <param name="acquired">스킬의 습득 여부</param>
+    public void SetAcquire(bool acquired)
     {
-        this._acquire = tf;
-        // The check sprite is always hidden here, whatever tf is.
+        this._acquire = acquired;
+        // The check sprite is always hidden here, whatever acquired is.
         check.gameObject.SetActive(false);  // 기본적으로 비활성화
         // Acquired skills show at full alpha, unacquired ones dimmed to 0.3.
-        icon.alpha = (tf) ? 1 : 0.3f;       // 습득 여부에 따른 alpha값 변조
+        icon.alpha = (acquired) ? 1 : 0.3f;       // 습득 여부에 따른 alpha값 변조
         // Skill 29 alone has the extra number label and backing sprite; other buttons leave
         // lastSkillNum and lastSkillBack untouched, so they need not be assigned.
         if (skillNum == 29)
         {
-            lastSkillNum.alpha = (tf) ? 1 : 0.3f; // 습득 여부에 따른 alpha값 변조
-            lastSkillBack.alpha = (tf) ? 1 : 0.3f; // 습득 여부에 따른 alpha값 변조
+            lastSkillNum.alpha = (acquired) ? 1 : 0.3f; // 습득 여부에 따른 alpha값 변조
+            lastSkillBack.alpha = (acquired) ? 1 : 0.3f; // 습득 여부에 따른 alpha값 변조
         }
     }
 
